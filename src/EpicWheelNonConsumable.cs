@@ -1,0 +1,16 @@
+using System;
+#if UNITY_5_3_OR_NEWER
+using UnityEngine;
+#else
+using UnityEngine;
+#endif
+
+[Serializable]
+public class EpicWheelNonConsumable : GCNonConsumableGameItem, IRarityItem, ICosmeticItem
+{
+    public Rarity Rarity => Rarity.EPIC;
+
+    public CosmeticType CosmeticType => CosmeticType.WHEELS;
+
+    public override string EditorItemTypeName => "Wheel/Epic";
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Maps player level to the wait in seconds before the order board offers a new work order.
+/// </summary>
+[Serializable]
+[CreateAssetMenu(fileName = "OrderBoardTimerData", menuName = "Data/OrderBoardTimerData")]
+public class OrderBoardTimerData : ScriptableObject
+{
+    public List<OrderBoardTimerUIData> m_orderboardTimerUIData;
+
+    private Dictionary<int, int> m_cachedTimerUIDataDictionary;
+
+
+    /// <summary>
+    /// Levels without an entry take the next listed level above them. Once the probe passes the
+    /// entry count, the entry keyed by that count is used, so levels are expected to run 1..N
+    /// without gaps.
+    /// </summary>
+    public int GetTimeToWaitByLevel(int a_level)
+    {
+        // The cache is built lazily and rebuilt while empty, so an asset with no entries is
+        // rescanned on every call.
+        if (m_cachedTimerUIDataDictionary == null || m_cachedTimerUIDataDictionary.Count == 0)
+        {
+            CreateCachedTimerUIDataDictionary();
+        }
+
+        if (m_cachedTimerUIDataDictionary.ContainsKey(a_level))
+        {
+            return m_cachedTimerUIDataDictionary[a_level];
+        }
+
+        int temp_LevelUp = a_level;
+        bool temp_UserAbove50 = false;
+
+        while(!temp_UserAbove50)
+        {
+            if (m_cachedTimerUIDataDictionary.ContainsKey(++temp_LevelUp))
+            {
+                return m_cachedTimerUIDataDictionary[temp_LevelUp];
+            }
+
+            // Entries 1,2,3,5 give Count 4; a level of 4 finds 5 first, while a level of 6 returns
+            // the entry for level 4.
+            if(temp_LevelUp > m_cachedTimerUIDataDictionary.Count)
+            {
+                return m_cachedTimerUIDataDictionary[m_cachedTimerUIDataDictionary.Count];
+            }
+        }
+
+        return m_cachedTimerUIDataDictionary[a_level];
+    }
+
+    /// <summary>
+    /// Duplicate levels throw from Dictionary.Add.
+    /// </summary>
+    private void CreateCachedTimerUIDataDictionary()
+    {
+        m_cachedTimerUIDataDictionary = new Dictionary<int, int>();
+
+        foreach (var orderboardTimerUIData in m_orderboardTimerUIData)
+        {
+            m_cachedTimerUIDataDictionary.Add(orderboardTimerUIData.Level, orderboardTimerUIData.TimeInSecondsBeforeNewWorkOrder);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class SaveLayer : MonoBehaviour
+{
+	public int m_thisSkinIndex;
+
+	public int m_thisLayerIndex;
+}
