@@ -800,7 +800,7 @@ public class AnalyticsHelper : MonoBehaviour
         if (a_origin == Origin.SHOP)
         {
             // A FREE box moves to the free open screen; every other box type uses the paid screen.
-            ScreenName nextScreen = (a_lootBoxType == LootBoxType.FREE) ? ScreenName.SHOP_LOOTBOX_OPEN_FREE : ScreenName.SHOP_LOOTBOX_OPEN_PAID;
+            ScreenName nextScreen = (a_lootBoxType == LootBoxType.FREE_BOX) ? ScreenName.SHOP_LOOTBOX_OPEN_FREE : ScreenName.SHOP_LOOTBOX_OPEN_PAID;
             Instance.UpdateScreen(nextScreen);
         }
     }

@@ -103,7 +103,7 @@ public class AudioManager : MonoBehaviour {
 
         bool isLoopAudio = false;
 
-        if (m_isTrackLoopByDefault && a_soundBank.AudioType == EAudioType.Track) {
+        if (m_isTrackLoopByDefault && a_soundBank.AudioType == EAudioType.Tracks) {
             isLoopAudio = true;
         }
 
@@ -121,7 +121,7 @@ public class AudioManager : MonoBehaviour {
 
         bool isLoopAudio = false;
 
-        if (m_isTrackLoopByDefault && a_soundBank.AudioType == EAudioType.Track) {
+        if (m_isTrackLoopByDefault && a_soundBank.AudioType == EAudioType.Tracks) {
             isLoopAudio = true;
         }
 
@@ -151,7 +151,7 @@ public class AudioManager : MonoBehaviour {
 
         AudioSource newAudioSource;
 
-        if (a_soundBank.AudioType == EAudioType.Track) {
+        if (a_soundBank.AudioType == EAudioType.Tracks) {
             isAudioSourceNew = true;
         }
 

@@ -1,15 +1,5 @@
 using UnityEngine;
 
-public enum BoosterType
-{
-  Jump,
-  Score,
-  Magnet,
-  SlowTime,
-  Shield,
-  Random
-}
-
 /// <summary>
 /// Display data for one booster slot.
 /// </summary>

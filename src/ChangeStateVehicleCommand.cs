@@ -11,12 +11,12 @@ public class ChangeStateVehicleCommand : AbstractCommand
 
     protected override void Execute(object[] a_data)
     {
-        // a_data[0] must be a bool. True selects GAME_VEHICLE_ONCOMING, false selects
-        // GAME_VEHICLE_PASSED_BY.
+        // a_data[0] must be a bool. True selects MENU_VEHICLE_UPGRADE, false selects
+        // MENU_VEHICLE_COSMETICS.
         bool isVehicleOncoming = (bool)a_data[0];
 
         m_gameStateMachine.ChangeState(
-            isVehicleOncoming ? GameState.GAME_VEHICLE_ONCOMING : GameState.GAME_VEHICLE_PASSED_BY,
+            isVehicleOncoming ? GameState.MENU_VEHICLE_UPGRADE : GameState.MENU_VEHICLE_COSMETICS,
             false);
     }
 }

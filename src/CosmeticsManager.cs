@@ -123,7 +123,7 @@ public class CosmeticsManager : MonoBehaviour
 	/// </summary>
 	public SideOfCar GetWhetherToShowFrontEndOfCar()
 	{
-		return (m_selectedCosmeticType != CosmeticType.TRAILS && m_selectedCosmeticType != CosmeticType.TOPPERS) ? SideOfCar.Rear : SideOfCar.Front;
+		return (m_selectedCosmeticType != CosmeticType.TRAILS && m_selectedCosmeticType != CosmeticType.TOPPERS) ? SideOfCar.REAR : SideOfCar.FRONT;
 	}
 
 	/// <summary>

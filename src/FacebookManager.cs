@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using Facebook.MiniJSON;
-using PriraRen.GDPR_Manager;
+using GDPR_Manager;
 using PriraRen.NetworkManager;
 using PriraRen.Skeleton;
 using PriraRen.Skeleton.Analytics.Events;

@@ -14,4 +14,5 @@ public enum LootBoxType
     TUTORIAL_BOX,
     TUTORIAL_BOX_2,
     GOLD_BOX,
+    NONE,
 }

@@ -30,7 +30,7 @@ public class LoveBeanPopupHandlerInstance : AbstractPopUpHandlerInstance
         m_messageService = ServiceLocator.GetService<MessageService>();
         // The prompt opens only when OPEN_BEAN_LOVE_POPUP is sent. Nothing in this class opens it
         // by itself.
-        m_messageService.Subscribe(Message.OPEN_BEAN_LOVE_POPUP.ToString(), OpenLoveBeanPopup);
+        m_messageService.Subscribe(MessageKey.OPEN_BEAN_LOVE_POPUP.ToString(), OpenLoveBeanPopup);
     }
 
     public void YesButtonPressed()
@@ -63,7 +63,7 @@ public class LoveBeanPopupHandlerInstance : AbstractPopUpHandlerInstance
         }
         // Origin.POPUP tells whoever handles the support e-mail that the request came from this
         // popup.
-        m_messageService.Send(Message.ON_EMAIL_SUPPORT.ToString(), Origin.POPUP);
+        m_messageService.Send(MessageKey.ON_EMAIL_SUPPORT.ToString(), Origin.POPUP);
     }
 
     private void OpenLoveBeanPopup(params object[] a_data)

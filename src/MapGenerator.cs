@@ -67,7 +67,7 @@ public class MapGenerator : MonoBehaviour
 
     public void Reset()
     {
-        spline = new Spline();
+        spline = new Spline(null, null);
         DeleteAllPrefabClones();
         DeleteAllChunks();
         InsertChunk(0);
@@ -570,9 +570,9 @@ public class MapGenerator : MonoBehaviour
             int curveIndex = spline.GetCurveIndex(controlPointIndex);
             UpdateChunk(curveIndex);
 
-            // In non-FREE modes the spline also changes the mirrored handle. The curve owning that
+            // In non-Free modes the spline also changes the mirrored handle. The curve owning that
             // handle needs its mesh rebuilt too.
-            if (spline.GetControlPointMode(controlPointIndex) != ControlPointMode.FREE)
+            if (spline.GetControlPointMode(controlPointIndex) != ControlPointMode.Free)
             {
                 int enforcedControlPointIndex = spline.GetEnforcedControlPointIndex(controlPointIndex);
                 int enforcedCurveIndex = spline.GetCurveIndex(enforcedControlPointIndex);

@@ -83,7 +83,7 @@ public class MenuCoordinator : MonoBehaviour
             m_messageService.Send("SHOW_LEADERBOARD", LeaderboardTabs.WEEKLY);
         }
 
-        if (needUpdateSettings == FacebookLoginStatus.LOGGED_IN)
+        if (needUpdateSettings == FacebookLoginStatus.LoggedIn)
         {
             // The reward check runs on every change to logged in, whatever screen is showing.
             m_messageService.Send("CHECK_FB_CONNECT_REWARD", false);

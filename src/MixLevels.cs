@@ -68,7 +68,7 @@ public class MixLevels : MonoBehaviour {
         if (a_soundBank.AudioType == EAudioType.Sounds) {
             return GetMixerFromSoundType(a_soundBank.SoundType);
         }
-        else if (a_soundBank.AudioType == EAudioType.Track) {
+        else if (a_soundBank.AudioType == EAudioType.Tracks) {
             return GetMixerFromTrackType(a_soundBank.TrackType);
         }
 

@@ -27,7 +27,7 @@ public class OpenSocialEngagementCommand : AbstractCommand
         else
         {
             // Claimed engagements with no matching branch here send nothing.
-            if (socialEngagement == SocialEngagements.FB_LOGINOUT)
+            if (socialEngagement == SocialEngagements.FB_CONNECT)
             {
                 m_messageService.Send("ON_FACEBOOK_LOGINOUT_PRESSED", new object[] { origin });
             }

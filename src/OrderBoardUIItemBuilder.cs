@@ -89,19 +89,19 @@ public class OrderBoardUIItemBuilder : MonoBehaviour
                 var l_isTutorialActive = m_gamePlayerService.GetPlayerLevel() < 2;
 
                 // Only the first non-order, non-timer slot is checked against the player level;
-                // later ones always show NEXT_LEVEL_UNLOCK.
+                // later ones always show NONE.
                 if (!firstLockToBeSet)
                 {
-                    // LEVEL_ACCEPTED means the player has reached the slot's level; LEVEL_REJECTED
+                    // UNLOCKABLE means the player has reached the slot's level; LOCKED
                     // means not yet.
                     l_isFirstLockedSlot = m_gamePlayerService.GetPlayerLevel() >= l_slot.Level;
                 }
                 
-                WorkOrderState states = l_isFirstLockedSlot ? WorkOrderState.LEVEL_ACCEPTED : WorkOrderState.LEVEL_REJECTED;
+                WorkOrderState states = l_isFirstLockedSlot ? WorkOrderState.UNLOCKABLE : WorkOrderState.LOCKED;
                 var l_unavailableSlotItem = new UnavailiableSlotUIDataItem
                 {
                     WorkOrderID = string.Empty,
-                    WorkOrderState = firstLockToBeSet || l_isTutorialActive ? WorkOrderState.NEXT_LEVEL_UNLOCK : states,
+                    WorkOrderState = firstLockToBeSet || l_isTutorialActive ? WorkOrderState.NONE : states,
                     GameItem = l_orderBoardSlotItems[slotIndex],
                     UnlockLevel = l_slot.Level
                 };

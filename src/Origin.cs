@@ -28,5 +28,6 @@ public enum Origin
     POPUP,
     SOCIAL_BUTTON,
     LEADERBOARD,
-    VIP
+    VIP,
+    OUT_OF_GAME
 }

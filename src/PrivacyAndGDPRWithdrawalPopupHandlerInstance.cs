@@ -17,7 +17,7 @@ public class PrivacyAndGDPRWithdrawalPopupHandlerInstance : AbstractPopUpHandler
         m_messageService = ServiceLocator.GetService<MessageService>();
         // The policy popup opens only through OPEN_PRIVACY_POLICY_POPUP. The other entry points
         // are public methods for UI buttons.
-        m_messageService.Subscribe(Message.OPEN_PRIVACY_POLICY_POPUP.ToString(), OnPrivacyPolicyPressed);
+        m_messageService.Subscribe(MessageKey.OPEN_PRIVACY_POLICY_POPUP.ToString(), OnPrivacyPolicyPressed);
     }
 
 
@@ -63,7 +63,7 @@ public class PrivacyAndGDPRWithdrawalPopupHandlerInstance : AbstractPopUpHandler
         // The popup closes before ON_PRIVACY_POLICY is sent, so it is not left over the policy
         // page.
         ClosePrivacyPopup();
-        m_messageService.Send(Message.ON_PRIVACY_POLICY.ToString());
+        m_messageService.Send(MessageKey.ON_PRIVACY_POLICY.ToString());
     }
 
     public void ClosePrivacyPopup()

@@ -21,7 +21,7 @@ public class ResumePlayCommand : AbstractCommand
     protected override void Execute(object[] a_data)
     {
         m_boosterLauncher.SetPaused(false);
-        GameState gameStateTarget = m_tutorialManger.IsRetryFromTutorial ? GameState.GAME_LOAD : GameState.GAME_PLAY;
+        GameState gameStateTarget = m_tutorialManger.IsRetryFromTutorial ? GameState.TUTORIAL_LOAD : GameState.GAME_PLAY;
         m_gameStateMachine.ChangeState(gameStateTarget, false);
     }
 }

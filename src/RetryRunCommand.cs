@@ -87,7 +87,7 @@ public class RetryRunCommand : AbstractCommand
     /// </summary>
     private void ResumeButtonHandler()
     {
-        GameState gameStateTarget = m_tutorialManager.IsRetryFromTutorial ? GameState.GAME_LOAD : GameState.GAME_PLAY;
+        GameState gameStateTarget = m_tutorialManager.IsRetryFromTutorial ? GameState.TUTORIAL_LOAD : GameState.GAME_PLAY;
         m_gameStateMachine.ChangeState(gameStateTarget, false);
     }
 }

@@ -320,9 +320,9 @@ public class ShopManager : MonoBehaviour
             m_localisationData.AdvertLoading,
             m_localisationData.NoAdvertSorry,
             m_localisationData.AdvertNotAvailable,
-            onCloseFromUser: OnAdFail,
-            onCompletedFromUser: OnLootboxAdComplete,
-            onNotCompletedFromUser: OnAdFail
+            a_onAdLoadFailure: OnAdFail,
+            a_onAdCompleted: OnLootboxAdComplete,
+            a_onAdFailedToComplete: OnAdFail
         );
 
         IxvoVia.Adverts.AdvertManager.Instance.RequestAdvert(request);

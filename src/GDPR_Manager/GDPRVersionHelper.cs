@@ -1,4 +1,4 @@
-using MajorMinor = DalmeTor.Utility.DataModels.Version.MajorMinor;
+using MajorMinor = GDPR_Manager.GDPRVersion;
 using UnityEngine;
 
 namespace GDPR_Manager

@@ -21,13 +21,13 @@ namespace PriraRen.Skeleton
 
 		private void Update()
 		{
-			// Counts down only while time remains, so m_finished is set once and stays set.
+			// Counts down only while time remains, so IsBootFinished is set once and stays set.
 			if (m_timeTillInitialised > 0.0f)
 			{
 				m_timeTillInitialised -= UnityEngine.Time.deltaTime;
 				if (m_timeTillInitialised <= 0.0f)
 				{
-					m_finished = true;
+					IsBootFinished = true;
 				}
 			}
 		}

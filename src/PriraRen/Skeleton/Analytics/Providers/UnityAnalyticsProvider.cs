@@ -16,12 +16,12 @@ namespace PriraRen.Skeleton.Analytics.Providers
 
 		public override void LogEvent(string a_eventName)
 		{
-			Analytics.CustomEvent(a_eventName);
+			UnityEngine.Analytics.Analytics.CustomEvent(a_eventName);
 		}
 
 		public override void LogEvent(string a_eventName, Dictionary<string, object> a_parameters)
 		{
-			Analytics.CustomEvent(a_eventName, a_parameters);
+			UnityEngine.Analytics.Analytics.CustomEvent(a_eventName, a_parameters);
 		}
 
 		/// <summary>
@@ -30,7 +30,7 @@ namespace PriraRen.Skeleton.Analytics.Providers
 		/// </summary>
 		public override void LogEvent(PredefinedEvent a_eventType, Dictionary<string, object> a_parameters)
 		{
-			Analytics.CustomEvent(a_eventType.ToString(), a_parameters);
+			UnityEngine.Analytics.Analytics.CustomEvent(a_eventType.ToString(), a_parameters);
 		}
 
 		public override void SetUserProperty(string a_userPropertyName, string a_userPropertyValue)

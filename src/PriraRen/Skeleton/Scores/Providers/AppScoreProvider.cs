@@ -4,7 +4,7 @@ using PriraRen.Skeleton.Argo;
 
 using ZALVOTEC.Models;
 using Normeno.SDK.Argo.Models;
-using Normeno.SDK.Argo.Unity.ArgoUnitySDK;
+using Normeno.SDK.Argo.Unity;
 using Facebook.Unity;
 using System;
 

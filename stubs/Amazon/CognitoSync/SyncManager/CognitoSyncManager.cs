@@ -25,7 +25,7 @@ namespace Amazon.CognitoSync.SyncManager
         {
             // ':' separates region and id in an identity id; it is not kept in the folder name.
             string temp_folder = Path.Combine(RootFolder, m_credentials.GetIdentityId().Replace(':', '_'));
-            return new Dataset(a_datasetName, Path.Combine(temp_folder, a_datasetName + ".json"));
+            return new Dataset(Path.Combine(temp_folder, a_datasetName + ".json"));
         }
 
         /// <summary>

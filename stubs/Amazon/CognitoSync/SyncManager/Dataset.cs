@@ -14,13 +14,13 @@ namespace Amazon.CognitoSync.SyncManager
         private readonly Dictionary<string, string> m_records;
 
         public event EventHandler<SyncSuccessEventArgs> OnSyncSuccess;
+        /// <summary>
+        /// Never raised: there is no cloud to fail to reach.
+        /// </summary>
         public event EventHandler<SyncFailureEventArgs> OnSyncFailure;
 
-        public string Name { get; private set; }
-
-        internal Dataset(string a_name, string a_path)
+        internal Dataset(string a_path)
         {
-            Name = a_name;
             m_path = a_path;
             m_records = File.Exists(a_path)
                 ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(a_path))

@@ -1,0 +1,21 @@
+// Stand-in for Unity's UnityEngine.Social: the active social platform, by default the local one
+// (UnityEngine.SocialPlatforms.Local) that signs in one local player.
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine
+{
+    public static class Social
+    {
+        /// <summary>
+        /// Stand-in switch for tests: true makes the next sign-in fail as if cancelled (then resets).
+        /// </summary>
+        public static bool Stub_CancelNextLogin;
+
+        public static ISocialPlatform Active { get; set; } = new Local();
+
+        public static ILocalUser localUser
+        {
+            get { return Active.localUser; }
+        }
+    }
+}
