@@ -1,3 +1,4 @@
+using PriraRen.Skeleton.Scores;
 using System;
 using System.Collections.Generic;
 using TMPro;

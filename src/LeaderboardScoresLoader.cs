@@ -1,3 +1,4 @@
+using PriraRen.Skeleton.Scores;
 using PriraRen.Skeleton.Scores.Managers;
 using PriraRen.Skeleton.Scores.Providers;
 using PriraRen.Skeleton.Argo;

@@ -1,3 +1,4 @@
+using PriraRen.Skeleton.Scores;
 /// <summary>
 /// Opens the leaderboard on the tab passed in a_data[0], and on the weekly tab when that is null.
 /// </summary>

@@ -315,6 +315,21 @@ public class UserItemsData : BaseModel
 
     public bool TryToPurchaseItemWithSoftCurrency(GCGameItemBase a_item, int a_quantity = 1)
     {
+	    // All or nothing: every listed currency must cover its cost times a_quantity before any is
+	    // taken.
+	    for (int currencyIndex = 0; currencyIndex < a_item.SoftCurrencyType.Count; currencyIndex++)
+	    {
+		    if (GetUserCurrencyDataForConsumable(Type.GetType(a_item.SoftCurrencyType[currencyIndex])).m_quantity < a_item.SoftCurrencyCost[currencyIndex] * a_quantity)
+		    {
+			    return false;
+		    }
+	    }
+
+	    for (int currencyIndex = 0; currencyIndex < a_item.SoftCurrencyType.Count; currencyIndex++)
+	    {
+		    GetUserCurrencyDataForConsumable(Type.GetType(a_item.SoftCurrencyType[currencyIndex])).m_quantity -= a_item.SoftCurrencyCost[currencyIndex] * a_quantity;
+	    }
+
 	    return true;
 	}
 

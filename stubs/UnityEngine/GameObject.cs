@@ -95,6 +95,10 @@ namespace UnityEngine
                 if (!componentType.IsInstanceOfType(m_transform)) ReplaceTransform(new RectTransform());
                 return m_transform;
             }
+            foreach (RequireComponent temp_required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                if (GetComponent(temp_required.m_Type0) == null) AddComponent(temp_required.m_Type0);
+            }
             var temp_component = (Component)Activator.CreateInstance(componentType, true);
             temp_component.Attach(this);
             m_components.Add(temp_component);
@@ -187,6 +191,12 @@ namespace UnityEngine
                     Engine.CallMessage(temp_behaviour, methodName, value);
                 }
             }
+        }
+
+        /// <summary>A cube: a mesh filter, its renderer and a box collider.</summary>
+        public static GameObject CreatePrimitive(PrimitiveType type)
+        {
+            return new GameObject(type.ToString(), typeof(MeshFilter), typeof(MeshRenderer), typeof(BoxCollider));
         }
 
         public static GameObject Find(string name)

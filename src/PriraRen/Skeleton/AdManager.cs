@@ -10,7 +10,7 @@ namespace PriraRen.Skeleton
     /// Boot service that starts the ad SDK, caches one ready ad per format and re-raises SDK
     /// callbacks as plain C# events.
     /// </summary>
-    public class AdManager : AbstractBootInstance
+    public class AdManager : AbstractBootInstance, IxvoVia.Adverts.Interface.ISegmentationData
     {
         private static AdManager s_wrapperInstance;
 

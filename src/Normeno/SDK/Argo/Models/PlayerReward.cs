@@ -1,0 +1,14 @@
+using System;
+
+namespace Normeno.SDK.Argo.Models
+{
+    /// <summary>
+    /// A reward the server holds for the player until it is claimed.
+    /// </summary>
+    [Serializable]
+    public class PlayerReward
+    {
+        public string id;
+        public string rewardId;
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for Unity's UnityEngine.KeyCode: keys and mouse buttons, with Unity's numbers.
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        S = 115,
+        Mouse0 = 323
+    }
+}
