@@ -85,7 +85,8 @@ public class AssetServiceBootInstance : AbstractBootInstance
 
 	/// <summary>
 	/// Reset runs first, so counts and progress describe only the current attempt. Bundles loaded
-	/// in an earlier attempt still count, because LoadBundle reports them as done again.
+	/// in an earlier attempt still count, because LoadBundle reports them as done again; at once,
+	/// so every bundle is counted before any group loads.
 	/// </summary>
 	void LoadGroups(AssetLoadType a_assetLoadType = AssetLoadType.REMOTE)
 	{
@@ -95,7 +96,10 @@ public class AssetServiceBootInstance : AbstractBootInstance
 			List<AssetBundleDefinition> assetBundleDefinitions = m_assetBundleGroupConfig.GetAssetBundleDefinitions(groupToLoad.Name);
 			PopulateProgress(assetBundleDefinitions);
 			m_numOfBundles += assetBundleDefinitions.Count;
+		}
 
+		foreach (var groupToLoad in InitialGroupsToLoad)
+		{
 			m_assetLoader.LoadGroup(groupToLoad.Name, 
 				DownloadComplete, 
 				DownloadError, 

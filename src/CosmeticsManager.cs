@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using DorviRo.AssetPacker;
 using UnityEngine;
 
 /// <summary>

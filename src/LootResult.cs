@@ -1,4 +1,3 @@
-using PriraRen.Skeleton.Instantiator;
 
 /// <summary>
 /// A loot roll outcome, holding the item granted and whether an ad is attached to it.

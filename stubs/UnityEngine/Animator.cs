@@ -1,4 +1,6 @@
-// Stand-in for Unity's UnityEngine.Animator: keeps its parameters and the state it was told to play; its controller's graph is not rebuilt, so triggers move it nowhere.
+// Stand-in for Unity's UnityEngine.Animator: keeps its parameters and the state it was told to
+// play. Its controller's graph is not rebuilt: a trigger or Play enters the state of that name,
+// whose animation ends at once, so the next frame leaves it and tells the state's behaviours.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,8 +10,8 @@ namespace UnityEngine
     {
         internal readonly Dictionary<int, object> m_parameters = new Dictionary<int, object>();
 
-        /// <summary>The state machine behaviours of the controller.</summary>
-        internal readonly List<StateMachineBehaviour> m_behaviours = new List<StateMachineBehaviour>();
+        /// <summary>The state machine behaviours of the controller, with the state each is on.</summary>
+        internal readonly List<KeyValuePair<int, StateMachineBehaviour>> m_behaviours = new List<KeyValuePair<int, StateMachineBehaviour>>();
 
         int m_stateHash;
 
@@ -21,6 +23,25 @@ namespace UnityEngine
         public void SetTrigger(int id)
         {
             m_parameters[id] = true;
+            Enter(id);
+        }
+
+        /// <summary>Puts a behaviour on the controller's state of that name (the host builds it).</summary>
+        internal void AddBehaviour(string a_stateName, StateMachineBehaviour a_behaviour)
+        {
+            m_behaviours.Add(new KeyValuePair<int, StateMachineBehaviour>(StringToHash(a_stateName), a_behaviour));
+        }
+
+        void Enter(int a_stateHash)
+        {
+            m_stateHash = a_stateHash;
+            Engine.RunNextFrame(() =>
+            {
+                foreach (var temp_pair in m_behaviours.ToList())
+                {
+                    if (temp_pair.Key == a_stateHash) temp_pair.Value.OnStateExit(this, new AnimatorStateInfo(a_stateHash), 0);
+                }
+            });
         }
 
         public void SetTrigger(string name)
@@ -45,12 +66,12 @@ namespace UnityEngine
 
         public void Play(int stateNameHash)
         {
-            m_stateHash = stateNameHash;
+            Enter(stateNameHash);
         }
 
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
-            m_stateHash = stateNameHash;
+            Enter(stateNameHash);
         }
 
         /// <summary>Back to the defaults: no parameters set, no state played.</summary>
@@ -65,16 +86,9 @@ namespace UnityEngine
             return new AnimatorStateInfo(m_stateHash);
         }
 
-        /// <summary>The controller's behaviour of type T; the first call adds one if it has none.</summary>
         public T GetBehaviour<T>() where T : StateMachineBehaviour
         {
-            var temp_behaviour = m_behaviours.OfType<T>().FirstOrDefault();
-            if (temp_behaviour == null)
-            {
-                temp_behaviour = ScriptableObject.CreateInstance<T>();
-                m_behaviours.Add(temp_behaviour);
-            }
-            return temp_behaviour;
+            return m_behaviours.Select(p => p.Value).OfType<T>().FirstOrDefault();
         }
     }
 }

@@ -40,6 +40,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<string, AsyncOperation>> s_pendingLoads = new List<KeyValuePair<string, AsyncOperation>>();
         static readonly Dictionary<Type, Dictionary<string, MethodInfo>> s_messages = new Dictionary<Type, Dictionary<string, MethodInfo>>();
         static readonly List<Component> s_deferred = new List<Component>();
+        static List<Action> s_nextFrame = new List<Action>();
         static int s_deferDepth;
         static float s_fixedAccumulator;
 
@@ -85,6 +86,7 @@ namespace UnityEngine
             s_destroyQueue.Clear();
             s_pendingLoads.Clear();
             s_deferred.Clear();
+            s_nextFrame.Clear();
             s_deferDepth = 0;
             s_fixedAccumulator = 0f;
             LoggedErrors.Clear();
@@ -353,6 +355,19 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Runs an action after the Update of the next frame (stand-in components' own work).</summary>
+        public static void RunNextFrame(Action a_action)
+        {
+            s_nextFrame.Add(a_action);
+        }
+
+        static void RunNextFrameActions()
+        {
+            var temp_actions = s_nextFrame;
+            s_nextFrame = new List<Action>();
+            foreach (var temp_action in temp_actions) temp_action();
+        }
+
         public static void AddInvoke(MonoBehaviour a_owner, string a_method, float a_time, float a_repeat)
         {
             s_invokes.Add(new InvokeEntry { m_owner = a_owner, m_method = a_method, m_time = Time.time + a_time, m_repeat = a_repeat });
@@ -396,6 +411,7 @@ namespace UnityEngine
             }
             StartPending();
             ForEachActive("Update");
+            RunNextFrameActions();
             RunInvokes();
             ResumeRoutines("update");
             ForEachActive("LateUpdate");

@@ -97,7 +97,10 @@ namespace UnityEngine
             }
             foreach (RequireComponent temp_required in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                if (GetComponent(temp_required.m_Type0) == null) AddComponent(temp_required.m_Type0);
+                foreach (var temp_type in new[] { temp_required.m_Type0, temp_required.m_Type1 })
+                {
+                    if (temp_type != null && GetComponent(temp_type) == null) AddComponent(temp_type);
+                }
             }
             var temp_component = (Component)Activator.CreateInstance(componentType, true);
             temp_component.Attach(this);

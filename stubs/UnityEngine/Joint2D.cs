@@ -5,5 +5,7 @@ namespace UnityEngine
     public class Joint2D : Behaviour
     {
         public Rigidbody2D connectedBody { get; set; }
+
+        public float breakForce { get; set; } = Mathf.Infinity;
     }
 }

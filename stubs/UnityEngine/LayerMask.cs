@@ -11,6 +11,11 @@ namespace UnityEngine
         /// </summary>
         internal static readonly string[] s_names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "", "", "", "", "", "Road" };
 
+        public static int NameToLayer(string layerName)
+        {
+            return Array.IndexOf(s_names, layerName);
+        }
+
         public static int GetMask(params string[] layerNames)
         {
             int temp_mask = 0;

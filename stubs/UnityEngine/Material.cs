@@ -3,5 +3,6 @@ namespace UnityEngine
 {
     public class Material : Object
     {
+        public Vector2 mainTextureOffset { get; set; }
     }
 }

@@ -7,6 +7,8 @@ namespace UnityEngine
 
         public Material sharedMaterial { get; set; }
 
+        public Material[] sharedMaterials { get; set; } = new Material[0];
+
         public int sortingOrder { get; set; }
     }
 }

@@ -76,7 +76,7 @@ namespace DorviRo.AssetPacker
 				TextureAsset l_asset = l_assets[i];
 				Sprite l_source = m_spritesToPack[l_asset.name];
 				Sprite l_sprite = Sprite.Create(m_atlas, new Rect(l_asset.x, l_asset.y, l_asset.width, l_asset.height),
-					new Vector2(l_source.pivot.x / l_asset.width, l_source.pivot.y / l_asset.height));
+					new Vector2(l_source.pivot.x / Mathf.Max(1, l_asset.width), l_source.pivot.y / Mathf.Max(1, l_asset.height)));
 				l_sprite.name = l_asset.name;
 				m_packedSprites[l_asset.name] = l_sprite;
 			}

@@ -17,5 +17,11 @@ namespace UnityEngine
         {
             get { return Active.localUser; }
         }
+
+        /// <summary>The platform's leaderboard screen: there is none here, so it is only logged.</summary>
+        public static void ShowLeaderboardUI()
+        {
+            Debug.Log("Social: leaderboard UI shown");
+        }
     }
 }
