@@ -1,4 +1,3 @@
-using SgLib;
 using UnityEngine;
 
 /// <summary>

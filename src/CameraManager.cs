@@ -1,5 +1,4 @@
 using UnityEngine;
-using PriraRen.Skeleton.Sound;
 
 public class CameraManager : MonoBehaviour
 {

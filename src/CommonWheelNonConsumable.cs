@@ -1,5 +1,4 @@
 using System;
-using SgLib;
 #if UNITY_5_3_OR_NEWER
 using UnityEngine;
 #else

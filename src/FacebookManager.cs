@@ -6,7 +6,6 @@ using Facebook.MiniJSON;
 using GDPR_Manager;
 using PriraRen.NetworkManager;
 using PriraRen.Skeleton;
-using PriraRen.Skeleton.Analytics.Events;
 using PriraRen.Skeleton.Analytics.Managers;
 using Firebase.Analytics;
 using UnityEngine.Events;

@@ -1,4 +1,3 @@
-using PriraRen.Skeleton.Sound;
 using PriraRen.Skeleton.Analytics;
 using System.Collections.Generic;
 using UnityEngine;

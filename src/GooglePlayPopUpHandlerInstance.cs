@@ -1,7 +1,6 @@
 using PriraRen.Skeleton;
 using IxvoVia.PopupManager;
 using I2.Loc;
-using DalmeTorDebug;
 using UnityEngine;
 
 /// <summary>

@@ -4,7 +4,6 @@ using PriraRen.Skeleton.Scores.Providers;
 using PriraRen.Skeleton.Argo;
 using UnityEngine;
 using System;
-using PriraRen.Skeleton.Debug;
 
 public class LeaderboardScoresLoader : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using System;
-using SgLib;
 using UnityEngine;
 
 [Serializable]

@@ -1,6 +1,4 @@
 using System;
-using PriraRen.NotificationScheduler;
-using IxvoVia.Scores.Custom;
 using PriraRen.Skeleton.Argo;
 using PriraRen.Skeleton.Scores.Managers;
 using AssetBundleManagement;

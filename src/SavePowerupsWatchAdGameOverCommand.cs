@@ -1,12 +1,6 @@
 using System.Collections.Generic;
-using IxvoVia.MessageService;
-using DalmeTorSkeleton.Audio_Manager.Managers;
-using DalmeTorSkeleton.Wallet;
 using IxvoVia.Adverts;
 using IxvoVia.Adverts.AdvertRequests;
-using DalmeTorSkeleton.Boosters;
-using DalmeTorSkeleton.Localisation.Systems;
-using DalmeTorSkeleton.Tutorial;
 
 /// <summary>
 /// Handles the game-over offer to keep active boosters in exchange for a rewarded ad. Only mobile

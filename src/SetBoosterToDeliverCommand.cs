@@ -1,5 +1,3 @@
-using DalmeTorSkeleton.Boosters;
-using IxvoVia.MessageService;
 
 /// <summary>
 /// Sends the booster delivery animation trigger for the booster amounts received in the message.

@@ -1,7 +1,5 @@
 using PriraRen.Skeleton;
 using PriraRen.Skeleton.Analytics.Managers;
-using PriraRen.Skeleton.Asset;
-using IxvoVia.MessageService;    
 
 /// <summary>
 /// Removes the work order completed by the last run from the order board and clears its slot.

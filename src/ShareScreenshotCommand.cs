@@ -1,9 +1,5 @@
 using PriraRen.Skeleton;
 using PriraRen.Skeleton.Analytics.Managers;
-using PriraRen.Skeleton.Asset;
-using PriraRen.Skeleton.Models;
-using PriraRen.Skeleton.Utilities;
-using IxvoVia.MessageService;
 
 /// <summary>
 /// Execute does nothing, so sharing only happens through ShareScreenshot.

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -23,15 +24,17 @@ public class SkinGenerator : MonoBehaviour
     }
 
     /// <summary>
-    /// A new texture and sprite, named after the skin ID, as large as the largest layer.
+    /// A new texture and sprite, named after the skin ID, as large as the largest layer. A layer
+    /// without a sprite draws nothing, as an empty sprite renderer.
     /// </summary>
     public Sprite RenderSkinToSprite()
     {
-        int temp_width = m_skin.Sprites.Select(a_sprite => (int)a_sprite.rect.width).DefaultIfEmpty(0).Max();
-        int temp_height = m_skin.Sprites.Select(a_sprite => (int)a_sprite.rect.height).DefaultIfEmpty(0).Max();
+        List<int> temp_layers = Enumerable.Range(0, m_skin.Sprites.Count).Where(a_layer => m_skin.Sprites[a_layer] != null).ToList();
+        int temp_width = temp_layers.Select(a_layer => (int)m_skin.Sprites[a_layer].rect.width).DefaultIfEmpty(0).Max();
+        int temp_height = temp_layers.Select(a_layer => (int)m_skin.Sprites[a_layer].rect.height).DefaultIfEmpty(0).Max();
         Color[] temp_canvas = new Color[temp_width * temp_height];
 
-        foreach (int temp_layer in Enumerable.Range(0, m_skin.Sprites.Count).OrderBy(a_layer => m_skin.SortingOrders[a_layer]))
+        foreach (int temp_layer in temp_layers.OrderBy(a_layer => m_skin.SortingOrders[a_layer]))
         {
             DrawLayer(temp_layer, temp_canvas, temp_width, temp_height);
         }

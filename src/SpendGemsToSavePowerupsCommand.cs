@@ -1,7 +1,3 @@
-using Bean.Wallet;
-using IxvoVia.MessageService;
-using PriraRen.Skeleton.Services;
-using DalmeTorSkeleton.Boosters;
 using PriraRen.Skeleton;
 
 /// <summary>

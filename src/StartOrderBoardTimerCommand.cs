@@ -1,4 +1,3 @@
-using IxvoVia.MessageService;
 
 /// <summary>
 /// Puts the selected slot's work order onto its timer and leaves work order selection.

@@ -1,5 +1,3 @@
-using Bean.Settings;
-using IxvoVia.MessageService;
 
 /// <summary>
 /// Passes an email subscription request to the settings manager; the message payload is ignored.

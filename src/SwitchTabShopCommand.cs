@@ -1,4 +1,3 @@
-using IxvoVia.MessageService;
 
 /// <summary>
 /// Switches the shop tab to the state given in the message.

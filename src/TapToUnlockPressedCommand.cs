@@ -1,6 +1,5 @@
 using PriraRen.Skeleton;
 using System;
-using IxvoVia.MessageService;
 
 /// <summary>
 /// Tap to unlock feature - 1/2 related to feature

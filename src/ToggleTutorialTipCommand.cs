@@ -1,4 +1,3 @@
-using IxvoVia.MessageService;
 
 /// <summary>
 /// Shows the level-up tip on the vehicle upgrade screen only while the player is level 1 and can

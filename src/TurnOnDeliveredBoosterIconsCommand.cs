@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using DalmeTorSkeleton.Boosters;
-using IxvoVia.MessageService;
 using UnityEngine;
 
 /// <summary>

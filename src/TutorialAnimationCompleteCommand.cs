@@ -1,5 +1,4 @@
 using PriraRen.Skeleton;
-using IxvoVia.MessageService;
 
 /// <summary>
 /// Ends the story-run tutorial step and opens work order selection.

@@ -1,7 +1,5 @@
-using Bean.Wallet;
 using System;
 using System.Collections.Generic;
-using IxvoVia.MessageService;
 
 
 

@@ -1,6 +1,4 @@
-using DalmeTorSkeleton.Localisation;
 using PriraRen.Skeleton;
-using IxvoVia.MessageService;
 
 /// <summary>
 /// Sends the lost package widget its current lock state and text.

@@ -1,4 +1,3 @@
-using IxvoVia.MessageService;
 
 /// <summary>
 /// Marks a slot as selected on the order board and refreshes the selected slot and the right panel.

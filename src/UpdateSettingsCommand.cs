@@ -1,9 +1,6 @@
-using PriraRen.Facebook;
 using PriraRen.Skeleton;
 using UnityEngine;
 using Facebook.Unity;
-using IxvoVia.MessageService;
-using DalmeTorSkeleton.State;
 
 /// <summary>
 /// Fills the settings panel, but only while the settings state is active.

@@ -1,4 +1,3 @@
-using IxvoVia.MessageService;
 using AssetBundleManagement;
 
 /// <summary>

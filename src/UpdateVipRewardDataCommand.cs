@@ -1,4 +1,3 @@
-using IxvoVia.MessageService;
 
 /// <summary>
 /// Builds the VIP reward panel data and sends it to the panel.

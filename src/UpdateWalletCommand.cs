@@ -1,5 +1,3 @@
-using Bean.Wallet;
-using IxvoVia.MessageService;
 
 /// <summary>
 /// Pushes the player level and the gold and gem balances to the wallet UI.

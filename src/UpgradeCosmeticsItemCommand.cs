@@ -1,7 +1,4 @@
-using Bean.Wallet;
 using System.Collections.Generic;
-using IxvoVia.MessageService;
-using DalmeTorSkeleton.Analytics;
 
 /// <summary>
 /// Equips a cosmetic on the vehicle and refreshes the cosmetic panel for its type.

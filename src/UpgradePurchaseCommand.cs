@@ -1,8 +1,4 @@
 using System.Linq;
-using DalmeTorSkeleton.Localisation;
-using IxvoVia.MessageService;
-using DalmeTorSkeleton.Wallet;
-using DalmeTorSkeleton.Tutorial;
 using PriraRen.Skeleton.Argo;
 using AssetBundleManagement;
 

@@ -44,7 +44,7 @@ public class VipRewardUIItemBuilder : MonoBehaviour
             }
 
             temp_dataItem.RewardItems.Add(GetRewardItem(temp_reward, temp_itemsConfig, a_spriteRepositoryController));
-            temp_container.LevelCount = Mathf.Max(temp_container.LevelCount, temp_reward.Level);
+            temp_container.LevelCount = System.Math.Max(temp_container.LevelCount, temp_reward.Level);
         }
 
         return temp_container;

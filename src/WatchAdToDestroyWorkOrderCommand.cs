@@ -1,6 +1,4 @@
 using PriraRen.Skeleton;
-using DalmeTorSkeleton.Localisation;
-using IxvoVia.MessageService;
 using IxvoVia.Adverts.AdvertRequests;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using PriraRen.NotificationScheduler;
 
 /// <summary>
 /// Handles a job-board slot whose timer has ended; a_data[0] is the index of that slot.

@@ -15,6 +15,11 @@ namespace UnityEngine
             return s_held.Contains(key);
         }
 
+        public static bool GetKeyDown(KeyCode key)
+        {
+            return GetKey(key) && ChangedThisFrame(key);
+        }
+
         public static bool GetMouseButtonDown(int button)
         {
             return GetKey(KeyCode.Mouse0 + button) && ChangedThisFrame(KeyCode.Mouse0 + button);

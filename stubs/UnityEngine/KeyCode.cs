@@ -3,6 +3,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
+        Escape = 27,
         S = 115,
         Mouse0 = 323
     }

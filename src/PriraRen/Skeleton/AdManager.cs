@@ -1,6 +1,5 @@
 using GDPR_Manager;
 using FyberPlugin;
-using PriraRen.Singleton;
 using UnityEngine;
 using System;
 
