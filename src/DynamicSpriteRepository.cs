@@ -63,7 +63,7 @@ public class DynamicSpriteRepository : AbstractSpriteRepository
             Init();
         }
 
-        for (int i = 0; i < m_characterData.Characters.Length; i++)
+        for (int i = 0; i < m_characterData.Characters.Count; i++)
         {
             Character l_character = m_characterData.Characters[i];
             l_character.Sprite = GetSprite(l_character.SpriteName);
@@ -91,7 +91,7 @@ public class DynamicSpriteRepository : AbstractSpriteRepository
 
         m_workOrderUILibrary.TimerBackgroundSprite = GetSprite(m_workOrderUILibrary.TimerBackgroundSpriteName);
 
-        for (int i = 0; i < m_workOrderUILibrary.m_environmentData.Length; i++)
+        for (int i = 0; i < m_workOrderUILibrary.m_environmentData.Count; i++)
         {
             var l_environmentUIData = m_workOrderUILibrary.m_environmentData[i];
             l_environmentUIData.RequestCard = GetSprite(l_environmentUIData.RequestCardSpriteName);

@@ -76,11 +76,14 @@ namespace DalmeTor.StartUp
 					temp_bootInstance.Init();
 				}
 
-				while (!Array.TrueForAll(temp_stage, a_bootInstance => a_bootInstance.IsBootFinished))
+				// Polled from the next frame on, so the Start of every object of the scene (the
+				// intro's Instance among them) has run before the intro is asked for.
+				do
 				{
 					UpdateLoadingBar();
 					yield return null;
 				}
+				while (!Array.TrueForAll(temp_stage, a_bootInstance => a_bootInstance.IsBootFinished));
 			}
 			UpdateLoadingBar();
 
