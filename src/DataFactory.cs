@@ -15,7 +15,7 @@ public class DataFactory<T> where T : new()
     public DataFactory(string a_fileName)
     {
         m_filePath = Path.Combine(Application.persistentDataPath, a_fileName);
-        Data = File.Exists(m_filePath) ? JsonUtility.FromJson<T>(Encryption.DecryptData(File.ReadAllText(m_filePath))) : new T();
+        Data = File.Exists(m_filePath) ? JsonUtility.FromJson<T>(Encryption.DecryptData(File.ReadAllText(m_filePath))) : JsonUtility.FromJson<T>("{}");
     }
 
     /// <summary>

@@ -82,7 +82,13 @@ public class GamePlayManager : MonoBehaviour
         CancelInvoke();
         IsGameOverTriggered = HasSpecialPackage = IsLostPackageFound = IsSpecialPackageDelivered = false;
         PackagesDeliveredAmount = CoinsEarnedAmount = 0;
-        m_vehicleManager.Reset();
+        // The menu resets with the vehicle put away (its parts are found only while it is active):
+        // it stops driving, so a stop begun at the tutorial's finish does not end the next run.
+        m_vehicleManager.IsActive = false;
+        if (m_vehicleManager.gameObject.activeInHierarchy)
+        {
+            m_vehicleManager.Reset();
+        }
         m_cameraManager.Reset();
         m_lostPackageManager.Reset();
     }

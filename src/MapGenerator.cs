@@ -246,10 +246,11 @@ public class MapGenerator : MonoBehaviour
             {
                 Vector3 position = m_prefabPoolData.prefabsData[i].clonesData[j].position;
                 Quaternion rotation = m_prefabPoolData.prefabsData[i].clonesData[j].rotation;
-                // Scale is saved in Save but not passed back here.
                 float offset = m_prefabPoolData.prefabsData[i].clonesData[j].offset;
 
                 Clone clone = new Clone(m_terrainData, chunkPool, prefab.prefabToClone, position, rotation, offset);
+                // Scale is not a Clone argument; set here so Load's Save keeps the saved scale.
+                clone.gameObject.transform.localScale = m_prefabPoolData.prefabsData[i].clonesData[j].scale;
                 prefab.clones.Add(clone);
             }
 

@@ -9,6 +9,8 @@ namespace Game.Tests
         [Fact]
         public void SentMessageReachesEverySubscriberInOrderUntilUnsubscribed()
         {
+            Engine.Reset();
+            StaticState.Reset();
             var temp_service = new GameObject("MessageService").AddComponent<MessageService>();
             var temp_calls = new List<string>();
             MessageHandler temp_first = a_data => temp_calls.Add("first " + a_data[0] + " " + a_data[1]);

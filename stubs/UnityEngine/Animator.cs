@@ -37,6 +37,7 @@ namespace UnityEngine
             m_stateHash = a_stateHash;
             Engine.RunNextFrame(() =>
             {
+                if (!isActiveAndEnabled) return;
                 foreach (var temp_pair in m_behaviours.ToList())
                 {
                     if (temp_pair.Key == a_stateHash) temp_pair.Value.OnStateExit(this, new AnimatorStateInfo(a_stateHash), 0);

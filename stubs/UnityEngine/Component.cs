@@ -74,6 +74,12 @@ namespace UnityEngine
             return m_gameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
+        public void GetComponentsInChildren<T>(bool includeInactive, System.Collections.Generic.List<T> result)
+        {
+            result.Clear();
+            result.AddRange(m_gameObject.GetComponentsInChildren<T>(includeInactive));
+        }
+
         public T GetComponentInParent<T>()
         {
             return m_gameObject.GetComponentInParent<T>();

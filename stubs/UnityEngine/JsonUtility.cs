@@ -3,6 +3,8 @@
 // are skipped, and so are fields whose class is neither [Serializable] nor a Unity type. A field
 // holding a Unity object (an asset: sprite, prefab, data asset) is written as the asset's name and
 // read back through AssetResolver, which the host sets; a data asset may also be written inline.
+// As Unity's serializer does, what it reads never holds a null string, list or serializable class:
+// those come back empty.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -93,17 +95,47 @@ namespace UnityEngine
 
         public static T FromJson<T>(string json)
         {
-            return JsonConvert.DeserializeObject<T>(json, s_settings);
+            return (T)FromJson(json, typeof(T));
         }
 
         public static object FromJson(string json, Type type)
         {
-            return JsonConvert.DeserializeObject(json, type, s_settings);
+            var temp_result = JsonConvert.DeserializeObject(json, type, s_settings);
+            FillEmpty(temp_result, 0);
+            return temp_result;
         }
 
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {
             JsonConvert.PopulateObject(json, objectToOverwrite, s_settings);
+            FillEmpty(objectToOverwrite, 0);
+        }
+
+        /// <summary>Gives null serialized strings, lists, arrays and serializable classes empty values.</summary>
+        static void FillEmpty(object a_target, int a_depth)
+        {
+            if (a_target == null || a_depth > 10) return;
+            for (var temp_type = a_target.GetType(); temp_type != null && temp_type != typeof(object); temp_type = temp_type.BaseType)
+            {
+                foreach (var temp_field in temp_type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(IsSerialized))
+                {
+                    var temp_fieldType = temp_field.FieldType;
+                    var temp_value = temp_field.GetValue(a_target);
+                    if (temp_value == null)
+                    {
+                        if (temp_fieldType == typeof(string)) temp_value = "";
+                        else if (temp_fieldType.IsArray) temp_value = Array.CreateInstance(temp_fieldType.GetElementType(), 0);
+                        else if (typeof(Object).IsAssignableFrom(temp_fieldType) || temp_fieldType.IsAbstract || temp_fieldType.GetConstructor(Type.EmptyTypes) == null) continue;
+                        else temp_value = Activator.CreateInstance(temp_fieldType);
+                        temp_field.SetValue(a_target, temp_value);
+                    }
+                    if (temp_value is System.Collections.IList && !(temp_value is Array))
+                    {
+                        foreach (var temp_item in (System.Collections.IList)temp_value) FillEmpty(temp_item, a_depth + 1);
+                    }
+                    else if (!temp_fieldType.IsValueType && temp_fieldType != typeof(string) && !(temp_value is Object)) FillEmpty(temp_value, a_depth + 1);
+                }
+            }
         }
 
         public static string ToJson(object obj)

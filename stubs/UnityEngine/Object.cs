@@ -37,7 +37,7 @@ namespace UnityEngine
         public override bool Equals(object other)
         {
             var temp_other = other as Object;
-            if (other != null && temp_other == null) return false;
+            if (other != null && ReferenceEquals(temp_other, null)) return false;
             return this == temp_other;
         }
 

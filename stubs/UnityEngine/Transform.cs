@@ -207,15 +207,12 @@ namespace UnityEngine
 
 
 
-        public void Rotate(Vector3 eulers)
+
+        public void Rotate(Vector3 axis, float angle)
         {
-            m_localRotation = m_localRotation * Quaternion.Euler(eulers);
+            m_localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis);
         }
 
-        public void Rotate(float xAngle, float yAngle, float zAngle)
-        {
-            Rotate(new Vector3(xAngle, yAngle, zAngle));
-        }
         #endregion
     }
 }

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// What a scene's animation clip does that the game relies on: when the animator leaves the
+    /// state the clip plays in, the objects the clip shows or hides are shown or hidden, and its
+    /// animation event (a public method of a component) is called. The animation itself is not
+    /// played; a disabled animator plays nothing.
+    /// </summary>
+    internal class SceneClipEvent : StateMachineBehaviour
+    {
+        public Component m_target;
+        public string m_method;
+        public List<GameObject> m_shown = new List<GameObject>();
+        public List<GameObject> m_hidden = new List<GameObject>();
+
+        public override void OnStateExit(Animator a_animator, AnimatorStateInfo a_stateInfo, int a_layerIndex)
+        {
+            if (!m_target || !a_animator.isActiveAndEnabled) return;
+            m_shown.ForEach(o => o.SetActive(true));
+            m_hidden.ForEach(o => o.SetActive(false));
+            try
+            {
+                if (m_method != null) m_target.GetType().GetMethod(m_method).Invoke(m_target, null);
+            }
+            catch (System.Reflection.TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+            }
+        }
+    }
+}
