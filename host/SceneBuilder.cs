@@ -34,6 +34,7 @@ namespace Host
         readonly Dictionary<Type, Type[]> m_together = new Dictionary<Type, Type[]>();
         readonly Dictionary<Type, string[]> m_clicks = new Dictionary<Type, string[]>();
         readonly List<KeyValuePair<Type, string[]>> m_typeRules = new List<KeyValuePair<Type, string[]>>();
+        readonly List<Tuple<Type, string, string, Type>> m_stateBehaviours = new List<Tuple<Type, string, string, Type>>();
         GameObject m_prefabHolder;
 
         #region building
@@ -179,8 +180,9 @@ namespace Host
 
         /// <summary>
         /// An animation event: when the animator at a_animator (a path as Child takes it) leaves the
-        /// state a_state (the trigger that plays it), a_method of the component is called. A state
-        /// starting "entry:" is the one the animator enters each time it is enabled.
+        /// state a_state (the trigger that plays it), a_method of the component is called ("Method(2)"
+        /// passes the event's int). A state starting "entry:" is the one the animator enters each
+        /// time it is enabled.
         /// </summary>
         public SceneBuilder ClipEvent(Type a_type, string a_animator, string a_state, string a_method)
         {
@@ -192,6 +194,13 @@ namespace Host
         public SceneBuilder Inside(Type a_type, string a_field, string a_parent)
         {
             m_typeRules.Add(new KeyValuePair<Type, string[]>(a_type, new[] { a_field, a_parent }));
+            return this;
+        }
+
+        /// <summary>A state machine behaviour of type a_behaviour on the state a_state of the animator at a_animator.</summary>
+        public SceneBuilder StateBehaviour(Type a_type, string a_animator, string a_state, Type a_behaviour)
+        {
+            m_stateBehaviours.Add(Tuple.Create(a_type, a_animator, a_state, a_behaviour));
             return this;
         }
 
@@ -213,6 +222,10 @@ namespace Host
                     var temp_path = temp_entry.Length > temp_handler.Length ? temp_entry.Substring(0, temp_entry.Length - temp_handler.Length - 1) : ButtonName(temp_handler);
                     Click(Child(a_component, temp_path), a_component, temp_handler);
                 }
+            }
+            foreach (var temp_rule in m_stateBehaviours.Where(r => r.Item1 == a_component.GetType()))
+            {
+                Child(a_component, temp_rule.Item2).GetComponent<Animator>().AddBehaviour(temp_rule.Item3, (StateMachineBehaviour)ScriptableObject.CreateInstance(temp_rule.Item4));
             }
             foreach (var temp_event in m_typeRules.Where(e => e.Key == a_component.GetType()))
             {

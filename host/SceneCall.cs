@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -43,7 +44,10 @@ namespace Host
 
         private void Call()
         {
-            m_target.GetType().GetMethod(m_method, Type.EmptyTypes).Invoke(m_target, null);
+            // "Handler(2)": a persistent call with an int argument.
+            var temp_parts = m_method.TrimEnd(')').Split('(');
+            var temp_arguments = temp_parts.Skip(1).Select(a => (object)int.Parse(a)).ToArray();
+            m_target.GetType().GetMethod(temp_parts[0], temp_arguments.Select(a => a.GetType()).ToArray()).Invoke(m_target, temp_arguments);
         }
     }
 }

@@ -23,7 +23,8 @@ namespace Host
             m_hidden.ForEach(o => o.SetActive(false));
             try
             {
-                if (m_method != null) m_target.GetType().GetMethod(m_method).Invoke(m_target, null);
+                var temp_call = m_method == null ? null : m_method.Split('(', ')');
+                if (temp_call != null) m_target.GetType().GetMethod(temp_call[0]).Invoke(m_target, temp_call.Length > 1 ? new object[] { int.Parse(temp_call[1]) } : null);
             }
             catch (System.Reflection.TargetInvocationException e)
             {

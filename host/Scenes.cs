@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using AssetBundleManagement.ConfigData;
 using DalmeTor.StartUp;
+using DalmeTor.Utility;
 using DorviRo.AssetPacker;
 using IxvoVia.PopupManager;
 using GDPR_Manager;
@@ -59,6 +60,7 @@ namespace Host
         {
             a_scene.Add(typeof(GDPRVersionHelper));
             a_scene.Add(typeof(GDPRLocalConfigLoader));
+            a_scene.Add(typeof(GCWebRequest));
             a_scene.Add(typeof(GDPRVersionUpdateChecker));
             a_scene.Add(typeof(GDPRLocalisationController));
             a_scene.Add(typeof(GDPROpenWebURL));
@@ -135,11 +137,11 @@ namespace Host
                 typeof(SocialEngagementManager), typeof(RatingsPopupManager), typeof(PopupConfiguration), typeof(DataConflictScreenLoader), typeof(FacebookLogin),
                 typeof(LeaderboardScoresLoader), typeof(NativeShareScreenShot), typeof(OrderBoardManager), typeof(TutorialManager), typeof(GameOverManager),
                 typeof(DeliverySuccessUIItemBuilder), typeof(UpgradeUIItemBuilder), typeof(VipRewardUIItemBuilder), typeof(SocialManager), typeof(UiNotificationHelper),
-                typeof(OneSignalInitialiser),
+                typeof(OneSignalInitialiser), typeof(GameGDPRRemoteConfigHelper),
                 // The world: the vehicle and its stack, boosters, camera, road and backgrounds.
                 typeof(VehicleManager), typeof(EngineRpmSound), typeof(StackManager), typeof(StackFreeze), typeof(BalloonStack), typeof(JumpGlide), typeof(MonsterMini),
                 typeof(TurboBoost), typeof(BoosterLauncher), typeof(CameraManager), typeof(LostPackageManager), typeof(GamePlayManager), typeof(DistanceCounter),
-                typeof(MapGenerator), typeof(BridgeGenerator), typeof(ScrollingBackgroundGenerator), typeof(ElveDorChatter),
+                typeof(MapGenerator), typeof(ScrollingBackgroundGenerator), typeof(ElveDorChatter),
                 // The screens.
                 typeof(Bean_PopupAudioHandler), typeof(PopUpManager), typeof(GenericPopUpHandlerInstance), typeof(BoosterTokenPopupHandlerInstance), typeof(GooglePlayPopUpHandlerInstance), typeof(LoveBeanPopupHandlerInstance), typeof(PrivacyAndGDPRWithdrawalPopupHandlerInstance),
                 typeof(SocialEngagementPopupHandlerInstance), typeof(UnreadyLostBoxesPopupHandlerInstance), typeof(VIPPassPurchasePopupHandlerInstance),
@@ -147,7 +149,7 @@ namespace Host
                 typeof(SocialEngagementMediator), typeof(BoosterMachineMediator), typeof(HUDMediator), typeof(PauseMediator), typeof(GameOverMediator),
                 typeof(DeliverySuccessMediator), typeof(LootBoxMediator), typeof(UpgradesCosmeticsMediator), typeof(VehicleSkinMediator), typeof(ShopMediator),
                 typeof(SettingsMediator), typeof(LeaderboardMediator), typeof(VIPMediator), typeof(TutorialAnimationMediator), typeof(TutorialTipsMediator),
-                typeof(NotEnoughGemsPanel), typeof(SkipTimePanel), typeof(SlotsFullPanel), typeof(UnlockSlotPanel),
+                typeof(NotEnoughGemsPanelButtonDisplay), typeof(NotEnoughGemsPanel), typeof(SkipTimePanel), typeof(SlotsFullPanel), typeof(UnlockSlotPanel),
                 // Last, the coordinators: MenuCoordinator's Start sets the first state once every
                 // screen has hidden itself, and it hears a state before the gameplay coordinator
                 // puts the vehicle away.
@@ -164,21 +166,28 @@ namespace Host
         static void DescribeTypes(SceneBuilder a_scene)
         {
             a_scene.Together(typeof(VehicleManager), typeof(VehicleCosmeticsApplicator), typeof(Rigidbody2D), typeof(BoxCollider2D))
+                // The bridges are built under the map: they go with it (hidden in the menus, destroyed when it is rebuilt).
+                .Together(typeof(MapGenerator), typeof(BridgeGenerator))
                 .Together(typeof(CosmeticsManager), typeof(SpriteAssetPacker), typeof(SkinGenerator))
                 .Together(typeof(LevelUpPanel), typeof(Animator)).Together(typeof(LoadingPanel), typeof(Animator)).Together(typeof(LootBoxPanel), typeof(Animator))
                 .Together(typeof(LootBoxItemDisplay), typeof(Animator)).Together(typeof(IntroAnimationPanel), typeof(Animator)).Together(typeof(OutroAnimationPanel), typeof(Animator))
-                .Together(typeof(ImageTintToggler), typeof(Image)).Together(typeof(ShopItemValueDisplay), typeof(Image));
+                .Together(typeof(ImageTintToggler), typeof(Image)).Together(typeof(ShopItemValueDisplay), typeof(Image))
+                .Together(typeof(CosmeticItemDisplay), typeof(UINotificationIconController), typeof(StoreCosmeticItemUINotificationHandler));
             a_scene.Count(typeof(AudioPlayer), "m_soundBanks", 4).Count(typeof(LostPackage), "m_sprites", 3).Count(typeof(PopUpView), "m_dressings", Enum.GetValues(typeof(PopupDressingType)).Length)
                 .Count(typeof(OrderBoardPanel), "m_orderBoardSlotDisplayList", GameConstants.ORDER_BOARD_SLOTS).Count(typeof(HUDPanel), "m_boosterHUDButtons", 3)
                 .Count(typeof(LootBoxPanel), "m_lootBoxItemDisplays", 4).Count(typeof(BoosterHUDButton), "m_icons", 5).Count(typeof(BoosterMachinePanel), "m_boosterIcons", 3)
                 .Count(typeof(BoosterMachinePanel), "m_boostersImage", 3).Count(typeof(GameOverPowerupContainerPanel), "m_powerupImages", 3)
                 .Count(typeof(StackDisplay), "m_packageContainers", 6, typeof(Image)).Count(typeof(WorkOrderRightPanelDisplay), "m_packageContainers", 6, typeof(Image))
                 .Count(typeof(DeliverySuccessPanel), "m_packagesValueAmount", 6).Count(typeof(StackAnimationHelper), "m_packageAnimators", 6)
-                .Count(typeof(StackAnimationHelper), "m_packagesTips", 6).Count(typeof(UpgradeItemDisplay), "m_iconBackgrounds", 4).Count(typeof(UpgradeItemDisplay), "m_iconFills", 4);
+                .Count(typeof(StackAnimationHelper), "m_packagesTips", 6).Count(typeof(UpgradeItemDisplay), "m_iconBackgrounds", 4).Count(typeof(UpgradeItemDisplay), "m_iconFills", 4)
+                .Count(typeof(CosmeticsPanel), "m_cosmeticGroups", 1).Count(typeof(CosmeticGroup), "m_cosmeticItemDisplays", 8)
+                .Count(typeof(UINotificationIconController), "m_uiNotificationHandlers", 1);
             foreach (var temp_sprites in new[] { "m_cubeSprites", "m_rectSprites", "m_horzSprites" })
             {
                 a_scene.Count(typeof(WorkOrderRightPanelDisplay), temp_sprites, 6).Count(typeof(StackDisplay), temp_sprites, 6);
             }
+            a_scene.StateBehaviour(typeof(TurboBoost), "m_animator", "TurboOut", typeof(AnimationCompleteStateBehaviour))
+                .StateBehaviour(typeof(JumpGlide), "m_parachuteAnimator", "ParachuteClose", typeof(AnimationCompleteStateBehaviour));
             a_scene.ClipEvent(typeof(IntroAnimationPanel), "m_introAnimator", "Start Intro Animation", "MechAnimEvent_OnIntroAnimationFinished")
                 .ClipEvent(typeof(OutroAnimationPanel), "m_outroAnimator", "Start Outro Animation", "MechAnimEvent_OnOutroAnimationFinished")
                 .ClipEvent(typeof(LoadingPanel), ".", "entry:Close", "OnCloseFinished").ClipEvent(typeof(LoadingPanel), ".", "LoadingComplete", "OnOpenFinished")
@@ -190,12 +199,25 @@ namespace Host
                     "m_unavailiableDisplay/lockedDisplay", "-m_unavailiableDisplay/unlockableDisplay")
                 .ClipShows(typeof(OrderBoardSlotDisplay), "m_slotAnimator", "Gem Idle", "-m_activeDisplay", "-m_timerDisplay", "m_unavailiableDisplay",
                     "-m_unavailiableDisplay/lockedDisplay", "m_unavailiableDisplay/unlockableDisplay")
+                .ClipEvent(typeof(OrderBoardSlotDisplay), "m_slotAnimator", "Delivery Complete", "MechAnim_WorkOrderComplete")
                 .ClipShows(typeof(OrderBoardRightPanelDisplay), "m_rightPanelAnimator", "Work Order Selected", "m_rightPanelWorkOrderDisplay", "-m_rightPanelTimerDisplay")
                 .ClipEvent(typeof(OrderBoardRightPanelDisplay), "m_rightPanelAnimator", "Work Order Selected", "MechAnimEvent_UpdateRightPanelWorkOrder")
-                .ClipShows(typeof(OrderBoardRightPanelDisplay), "m_rightPanelAnimator", "Timer Selected", "-m_rightPanelWorkOrderDisplay", "m_rightPanelTimerDisplay");
+                .ClipShows(typeof(OrderBoardRightPanelDisplay), "m_rightPanelAnimator", "Timer Selected", "-m_rightPanelWorkOrderDisplay", "m_rightPanelTimerDisplay")
+                .ClipShows(typeof(LootBoxPanel), ".", "entry:Open", "m_nextButton", "-m_doneButton");
+            // The booster machine: a purchase button's press clip ends with the unlock; a booster's
+            // delivery clip starts the delivery and ends back in idle.
+            foreach (var temp_press in new[] { "token_btn_press", "advert_btn_press", "gem_btn_press" })
+            {
+                a_scene.ClipEvent(typeof(BoosterMachinePanel), "m_boosterMachineAnimator", temp_press, "MechAnimEvent_OnBoosterUnlockFinished");
+            }
+            for (int i = 1; i <= 3; i++)
+            {
+                a_scene.ClipEvent(typeof(BoosterMachinePanel), "m_boosterMachineAnimator", "booster" + i + "_unlock", "MechAnimEvent_OnBoosterDeliveryStarted(" + (i - 1) + ")")
+                    .ClipEvent(typeof(BoosterMachinePanel), "m_boosterMachineAnimator", "booster" + i + "_unlock", "MechAnimEvent_OnBoosterIdleStarted");
+            }
             a_scene.Inside(typeof(UnavailiableSlotDisplay), "m_lockedLevelText", "m_lockedDisplay").Inside(typeof(UnavailiableSlotDisplay), "m_gemCostText", "m_unlockableDisplay")
                 .Inside(typeof(ShopPanel), "m_offerItemContainer", "m_offersTab").Inside(typeof(ShopPanel), "m_gemsItemContainer", "m_gemsTab")
-                .Inside(typeof(SettingsPanel), "m_androidButtonText", "m_androidLogInOutButton").Inside(typeof(ShopPanel), "m_coinsItemContainer", "m_coinsTab").Inside(typeof(ShopPanel), "m_lootItemContainer", "m_lootBoxTab");
+                .Inside(typeof(SettingsPanel), "m_androidButtonText", "m_androidLogInOutButton").Inside(typeof(SettingsPanel), "m_languageContent", "m_languageContainerStateObject").Inside(typeof(ShopPanel), "m_coinsItemContainer", "m_coinsTab").Inside(typeof(ShopPanel), "m_lootItemContainer", "m_lootBoxTab");
             a_scene.Clicks(typeof(TopContainer), "m_settingsButton:OnSettingsButton", "m_backButton:OnBackPressed", "m_tabButtons/leaderboardButton:OnLeaderboardPressed",
                     "m_tabButtons/vehicleButton:OnVehiclePressed", "m_tabButtons/customiseButton:OnCustomisePressed", "m_tabButtons/vipButton:OnVipPressed",
                     "m_tabButtons/shopButton:OnShopOffersPressed", "m_wallets/gemsButton:OnGemsPressed", "m_wallets/coinsButton:OnCoinsPressed")
@@ -211,7 +233,7 @@ namespace Host
                 .Clicks(typeof(DeliverySuccessPanel), "m_homeButton:OnHomePressed", "m_upgradesButton:OnUpgradePressed", "m_freeBoxButton:OnFreeBoxPressed",
                     "m_specialPackageDeliveryButton:OnLootPressed", "OnSkipButtonPressed")
                 .Clicks(typeof(LevelUpPanel), "GoHome")
-                .Clicks(typeof(LootBoxPanel), "m_screenSizedButton:OpenBox", "m_nextButton:OpenLoot", "m_doneButton:OnContinueEvent")
+                .Clicks(typeof(LootBoxPanel), "m_screenSizedButton:OpenBox", "m_nextButton:OpenLoot", "m_doneButton:Continue")
                 .Clicks(typeof(BoosterMachinePanel), "m_tokenButton:OnTokenPressed", "m_adButton:OnAdvertPressed", "m_gemButton:OnGemPressed", "m_goButton:OnGoPressed")
                 .Clicks(typeof(UpgradesCosmeticsPanel), "m_toolboxButtonImage:OnMechanicToolboxPressed", "m_paintboxButtonImage:OnDecoratorsToolboxPressed", "OnNativeSharePressed")
                 .Clicks(typeof(UpgradesPanel), "m_upgradeButton:OnUpgradePressed")
@@ -227,7 +249,7 @@ namespace Host
                     "m_settingsContainerStateObject/emailSubscribeButton:OnEmailSubscribe", "m_settingsContainerStateObject/facebookLikeBeanButton:OnFacebookLikeBean",
                     "m_settingsContainerStateObject/facebookLikeDalmeTorButton:OnFacebookLikeDalmeTor",
                     "m_settingsContainerStateObject/twitterFollowDalmeTorButton:OnTwitterFollowDalmeTor", "m_settingsContainerStateObject/newsletterSignupButton:OnNewsletterSignup")
-                .Clicks(typeof(LanguageDisplay), ".:OnClick")
+                .Clicks(typeof(LanguageDisplay), ".:OnClick").Clicks(typeof(NotEnoughGemsPanel), "OnCloseButtonPressed")
                 .Clicks(typeof(LeaderboardPanel), "m_friendsTabButton:PressFriendsTab", "m_globalTabButton:PressGlobalTab", "m_weeklyTabButton:PressWeeklyTab",
                     "m_facebookButton:OnFacebookLogin")
                 .Clicks(typeof(VipPanelDisplay), "m_vipButton:OnVipPressed", "m_homeButton:OnHomePressed").Clicks(typeof(VipRewardDisplay), "m_claimButton:OnClaimPressed");
@@ -251,6 +273,8 @@ namespace Host
             {
                 a_scene.Set(a_scene.Get<AudioCoordinator>(), temp_music, DataAssets.Load(typeof(SoundBank), "music"));
             }
+            // The sound effects' clips last half a second (the blank placeholders hold no samples).
+            ((SoundBank)DataAssets.Load(typeof(SoundBank), null)).m_clips.ForEach(c => c.length = 0.5f);
             a_scene.Set(a_scene.Get<TutorialCoordinator>(), "m_tutorialAssetBundleGroup", DataAssets.Load(typeof(AssetBundleGroup), "tutorial"));
             var temp_vehicle = a_scene.Get<VehicleManager>();
             temp_vehicle.tag = "Player";
@@ -262,6 +286,12 @@ namespace Host
             {
                 a_scene.Child(temp_vehicle, temp_wheel + "/sprite").AddComponent<SpriteRenderer>();
                 ((Collider2D)a_scene.View(temp_vehicle, temp_wheel)).sharedMaterial = new PhysicsMaterial2D { name = "wheel" };
+            }
+            // The scene's tuning the drive relies on: how fast the motors reach speed, how far the hydraulics travel.
+            a_scene.Set(temp_vehicle, "m_accelerationSeconds", 5f);
+            foreach (var temp_hydraulic in new[] { "m_backWheelHydraulic", "m_frontWheelHydraulic" })
+            {
+                ((SliderJoint2D)a_scene.View(temp_vehicle, temp_hydraulic)).limits = new JointTranslationLimits2D { max = 1f };
             }
             var temp_camera = a_scene.Get<CameraManager>();
             a_scene.Child(temp_camera, "m_mainOrthographicCamera").tag = "MainCamera";
@@ -294,6 +324,7 @@ namespace Host
             a_scene.Child(temp_lostPackage.transform, "sprite").AddComponent<SpriteRenderer>();
             a_scene.Set(a_scene.Get<LostPackageManager>(), "m_lostPackagePrefab", temp_lostPackage);
             a_scene.Set(a_scene.Get<BridgeGenerator>(), "m_bridgePrefab", a_scene.Prefab("Bridge", typeof(Bridge)));
+            a_scene.Prefab("LostPackageSpawnPoint", typeof(LostPackageSpawnPoint));
             a_scene.Set(a_scene.Get<BalloonStack>(), "m_balloonPrefab", a_scene.Prefab("Balloon", typeof(Rigidbody2D), typeof(DistanceJoint2D)));
             var temp_map = a_scene.Get<MapGenerator>();
             a_scene.Set(temp_map, "m_startPointPrefab", a_scene.Prefab("StartPoint", typeof(StartEndMaterialUpdater)));
@@ -341,10 +372,24 @@ namespace Host
                 .Under(temp_delivery, "m_levelUpPanel", temp_deliveryPanel.gameObject);
             a_scene.Set(temp_deliveryPanel, "m_homeButton", a_scene.Child(temp_delivery, "m_homeButton")).Set(temp_deliveryPanel, "m_upgradesButton", a_scene.Child(temp_delivery, "m_upgradeButton"));
             a_scene.Set(a_scene.Get<VIPMediator>(), "m_vehicleSkinDisplay", a_scene.View(a_scene.Get<VehicleSkinMediator>(), "m_vehicleSkinDisplay"));
+            // Each loot slot's ad and equip buttons pass the slot's index to the loot panel.
+            var temp_lootPanel = a_scene.View(a_scene.Get<LootBoxMediator>(), "m_lootBoxPanel");
+            for (int i = 0; i < 4; i++)
+            {
+                a_scene.Click(a_scene.Child(temp_lootPanel, "lootBoxItemDisplays" + i + "/adButton"), temp_lootPanel, "WatchRewardedAd(" + i + ")")
+                    .Click(a_scene.Child(temp_lootPanel, "lootBoxItemDisplays" + i + "/equipButton"), temp_lootPanel, "Equip(" + i + ")");
+            }
 
             // Each popup's own buttons are on its dressing of the popup view.
             var temp_popUpView = a_scene.View(a_scene.Get<PopUpManager>(), "m_view");
             var temp_dressings = "dressings{0}/";
+            // The social prompt's options are its buttons, so only the one it asks for shows.
+            var temp_social = a_scene.Get<SocialEngagementPopupHandlerInstance>();
+            a_scene.Child(temp_social, "m_newsletterSignUp").name = "newsletter";
+            foreach (var temp_field in new[] { "m_facebookConnect", "m_facebookLike", "m_newsletterSignUp", "m_fbConnectReward", "m_fbLikeReward", "m_newsletterReward" })
+            {
+                a_scene.Under(temp_social, temp_field, a_scene.Child(temp_popUpView, string.Format(temp_dressings, (int)(temp_field.EndsWith("Reward") ? PopupDressingType.SOCIAL_REWARD_POPUP : PopupDressingType.SOCIAL_ENGAGEMENT_POPUP)).TrimEnd('/')));
+            }
             foreach (var temp_entry in new[]
             {
                 new object[] { a_scene.Get<LoveBeanPopupHandlerInstance>(), PopupDressingType.DO_YOU_LOVE_BEAN, "YesButtonPressed", "NoButtonPressed" },
@@ -363,12 +408,25 @@ namespace Host
                     a_scene.Click(a_scene.Child(temp_popUpView, temp_dressing + temp_name), (Component)temp_entry[0], temp_handler);
                 }
             }
-            var temp_social = a_scene.Get<SocialEngagementPopupHandlerInstance>();
-            foreach (var temp_field in new[] { "m_facebookConnect", "m_facebookLike", "m_newsletterSignUp", "m_fbConnectReward", "m_fbLikeReward", "m_newsletterReward" })
+            a_scene.Under(a_scene.Get<VIPPassPurchasePopupHandlerInstance>(), "m_priceText", a_scene.Child(temp_popUpView, string.Format(temp_dressings, (int)PopupDressingType.VIP_PASS_PURCHASE_POPUP).TrimEnd('/')));
+
+            // The save-boosters panel's containers for one and two boosters hold one and two images.
+            var temp_savePowerups = a_scene.View(a_scene.Get<GameOverMediator>(), "m_gameOverSavePowerupsPanel");
+            foreach (var temp_container in new[] { "m_onePowerupContainer", "m_twoPowerupContainer" })
             {
-                a_scene.Under(temp_social, temp_field, a_scene.Child(temp_popUpView, string.Format(temp_dressings, (int)(temp_field.EndsWith("Reward") ? PopupDressingType.SOCIAL_REWARD_POPUP : PopupDressingType.SOCIAL_ENGAGEMENT_POPUP))));
+                var temp_panel = a_scene.View(temp_savePowerups, temp_container);
+                a_scene.Set(temp_panel, "m_powerupImages", Enumerable.Range(0, temp_container == "m_onePowerupContainer" ? 1 : 2).Select(i => a_scene.Child(temp_panel, "powerupImages" + i).AddComponent<Image>()).ToList());
             }
-            a_scene.Under(a_scene.Get<VIPPassPurchasePopupHandlerInstance>(), "m_priceText", a_scene.Child(temp_popUpView, string.Format(temp_dressings, (int)PopupDressingType.VIP_PASS_PURCHASE_POPUP)));
+
+            // The not-enough-gems popup sits under its gem button's display, which hears the offer.
+            var temp_gemOffer = a_scene.Get<NotEnoughGemsPanelButtonDisplay>();
+            var temp_notEnoughGems = a_scene.Get<NotEnoughGemsPanel>().gameObject;
+            temp_notEnoughGems.transform.SetParent(temp_gemOffer.transform, false);
+            foreach (var temp_field in new[] { "m_descriptionText", "m_itemImage", "m_cashValueDisplay", "m_bannerTitleDisplay", "m_bannerValueDisplay" })
+            {
+                a_scene.Under(temp_gemOffer, temp_field, temp_notEnoughGems);
+            }
+            a_scene.Click(a_scene.Child(temp_gemOffer, temp_notEnoughGems.name + "/gemsButton"), temp_gemOffer, "OnGemsButtonPressed");
 
             // Screens nothing opens start hidden.
             foreach (var temp_panel in new MonoBehaviour[] { a_scene.Get<NotEnoughGemsPanel>(), a_scene.Get<SkipTimePanel>(), a_scene.Get<SlotsFullPanel>(), a_scene.Get<UnlockSlotPanel>() })

@@ -9,9 +9,10 @@ using UnityEngine.SceneManagement;
 namespace Host
 {
     /// <summary>
-    /// One run of the game as a phone would run it: the server stand-in on 127.0.0.1, the scenes
-    /// registered, the consent scene loaded, then frames at a fixed step of game time, as fast as
-    /// the machine allows; while web requests are in flight, they get real time to finish first.
+    /// One run of the game as a phone would run it: the server and web site stand-ins on 127.0.0.1,
+    /// the scenes registered, the consent scene loaded, then frames at a fixed step of game time, as
+    /// fast as the machine allows; while web requests are in flight, they get real time to finish
+    /// first.
     /// </summary>
     internal class Session : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
     {
@@ -22,10 +23,11 @@ namespace Host
         static IDisposable s_listening;
 
         ArgoServer.Server m_server;
+        StudioSite.Server m_site;
 
         /// <summary>
-        /// Starts the server stand-in (keeping its state in a_serverFolder) and, when a_mapHosts,
-        /// points the host names the game uses at it; then loads the consent scene.
+        /// Starts the server stand-in (keeping its state in a_serverFolder) and the web site's and,
+        /// when a_mapHosts, points the host names the game uses at them; then loads the consent scene.
         /// </summary>
         public void Start(string a_serverFolder, bool a_mapHosts)
         {
@@ -33,10 +35,13 @@ namespace Host
             Directory.CreateDirectory(a_serverFolder);
             m_server = new ArgoServer.Server();
             int temp_port = m_server.Start(0, a_serverFolder);
+            m_site = new StudioSite.Server();
+            int temp_sitePort = m_site.Start();
             if (a_mapHosts)
             {
                 var temp_address = "127.0.0.1:" + temp_port;
-                Environment.SetEnvironmentVariable("UNITY_HOST_MAP", c_bootfileHost + "=" + temp_address + "," + ArgoServer.Server.ApiHost + "=" + temp_address);
+                Environment.SetEnvironmentVariable("UNITY_HOST_MAP", c_bootfileHost + "=" + temp_address + "," + ArgoServer.Server.ApiHost + "=" + temp_address
+                    + "," + StudioSite.Server.Host + "=127.0.0.1:" + temp_sitePort);
             }
             DataAssets.Reset();
             Scenes.Register();
@@ -46,6 +51,7 @@ namespace Host
         public void Stop()
         {
             m_server.Stop();
+            m_site.Stop();
         }
 
         /// <summary>Runs frames for a_seconds of game time.</summary>
@@ -54,7 +60,7 @@ namespace Host
             for (float temp_time = 0f; temp_time < a_seconds - 0.0001f; temp_time += c_frameSeconds)
             {
                 var temp_waited = Stopwatch.StartNew();
-                while (Volatile.Read(ref s_requestsInFlight) > 0 && temp_waited.Elapsed.TotalSeconds < 30)
+                while ((Volatile.Read(ref s_requestsInFlight) > 0 || Volatile.Read(ref UnityEngine.Networking.UnityWebRequest.s_fetching) > 0) && temp_waited.Elapsed.TotalSeconds < 30)
                 {
                     Thread.Sleep(1);
                 }

@@ -66,9 +66,8 @@ public class BoosterTokenManager : MonoBehaviour
 					var data                                        = m_gamePlayerService.Data;
 					// Backdates the start by the fraction already earned toward the next token.
 					// Example: 2.25 elapsed periods leaves 0.25, so the new timer starts a quarter
-					// period in. The period is treated as FILETIME ticks here, since it is
-					// subtracted from ToFileTime().
-					data.BoosterTokenStartTime                      = DateTime.UtcNow.ToFileTime() - (long)(m_gameBalanceService.Data.TimeTillNewBoosterToken * overflow);
+					// period in. The period is in seconds, turned into FILETIME ticks.
+					data.BoosterTokenStartTime                      = DateTime.UtcNow.ToFileTime() - (long)(m_gameBalanceService.Data.TimeTillNewBoosterToken * overflow * TimeSpan.TicksPerSecond);
 					m_gamePlayerService.Save();
 					
 					timeToNewBoosterToken 				            = TimerUtility.GetRemainingTimeSpan(m_gamePlayerService.Data.BoosterTokenStartTime, m_gameBalanceService.Data.TimeTillNewBoosterToken);

@@ -45,6 +45,8 @@ public class NotEnoughGemsPanelButtonDisplay : MonoBehaviour
 	/// </summary>
 	public void Populate(params object[] a_data)
     {
+		// The offer opens the not-enough-gems popup it fills.
+		GetComponentInChildren<NotEnoughGemsPanel>(true).gameObject.SetActive(true);
 		m_gemItemList = (List<ShopUIDataItem>)a_data[0];
 		int requiredAmount = (int)a_data[1];
 

@@ -20,6 +20,7 @@ public class OneSignalInitialiser : MonoBehaviour
         OneSignal.StartInit("YOUR_ONESIGNAL_APP_ID", null).HandleNotificationOpened(HandleNotificationOpened)
             .SetRequiresUserPrivacyConsent(true)
             .EndInit();
+        OneSignal.UserDidProvideConsent(GDPR_Manager.GDPRStateManager.GetPlayerPrivacyPolicyAcceptedState());
 
         OneSignal.inFocusDisplayType = OneSignal.OSInFocusDisplayOption.Notification;
 

@@ -137,7 +137,9 @@ namespace Game.Tests
         {
             if (s_initial == null)
             {
-                var temp_types = typeof(AppMain).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()).Where(t => !t.ContainsGenericParameters);
+                // The debug console's options are left out: their statics need the running game, and a
+                // type whose static constructor failed can't be used again in this process.
+                var temp_types = typeof(AppMain).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes()).Where(t => !t.ContainsGenericParameters && t != typeof(SROptions));
                 s_initial = new List<Tuple<FieldInfo, object, List<object>>>();
                 foreach (var temp_type in temp_types)
                 {
@@ -147,7 +149,7 @@ namespace Game.Tests
                     }
                     catch (TypeInitializationException)
                     {
-                        continue; // Its statics need the running game (the debug console's options).
+                        continue;
                     }
                     foreach (var temp_field in temp_type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(f => !f.IsLiteral))
                     {

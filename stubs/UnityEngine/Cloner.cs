@@ -111,7 +111,7 @@ namespace UnityEngine
             }
             if (temp_type.IsPrimitive || temp_type.IsEnum || a_value is string || a_depth > 10) return a_value;
             if (a_value is Delegate) return null;
-            if (temp_type.Namespace == "UnityEngine.Events") return Activator.CreateInstance(temp_type, true);
+            if (temp_type.Namespace == "UnityEngine.Events" || temp_type.BaseType != null && temp_type.BaseType.Namespace == "UnityEngine.Events") return Activator.CreateInstance(temp_type, true);
             var temp_array = a_value as Array;
             if (temp_array != null)
             {

@@ -32,6 +32,9 @@ namespace DalmeTor.Utility
 			m_onFail = a_onFail;
 			m_retryCount = 0;
 			m_state = State.INIT;
+			// The request outlives the scene that made it: a consent screen that moves on at once
+			// still learns the page's answer.
+			DontDestroyOnLoad(gameObject);
 			StartCoroutine(RunRequest());
 		}
 

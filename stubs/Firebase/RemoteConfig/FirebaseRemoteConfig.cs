@@ -59,7 +59,7 @@ namespace Firebase.RemoteConfig
                 }
                 s_fetched = temp_values;
                 Info.LastFetchStatus = LastFetchStatus.Success;
-                Info.m_fetchTime = DateTime.Now;
+                Info.m_fetchTime = DateTime.UtcNow;
             }
             catch (Exception e)
             {

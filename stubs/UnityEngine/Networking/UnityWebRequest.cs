@@ -27,6 +27,9 @@ namespace UnityEngine.Networking
         Dictionary<string, string> m_responseHeaders;
         UnityWebRequestAsyncOperation m_operation;
 
+        /// <summary>The HTTP requests sent and not yet answered (the host gives them real time).</summary>
+        internal static int s_fetching;
+
         /// <summary>Where a bundle fetched by hash is kept; a copy already there is read instead.</summary>
         internal string m_cacheFile;
 
@@ -106,7 +109,11 @@ namespace UnityEngine.Networking
             Task temp_task = Task.CompletedTask;
             if (m_cacheFile != null && File.Exists(m_cacheFile)) ReadFile(m_cacheFile);
             else if (Uri.TryCreate(url, UriKind.Absolute, out temp_uri) && temp_uri.IsFile) ReadFile(temp_uri.LocalPath);
-            else temp_task = Task.Run(() => Fetch());
+            else
+            {
+                Interlocked.Increment(ref s_fetching);
+                temp_task = Task.Run(() => Fetch()).ContinueWith(t => Interlocked.Decrement(ref s_fetching));
+            }
             m_operation = new UnityWebRequestAsyncOperation(temp_task);
             return m_operation;
         }

@@ -1,0 +1,104 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>JOBS.md 29, 36 and 38: the back button, the popup queue and the notification badges.</summary>
+    public class NavigationAndPopupTests
+    {
+        /// <summary>A first launch played through the tutorial to the order board.</summary>
+        static GameSession Board()
+        {
+            var temp_game = GameSession.Launch();
+            temp_game.Tap("acceptButton");
+            for (int i = 0; i < 1800 && temp_game.Get<GameStateMachine>() == null; i++) temp_game.Wait(Host.Session.c_frameSeconds);
+            temp_game.Wait(10f);
+            temp_game.Tap("firstButton");
+            temp_game.Press("gasButton");
+            temp_game.Wait(3f);
+            temp_game.Contact("VehicleManager", "finishLine");
+            temp_game.Release("gasButton");
+            temp_game.Wait(10f);
+            for (int i = 0; i < 5 && temp_game.Screen().Contains("[firstButton]"); i++) temp_game.Tap("firstButton");
+            return temp_game;
+        }
+
+        static GameState State(GameSession a_game)
+        {
+            return a_game.Get<GameStateMachine>().CurrentState;
+        }
+
+        [Fact]
+        public void BackReturnsFromEachMenuToTheOneBefore()
+        {
+            using (var temp_game = Board())
+            {
+                foreach (var temp_tab in new[] { "shopButton", "settingsButton", "leaderboardButton", "customiseButton" })
+                {
+                    temp_game.Tap(temp_tab);
+                    temp_game.Tap("backButton");
+                    Assert.Equal(GameState.MENU_WORKORDER_SELECT, State(temp_game));
+                    Assert.Contains("[playButton]", temp_game.Screen());
+                }
+
+                // The VIP screen's home is its back: over the cosmetics page it goes back there.
+                temp_game.Tap("customiseButton");
+                temp_game.Tap("topContainer/tabButtons/vipButton");
+                temp_game.Tap("homeButton");
+                Assert.Equal(GameState.MENU_VEHICLE_COSMETICS, State(temp_game));
+                Assert.Contains("cosmeticsPage", temp_game.Screen());
+                temp_game.Tap("backButton");
+                Assert.Equal(GameState.MENU_WORKORDER_SELECT, State(temp_game));
+                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+            }
+        }
+
+        [Fact]
+        public void APopupOpenedWhileAnotherShowsWaitsAndTheHigherPriorityShowsFirst()
+        {
+            using (var temp_game = Board())
+            {
+                temp_game.Tap("settingsButton");
+                // The privacy popup (medium) shows; the love prompt (low), then the pass offer (high) wait.
+                temp_game.Tap("privacyPolicyButton");
+                temp_game.Send("OPEN_BEAN_LOVE_POPUP");
+                temp_game.Send("VIP_PASS_BUTTON_PRESSED", Origin.POPUP, true);
+                Assert.Contains("privacyPolicyTitle", temp_game.Screen());
+                Assert.DoesNotContain("[yesButton]", temp_game.Screen());
+
+                temp_game.Tap("closeButton");
+                Assert.Contains("VIPPassPurchasePopupHandlerInstance/titleText", temp_game.Screen());
+                Assert.DoesNotContain("[yesButton]", temp_game.Screen());
+                temp_game.Tap("closeButton");
+                Assert.Contains("[yesButton]", temp_game.Screen());
+                temp_game.Tap("yesButton");
+                Assert.Contains("[rateGameButton]", temp_game.Screen());
+            }
+        }
+
+        [Fact]
+        public void ANewCosmeticShowsABadgeUntilItIsEquippedAndPushesHaveConsent()
+        {
+            using (var temp_game = Board())
+            {
+                Assert.Contains("UserDidProvideConsent(True)", OneSignal.Stub_Calls);
+                // The debug console's award: every skin but the default one is newly owned.
+                AppMain.CurrentTransactionManager.PurchaseAllCosmetics(CosmeticType.SKINS, Rarity.NONE);
+                temp_game.Tap("customiseButton");
+                var temp_badged = Badged();
+                Assert.NotEmpty(temp_badged);
+
+                temp_game.Tap(temp_badged[0] + "/selectButton");
+                Assert.Equal(temp_badged.Skip(1), Badged());
+                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+            }
+        }
+
+        /// <summary>The cosmetic cards that show their badge.</summary>
+        static string[] Badged()
+        {
+            return Object.FindObjectsOfType<UINotificationIconController>().Where(d => d.transform.Find("uiNotificationIcon").gameObject.activeSelf).Select(d => d.name).ToArray();
+        }
+    }
+}

@@ -1,0 +1,158 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>JOBS.md 26, 27, 28 and 30: leaderboards, social rewards, sharing and the ratings prompt.</summary>
+    public class SocialAndLeaderboardTests
+    {
+        /// <summary>
+        /// A first launch played through the tutorial to the order board; a_serverDown stops the
+        /// game's server before the boot reaches it.
+        /// </summary>
+        static GameSession Board(bool a_serverDown = false)
+        {
+            var temp_game = GameSession.Launch();
+            if (a_serverDown) ((Host.Session)typeof(GameSession).GetField("m_session", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(temp_game)).Stop();
+            temp_game.Tap("acceptButton");
+            for (int i = 0; i < 1800 && temp_game.Get<GameStateMachine>() == null; i++) temp_game.Wait(Host.Session.c_frameSeconds);
+            temp_game.Wait(10f);
+            temp_game.Tap("firstButton");
+            temp_game.Press("gasButton");
+            temp_game.Wait(3f);
+            temp_game.Contact("VehicleManager", "finishLine");
+            temp_game.Release("gasButton");
+            temp_game.Wait(10f);
+            for (int i = 0; i < 5 && temp_game.Screen().Contains("[firstButton]"); i++) temp_game.Tap("firstButton");
+            return temp_game;
+        }
+
+        static int Gems(GameSession a_game)
+        {
+            return a_game.Get<GameConfigService>().GameItemConfig.GetNumConsumableOwned<GemConsumable>();
+        }
+
+        [Fact]
+        public void AFinishedRunsScoreShowsOnTheWeeklyAndFriendsBoards()
+        {
+            using (var temp_game = Board())
+            {
+                temp_game.Tap("leaderboardButton");
+                temp_game.Tap("leaderboardPanel/facebookButton");
+                temp_game.Tap("dressings7/facebookConnect");
+                temp_game.Tap("closeButton");
+                temp_game.Tap("firstButton");
+                temp_game.Tap("backButton");
+                temp_game.Tap("firstButton"); // The new identity's save: keep this device's.
+                temp_game.Tap("playButton");
+                temp_game.Wait(5f);
+                temp_game.Press("gasButton");
+                temp_game.Wait(3f);
+                temp_game.Contact("VehicleManager", "finishLine");
+                temp_game.Release("gasButton");
+                temp_game.Wait(10f);
+                var temp_score = temp_game.Get<GamePlayerService>().Data.TotalPackagesDelivered;
+
+                // Still signed in, the next launch loads the boards with the saved score.
+                temp_game.Relaunch();
+                for (int i = 0; i < 1800 && temp_game.Get<GameStateMachine>() == null; i++) temp_game.Wait(Host.Session.c_frameSeconds);
+                temp_game.Wait(5f);
+                temp_game.Tap("leaderboardButton");
+                Assert.Matches("placeText \"1\"\\s+nameText \"Player \\w+\"\\s+scoreText \"" + temp_score + "\"", temp_game.Screen());
+                temp_game.Tap("friendsTabButton");
+                Assert.Matches("placeText \"1\"\\s+nameText \"Player \\w+\"\\s+scoreText \"" + temp_score + "\"", temp_game.Screen());
+                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+            }
+        }
+
+        [Fact]
+        public void WithTheServerDownTheLeaderboardShowsItsFailure()
+        {
+            using (var temp_game = Board(true))
+            {
+                temp_game.Tap("leaderboardButton");
+                temp_game.Tap("leaderboardPanel/facebookButton");
+                temp_game.Tap("dressings7/facebookConnect");
+                temp_game.Tap("closeButton");
+
+                Assert.Contains("bodyText \"The leaderboards could not be loaded.\"", temp_game.Screen());
+                Assert.DoesNotContain("placeText", temp_game.Screen());
+                temp_game.Tap("firstButton");
+                Assert.Equal(GameState.MENU_WORKORDER_SELECT, temp_game.Get<GameStateMachine>().CurrentState);
+            }
+        }
+
+        [Fact]
+        public void EachSocialEngagementPaysItsRewardOnce()
+        {
+            using (var temp_game = Board())
+            {
+                var temp_gems = Gems(temp_game);
+                temp_game.Tap("settingsButton");
+                foreach (var temp_engagement in new[] { "facebookLike", "newsletter", "facebookLike" })
+                {
+                    temp_game.Tap(temp_engagement == "facebookLike" ? "facebookLikeBeanButton" : "newsletterSignupButton");
+                    // The prompt shows the one option it asks for; a claimed one goes straight to its page.
+                    if (temp_game.Screen().Contains("dressings7"))
+                    {
+                        Assert.Matches("dressings7\\s+\\[" + temp_engagement + "\\]\\s+titleText", temp_game.Screen());
+                        temp_game.Tap("dressings7/" + temp_engagement);
+                    }
+                    Engine.SendToAll("OnApplicationFocus", true); // The player comes back from the page.
+                    temp_game.Wait(1f);
+                    if (temp_game.Screen().Contains("claimTitleText")) temp_game.Tap("firstButton");
+                }
+                Assert.Equal(temp_gems + 10, Gems(temp_game));
+
+                temp_game.Tap("twitterFollowDalmeTorButton");
+                Assert.Equal(GameConstants.URL_TWITTER_DALMETOR, Application.OpenedURLs.Last());
+                temp_game.Tap("facebookButton");
+                temp_game.Tap("dressings7/facebookConnect");
+                temp_game.Tap("closeButton");
+                temp_game.Tap("firstButton");
+                Assert.Equal(temp_gems + 15, Gems(temp_game));
+                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+            }
+        }
+
+        [Fact]
+        public void TheShareButtonSharesAScreenshot()
+        {
+            using (var temp_game = Board())
+            {
+                temp_game.Tap("vehicleButton");
+                temp_game.Tap("nativeShareButton");
+
+                var temp_file = Assert.Single(NativeShare.Stub_SharedFiles);
+                Assert.Equal(Application.persistentDataPath, Path.GetDirectoryName(temp_file));
+                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(temp_file).Take(4));
+            }
+        }
+
+        [Fact]
+        public void TheRatingsPromptOpensOnceAtEachOfItsLevels()
+        {
+            using (var temp_game = Board())
+            {
+                var temp_shown = new System.Collections.Generic.List<bool>();
+                foreach (var temp_level in new[] { 3, 3, 4, 7 })
+                {
+                    temp_game.Get<GamePlayerService>().SetPlayerLevel(temp_level);
+                    temp_game.Send("ON_CHANGE_WORKORDER_SELECT_STATE");
+                    temp_shown.Add(temp_game.Screen().Contains("[yesButton]"));
+                    if (temp_shown.Last())
+                    {
+                        temp_game.Tap("noButton");
+                        temp_game.Tap("closeButton");
+                    }
+                }
+
+                Assert.Equal(new[] { true, false, false, true }, temp_shown);
+                Assert.Equal(new[] { true, true, false, false, false }, temp_game.Get<GamePlayerService>().Data.RatingPopupBools);
+            }
+        }
+    }
+}
