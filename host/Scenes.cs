@@ -175,8 +175,8 @@ namespace Host
                 .Together(typeof(CosmeticItemDisplay), typeof(UINotificationIconController), typeof(StoreCosmeticItemUINotificationHandler));
             a_scene.Count(typeof(AudioPlayer), "m_soundBanks", 4).Count(typeof(LostPackage), "m_sprites", 3).Count(typeof(PopUpView), "m_dressings", Enum.GetValues(typeof(PopupDressingType)).Length)
                 .Count(typeof(OrderBoardPanel), "m_orderBoardSlotDisplayList", GameConstants.ORDER_BOARD_SLOTS).Count(typeof(HUDPanel), "m_boosterHUDButtons", 3)
-                .Count(typeof(LootBoxPanel), "m_lootBoxItemDisplays", 4).Count(typeof(BoosterHUDButton), "m_icons", 5).Count(typeof(BoosterMachinePanel), "m_boosterIcons", 3)
-                .Count(typeof(BoosterMachinePanel), "m_boostersImage", 3).Count(typeof(GameOverPowerupContainerPanel), "m_powerupImages", 3)
+                .Count(typeof(LootBoxPanel), "m_lootBoxItemDisplays", 4).Count(typeof(BoosterHUDButton), "m_icons", 5)
+                .Count(typeof(GameOverPowerupContainerPanel), "m_powerupImages", 3)
                 .Count(typeof(StackDisplay), "m_packageContainers", 6, typeof(Image)).Count(typeof(WorkOrderRightPanelDisplay), "m_packageContainers", 6, typeof(Image))
                 .Count(typeof(DeliverySuccessPanel), "m_packagesValueAmount", 6).Count(typeof(StackAnimationHelper), "m_packageAnimators", 6)
                 .Count(typeof(StackAnimationHelper), "m_packagesTips", 6).Count(typeof(UpgradeItemDisplay), "m_iconBackgrounds", 4).Count(typeof(UpgradeItemDisplay), "m_iconFills", 4)
@@ -428,6 +428,9 @@ namespace Host
             }
             a_scene.Click(a_scene.Child(temp_gemOffer, temp_notEnoughGems.name + "/gemsButton"), temp_gemOffer, "OnGemsButtonPressed");
 
+            var temp_machine = a_scene.View(a_scene.Get<BoosterMachineMediator>(), "m_boosterMachinePanel");
+            var temp_boosterImages = Enumerable.Range(0, 3).Select(i => a_scene.Child(temp_machine, "boosterIcons" + i).AddComponent<Image>()).ToList();
+            a_scene.Set(temp_machine, "m_boostersImage", temp_boosterImages).Set(temp_machine, "m_boosterIcons", temp_boosterImages.Select(i => i.gameObject).ToList());
             // Screens nothing opens start hidden.
             foreach (var temp_panel in new MonoBehaviour[] { a_scene.Get<NotEnoughGemsPanel>(), a_scene.Get<SkipTimePanel>(), a_scene.Get<SlotsFullPanel>(), a_scene.Get<UnlockSlotPanel>() })
             {

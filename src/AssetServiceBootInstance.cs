@@ -85,8 +85,7 @@ public class AssetServiceBootInstance : AbstractBootInstance
 
 	/// <summary>
 	/// Reset runs first, so counts and progress describe only the current attempt. Bundles loaded
-	/// in an earlier attempt still count, because LoadBundle reports them as done again; at once,
-	/// so every bundle is counted before any group loads.
+	/// in an earlier attempt still count, because LoadBundle reports them as done again.
 	/// </summary>
 	void LoadGroups(AssetLoadType a_assetLoadType = AssetLoadType.REMOTE)
 	{

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DorviRo.AssetPacker;
 using UnityEngine;
 
 /// <summary>

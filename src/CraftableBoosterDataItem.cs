@@ -2,15 +2,12 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 
 /// <summary>
-/// One press of a booster machine purchase button: how it is paid, the machine's buttons and
-/// images, and the token, advert and gem press trigger hashes in that order.
+/// One press of a booster machine purchase button: how it is paid, the machine's images, and the
+/// token, advert and gem press trigger hashes in that order.
 /// </summary>
 public class CraftableBoosterDataItem
 {
     public BoosterMachineButtonType ButtonType { get; private set; }
-    public Button TokenButton { get; private set; }
-    public Button AdButton { get; private set; }
-    public Button GemButton { get; private set; }
     public Image UnlockedIcon { get; private set; }
     public List<Image> BoosterImages { get; private set; }
     public int[] PressTriggers { get; private set; }
@@ -24,9 +21,6 @@ public class CraftableBoosterDataItem
                                     Image a_unlockedIcon, List<Image> a_boosterImages, int[] a_pressTriggers, BoosterTokenManager a_boosterTokenManager)
     {
         ButtonType = a_buttonType;
-        TokenButton = a_tokenButton;
-        AdButton = a_adButton;
-        GemButton = a_gemButton;
         UnlockedIcon = a_unlockedIcon;
         BoosterImages = a_boosterImages;
         PressTriggers = a_pressTriggers;

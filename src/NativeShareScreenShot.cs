@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class NativeShareScreenShot : MonoBehaviour
 {
-    private const string m_fileName = "Screenshot.png";
+    private const string c_fileName = "Screenshot.png";
 
     public void ShareScreenshot()
     {
@@ -23,7 +23,7 @@ public class NativeShareScreenShot : MonoBehaviour
         temp_screenshot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         temp_screenshot.Apply();
 
-        string temp_filePath = Path.Combine(Application.persistentDataPath, m_fileName);
+        string temp_filePath = Path.Combine(Application.persistentDataPath, c_fileName);
         File.WriteAllBytes(temp_filePath, temp_screenshot.EncodeToPNG());
         Destroy(temp_screenshot);
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Random = UnityEngine.Random;
 
@@ -305,15 +306,8 @@ public class OrderBoardManager : MonoBehaviour
     /// </summary>
     private bool IsSlotOpen(int a_slotIndex, LevelupRewardData a_levelupRewardData)
     {
-        OrderBoardSlotLevelReward temp_reward = a_levelupRewardData.GetSlotByIndex(a_slotIndex);
-
-        if (temp_reward != null && temp_reward.Level <= m_gamePlayerService.GetPlayerLevel())
-        {
-            return true;
-        }
-
         List<OrderBoardSlotNonConsumable> temp_slotItems = m_gameConfigService.GameItemConfig.GetShopItems<OrderBoardSlotNonConsumable>(m_gameConfigService.GameConfig.OrderBoardSlotItems.m_configID);
-        return a_slotIndex < temp_slotItems.Count && m_gameConfigService.GameItemConfig.IsItemOwned(temp_slotItems[a_slotIndex]);
+        return a_levelupRewardData.GetSlotByIndex(a_slotIndex).Level <= m_gamePlayerService.GetPlayerLevel() || m_gameConfigService.GameItemConfig.IsItemOwned(temp_slotItems[a_slotIndex]);
     }
 
     /// <summary>
@@ -335,15 +329,29 @@ public class OrderBoardManager : MonoBehaviour
             }
         }
 
-        List<EnvironmentType> temp_environments = a_levelupRewardData.GetAvailableEnvironments(temp_level);
-        EnvironmentType temp_environment = temp_environments.Count > 0 ? temp_environments[Random.Range(0, temp_environments.Count)] : default(EnvironmentType);
-
         if (temp_data.WorkOrderRecords == null)
         {
             temp_data.WorkOrderRecords = new List<WorkOrderRecord>();
         }
 
-        List<WorkOrderData> temp_orders = m_workOrderRepository.GetOrdersQuery(temp_level, temp_environment, 1, temp_data.WorkOrderRecords, temp_ordersOnBoard);
+        // The unlocked environments (the default one before any) in a random order: the first
+        // with a free order for the level gives it.
+        List<EnvironmentType> temp_environments = a_levelupRewardData.GetAvailableEnvironments(temp_level);
+        if (temp_environments.Count == 0)
+        {
+            temp_environments.Add(default(EnvironmentType));
+        }
+
+        List<WorkOrderData> temp_orders = new List<WorkOrderData>();
+        foreach (EnvironmentType temp_environment in temp_environments.OrderBy(a_environment => Random.value))
+        {
+            temp_orders = m_workOrderRepository.GetOrdersQuery(temp_level, temp_environment, 1, temp_data.WorkOrderRecords, temp_ordersOnBoard);
+            if (temp_orders.Count > 0)
+            {
+                break;
+            }
+        }
+
         if (temp_orders.Count == 0)
         {
             return false;

@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Builds the shop's cards: the items of each shop config joined by ID to their ShopData entry
-/// (card type, banner, icon). Every configured item with an entry gets a card on every call, since
-/// ShopPanel makes its cards once; only owned non-consumables drop out.
+/// (card type, banner, icon). Every configured item gets a card on every call, since ShopPanel
+/// makes its cards once; only owned non-consumables drop out.
 /// </summary>
 public class ShopUIItemBuilder : MonoBehaviour
 {
@@ -61,11 +61,6 @@ public class ShopUIItemBuilder : MonoBehaviour
         foreach (GCGameItemBase temp_item in a_gameConfigService.GameItemConfig.GetShopItems<GCGameItemBase>(a_shopConfig.m_configID))
         {
             ShopDataItem temp_shopDataItem = a_shopData.ShopDataItems.Find(a_entry => a_entry.ID == temp_item.ID);
-            if (temp_shopDataItem == null)
-            {
-                continue;
-            }
-
             ShopUIDataItem temp_uiItem = new ShopUIDataItem
             {
                 GCGameItem = temp_item,

@@ -11,7 +11,7 @@ public class SkinGenerator : MonoBehaviour
     /// <summary>
     /// Layer positions are in world units; Unity's default import is 100 pixels to a unit.
     /// </summary>
-    private const float PIXELS_PER_UNIT = 100f;
+    private const float c_pixelsPerUnit = 100f;
 
     [SerializeField]
     private SkinsData m_skinsData;
@@ -55,8 +55,8 @@ public class SkinGenerator : MonoBehaviour
         int temp_spriteWidth = (int)temp_sprite.rect.width;
         int temp_spriteHeight = (int)temp_sprite.rect.height;
         Color[] temp_pixels = temp_sprite.texture.GetPixels((int)temp_sprite.rect.x, (int)temp_sprite.rect.y, temp_spriteWidth, temp_spriteHeight);
-        int temp_left = (a_width - temp_spriteWidth) / 2 + Mathf.FloorToInt(m_skin.Positions[a_layer].x * PIXELS_PER_UNIT);
-        int temp_bottom = (a_height - temp_spriteHeight) / 2 + Mathf.FloorToInt(m_skin.Positions[a_layer].y * PIXELS_PER_UNIT);
+        int temp_left = (a_width - temp_spriteWidth) / 2 + Mathf.FloorToInt(m_skin.Positions[a_layer].x * c_pixelsPerUnit);
+        int temp_bottom = (a_height - temp_spriteHeight) / 2 + Mathf.FloorToInt(m_skin.Positions[a_layer].y * c_pixelsPerUnit);
 
         for (int y = 0; y < temp_spriteHeight; y++)
         {

@@ -45,13 +45,7 @@ public class SpriteResolver : MonoBehaviour
     {
         if (m_spriteRenderer != null && m_spriteRenderer.sprite == null && Application.isPlaying)
         {
-            var s = SpriteRepositoryController.Instance.GetSprite(m_assetBundleGroup.Name, m_targetSpriteName);
-            if (s == null)
-            {
-                return;
-            }
-
-            m_spriteRenderer.sprite = s;
+            m_spriteRenderer.sprite = SpriteRepositoryController.Instance.GetSprite(m_assetBundleGroup.Name, m_targetSpriteName);
         }
     }
     #endregion

@@ -187,8 +187,15 @@ public class TutorialManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The board's tip is the tutorial's request screen: its Okay is the request press.
+    /// </summary>
     private void OnOrderBoardTipOkayPressed()
     {
+        if (TutorialRequestPressed != null)
+        {
+            TutorialRequestPressed();
+        }
         SetComplete(TutorialStep.ORDER_BOARD_TIP_POPUP);
         ShowOrderDeliveryTip();
     }

@@ -26,11 +26,11 @@ public class UINotificationManager
         public List<UINotificationGroup> m_groups = new List<UINotificationGroup>();
     }
 
-    private const string m_dataFileName = "UINotificationDataFactory";
+    private const string c_dataFileName = "UINotificationDataFactory";
 
     private static UINotificationManager s_instance;
 
-    private readonly DataFactory<UINotificationData> m_dataFactory = new DataFactory<UINotificationData>(m_dataFileName);
+    private readonly DataFactory<UINotificationData> m_dataFactory = new DataFactory<UINotificationData>(c_dataFileName);
 
     private Action m_onNotificationsUpdated;
 

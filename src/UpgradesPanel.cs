@@ -37,12 +37,9 @@ public class UpgradesPanel : MonoBehaviour
         m_lootGemCostText.text = a_upgradeUIDataItem.LootGemCost.ToString();
     }
 
-    /// <summary>
-    /// A press is ignored unless the gold and tokens cover the cost.
-    /// </summary>
     public void OnUpgradePressed()
     {
-        if (PurchaseUpgrade != null && m_upgradeUIDataItem.IsUpgradeReady)
+        if (PurchaseUpgrade != null)
         {
             PurchaseUpgrade(m_upgradeUIDataItem);
         }

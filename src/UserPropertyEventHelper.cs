@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class UserPropertyEventHelper
 {
-    private const string m_prefsKeyPrefix = "UserProperty_";
+    private const string c_prefsKeyPrefix = "UserProperty_";
 
     private static UserPropertyEventHelper s_instance;
 
@@ -63,7 +63,7 @@ public class UserPropertyEventHelper
 
     private void AddToCount(AnalyticsHelper.BeanUserProperty a_property, int a_amount)
     {
-        string temp_key = m_prefsKeyPrefix + a_property;
+        string temp_key = c_prefsKeyPrefix + a_property;
         int temp_count = PlayerPrefs.GetInt(temp_key) + a_amount;
         PlayerPrefs.SetInt(temp_key, temp_count);
         PlayerPrefs.Save();

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
@@ -14,15 +13,6 @@ public class VipMapSection : MonoBehaviour
     [SerializeField] private VipRewardDisplay m_vipReward;
     [SerializeField] private VipRewardDisplay m_depotReward;
 
-    public event Action<VipRewardUIDataItem.RewardItem> ClaimPressed;
-
-    private void Awake()
-    {
-        m_freeReward.ClaimPressed += OnClaimPressed;
-        m_vipReward.ClaimPressed += OnClaimPressed;
-        m_depotReward.ClaimPressed += OnClaimPressed;
-    }
-
     public void Populate(int a_level, VipRewardUIDataContainer a_container)
     {
         bool temp_isReached = a_level <= a_container.CurrentLevel;
@@ -37,13 +27,5 @@ public class VipMapSection : MonoBehaviour
         VipRewardUIDataItem temp_reward;
         a_rewards.TryGetValue(a_level, out temp_reward);
         return temp_reward;
-    }
-
-    private void OnClaimPressed(VipRewardUIDataItem.RewardItem a_rewardItem)
-    {
-        if (ClaimPressed != null)
-        {
-            ClaimPressed(a_rewardItem);
-        }
     }
 }

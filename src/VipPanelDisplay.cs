@@ -32,7 +32,10 @@ public class VipPanelDisplay : MonoBehaviour
         for (int i = 0; i < a_container.LevelCount; i++)
         {
             VipMapSection temp_section = Instantiate(m_mapSectionPrefab, m_mapSectionContainer);
-            temp_section.ClaimPressed += OnClaimPressed;
+            foreach (VipRewardDisplay temp_reward in temp_section.GetComponentsInChildren<VipRewardDisplay>(true))
+            {
+                temp_reward.ClaimPressed += OnClaimPressed;
+            }
             m_mapSections.Add(temp_section);
         }
 

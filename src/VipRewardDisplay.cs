@@ -15,14 +15,12 @@ public class VipRewardDisplay : MonoBehaviour
     [SerializeField] private GameObject m_claimedMark;
 
     private VipRewardUIDataItem m_dataItem;
-    private bool m_isClaimable;
 
     public event Action<VipRewardUIDataItem.RewardItem> ClaimPressed;
 
     public void Populate(VipRewardUIDataItem a_dataItem, bool a_isClaimable)
     {
         m_dataItem = a_dataItem;
-        m_isClaimable = a_isClaimable;
         gameObject.SetActive(a_dataItem != null);
 
         if (a_dataItem != null)
@@ -30,20 +28,15 @@ public class VipRewardDisplay : MonoBehaviour
             VipRewardUIDataItem.RewardItem temp_rewardItem = a_dataItem.RewardItems[0];
             m_icon.sprite = temp_rewardItem.IconImages.Count > 0 ? temp_rewardItem.IconImages[0] : null;
             m_amountText.text = temp_rewardItem.Amount.ToString();
-            UpdateClaimState();
+            UpdateClaimState(a_isClaimable);
         }
     }
 
     /// <summary>
-    /// Claims every unclaimed reward item of the level; ignored when the reward is out of reach.
+    /// Claims every unclaimed reward item of the level.
     /// </summary>
     public void OnClaimPressed()
     {
-        if (!m_isClaimable)
-        {
-            return;
-        }
-
         foreach (VipRewardUIDataItem.RewardItem temp_rewardItem in m_dataItem.RewardItems)
         {
             if (!temp_rewardItem.IsClaimed && ClaimPressed != null)
@@ -53,13 +46,13 @@ public class VipRewardDisplay : MonoBehaviour
             }
         }
 
-        UpdateClaimState();
+        UpdateClaimState(false);
     }
 
-    private void UpdateClaimState()
+    private void UpdateClaimState(bool a_isClaimable)
     {
         bool temp_isClaimed = m_dataItem.RewardItems.TrueForAll(a_rewardItem => a_rewardItem.IsClaimed);
         m_claimedMark.SetActive(temp_isClaimed);
-        m_claimButton.SetActive(m_isClaimable && !temp_isClaimed);
+        m_claimButton.SetActive(a_isClaimable && !temp_isClaimed);
     }
 }

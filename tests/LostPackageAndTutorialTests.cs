@@ -12,8 +12,9 @@ namespace Game.Tests
     public class LostPackageAndTutorialTests
     {
         /// <summary>
-        /// JOBS.md 11: with the lost-package slot owned and 2 of the 3 packages found, the lost
-        /// package lies at the city map's spawn point; one picked up in a failed run is not
+        /// JOBS.md 11: with the lost-package slot the tutorial grants (the board tip's Okay is its
+        /// request press) and 2 of the 3 packages found, the lost package lies at the city map's
+        /// spawn point; one picked up in a failed run is not
         /// credited, one picked up in a won run is; the full challenge's box is claimed from the
         /// board (LOOT_REQUEST), which spends the packages and locks it until its time is up.
         /// </summary>
@@ -26,7 +27,6 @@ namespace Game.Tests
                 var temp_config = ServiceLocator.GetService<GameConfigService>();
                 var temp_items = temp_config.GameItemConfig;
                 var temp_player = ServiceLocator.GetService<GamePlayerService>();
-                temp_items.PurchaseItem(temp_config.GameConfig.LostPackageSlot.m_itemID, null, 1, true, true, false, Origin.NONE);
                 temp_items.PurchaseConsumableItem(temp_items.GameItemsDataList.OfType<LostPackageConsumable>().First(), null, 2, true);
                 RunTests.Play(temp_game);
                 Assert.Equal(Player.Find("LostPackageSpawnPoint(Clone)").transform.position, Player.Find("LostPackage(Clone)").transform.position);

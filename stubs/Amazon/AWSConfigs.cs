@@ -6,7 +6,6 @@ namespace Amazon
     {
         public enum HttpClientOption
         {
-            UnityWWW,
             UnityWebRequest
         }
 

@@ -4,8 +4,8 @@
 // API call is a PUT of JSON to /<method>, signed with SigV4: the caller is the Cognito identity
 // named in the Authorization header's Credential. The signature itself is not checked (the
 // identity's secret stays on the device); a call without one is refused as API Gateway does.
-// Users, their saves, logins, scores ranked per leaderboard and rewards are kept in memory, and in
-// a folder when one is given.
+// Users, their saves, logins, scores ranked per leaderboard and rewards are kept in a file of the
+// folder it is given.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,14 +23,14 @@ namespace ArgoServer
     public class Server
     {
         public const string ApiHost = "argo-api.example";
-        public const string Region = "eu-west-1";
-        public const string IdentityPoolId = "eu-west-1:3f6b2c1e-5a7d-4e2b-9c1a-0d8e7f6a5b4c";
+        private const string c_region = "eu-west-1";
+        private const string c_identityPoolId = "eu-west-1:3f6b2c1e-5a7d-4e2b-9c1a-0d8e7f6a5b4c";
 
         /// <summary>
-        /// The leaderboards and the period their scores run over: a week from Monday (UTC), or a
-        /// decade.
+        /// The leaderboards, each named after the period its scores run over: a week from Monday
+        /// (UTC), or a decade.
         /// </summary>
-        private static readonly Dictionary<string, string> s_leaderboards = new Dictionary<string, string> { { "weekly", "weekly" }, { "decade", "decade" } };
+        private static readonly string[] s_leaderboards = { "weekly", "decade" };
 
         private TcpListener m_listener;
         private JObject m_state;
@@ -39,10 +39,10 @@ namespace ArgoServer
         /// <summary>
         /// Listens on 127.0.0.1 (port 0 takes a free one) and answers until Stop. Returns the port.
         /// </summary>
-        public int Start(int a_port, string a_folder = null)
+        public int Start(int a_port, string a_folder)
         {
-            m_stateFile = a_folder == null ? null : Path.Combine(a_folder, "argo_server.json");
-            m_state = m_stateFile != null && File.Exists(m_stateFile) ? JObject.Parse(File.ReadAllText(m_stateFile))
+            m_stateFile = Path.Combine(a_folder, "argo_server.json");
+            m_state = File.Exists(m_stateFile) ? JObject.Parse(File.ReadAllText(m_stateFile))
                 : new JObject { ["users"] = new JObject(), ["identities"] = new JObject(), ["logins"] = new JObject(), ["scores"] = new JObject() };
             m_listener = new TcpListener(IPAddress.Loopback, a_port);
             m_listener.Start();
@@ -117,10 +117,7 @@ namespace ArgoServer
             temp_headers.TryGetValue("Authorization", out temp_authorization);
             string temp_answer;
             int temp_status = Answer(temp_requestLine[0], temp_requestLine[1].TrimStart('/'), temp_authorization, Encoding.UTF8.GetString(temp_body), out temp_answer);
-            if (m_stateFile != null)
-            {
-                File.WriteAllText(m_stateFile, m_state.ToString());
-            }
+            File.WriteAllText(m_stateFile, m_state.ToString());
 
             byte[] temp_answerBytes = Encoding.UTF8.GetBytes(temp_answer);
             byte[] temp_responseHead = Encoding.ASCII.GetBytes("HTTP/1.1 " + temp_status + " " + (HttpStatusCode)temp_status
@@ -133,12 +130,12 @@ namespace ArgoServer
         {
             if (a_verb == "GET")
             {
-                a_answer = new JObject { ["apiUrl"] = ApiHost, ["region"] = Region, ["identityPoolId"] = IdentityPoolId, ["cdnBaseUrl"] = string.Empty,
+                a_answer = new JObject { ["apiUrl"] = ApiHost, ["region"] = c_region, ["identityPoolId"] = c_identityPoolId, ["cdnBaseUrl"] = string.Empty,
                     ["newsletterUrl"] = "http://newsletters.studio.example/index.html" }.ToString();
                 return 200;
             }
 
-            Match temp_credential = Regex.Match(a_authorization ?? string.Empty, "^AWS4-HMAC-SHA256 Credential=([^/]+)/[^/]+/" + Region + "/execute-api/aws4_request");
+            Match temp_credential = Regex.Match(a_authorization ?? string.Empty, "^AWS4-HMAC-SHA256 Credential=([^/]+)/[^/]+/" + c_region + "/execute-api/aws4_request");
             if (!temp_credential.Success)
             {
                 return Fail(403, "Missing Authentication Token", out a_answer);
@@ -195,12 +192,12 @@ namespace ArgoServer
                     return Ok(temp_user, out a_answer);
 
                 case "getLeaderboardsConfig":
-                    return Ok(new JObject { ["items"] = new JArray(s_leaderboards.Select(a_board => new JObject { ["leaderboardId"] = a_board.Key, ["dateType"] = a_board.Value })) }, out a_answer);
+                    return Ok(new JObject { ["items"] = new JArray(s_leaderboards.Select(a_board => new JObject { ["leaderboardId"] = a_board, ["dateType"] = a_board })) }, out a_answer);
 
                 case "getLeaderboardScores":
                 case "getFriendsLeaderboardScores":
                     string temp_boardId = (string)temp_payload["leaderboardId"];
-                    if (!s_leaderboards.ContainsKey(temp_boardId))
+                    if (!s_leaderboards.Contains(temp_boardId))
                     {
                         return Fail(404, "Unknown leaderboard", out a_answer);
                     }
@@ -218,7 +215,7 @@ namespace ArgoServer
                 // A score replaces the player's score of the board's period when it is higher, or
                 // when the kept one is from an earlier period.
                 case "saveLeaderboardScore":
-                    if (!temp_payload["leaderboardIds"].All(a_id => s_leaderboards.ContainsKey((string)a_id)))
+                    if (!temp_payload["leaderboardIds"].All(a_id => s_leaderboards.Contains((string)a_id)))
                     {
                         return Fail(404, "Unknown leaderboard", out a_answer);
                     }
@@ -282,7 +279,7 @@ namespace ArgoServer
         private static long PeriodStart(string a_leaderboardId)
         {
             DateTime temp_now = DateTime.UtcNow;
-            DateTime temp_start = s_leaderboards[a_leaderboardId] == "weekly" ? temp_now.Date.AddDays(-(((int)temp_now.DayOfWeek + 6) % 7)) : new DateTime(temp_now.Year - temp_now.Year % 10, 1, 1);
+            DateTime temp_start = a_leaderboardId == "weekly" ? temp_now.Date.AddDays(-(((int)temp_now.DayOfWeek + 6) % 7)) : new DateTime(temp_now.Year - temp_now.Year % 10, 1, 1);
             return new DateTimeOffset(temp_start, TimeSpan.Zero).ToUnixTimeMilliseconds();
         }
 

@@ -1,7 +1,6 @@
 // Stand-in for the Facebook SDK for Unity's Facebook.Unity.FB: no Facebook server is reached.
 // Init succeeds at once; a login signs in one local player (a fixed user id and a token made at
-// login) unless a test set Stub_CancelNextLogin; app events are written to the console and kept
-// in Stub_LoggedEvents.
+// login); app events are written to the console and kept in Stub_LoggedEvents.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,16 +15,6 @@ namespace Facebook.Unity
 
     public static class FB
     {
-        /// <summary>
-        /// The local player's Facebook user id.
-        /// </summary>
-        public const string Stub_UserId = "100000000000001";
-
-        /// <summary>
-        /// Stand-in switch for tests: true makes the next login answer "cancelled" (then resets).
-        /// </summary>
-        public static bool Stub_CancelNextLogin;
-
         /// <summary>
         /// Every app event and purchase logged, by name, in order.
         /// </summary>
@@ -49,18 +38,9 @@ namespace Facebook.Unity
 
         public static void LogInWithReadPermissions(IEnumerable<string> a_permissions, FacebookDelegate<ILoginResult> a_callback)
         {
-            LoginResult temp_result;
-            if (Stub_CancelNextLogin)
-            {
-                Stub_CancelNextLogin = false;
-                temp_result = new LoginResult(null, "{\"cancelled\":true}", true);
-            }
-            else
-            {
-                AccessToken.CurrentAccessToken = new AccessToken(Guid.NewGuid().ToString("N"));
-                temp_result = new LoginResult(AccessToken.CurrentAccessToken,
-                    "{\"user_id\":\"" + Stub_UserId + "\",\"access_token\":\"" + AccessToken.CurrentAccessToken.TokenString + "\"}", false);
-            }
+            AccessToken.CurrentAccessToken = new AccessToken(Guid.NewGuid().ToString("N"));
+            LoginResult temp_result = new LoginResult(AccessToken.CurrentAccessToken,
+                "{\"user_id\":\"100000000000001\",\"access_token\":\"" + AccessToken.CurrentAccessToken.TokenString + "\"}");
 
             Debug.Log("[Facebook] Login: " + temp_result.RawResult);
             if (a_callback != null)

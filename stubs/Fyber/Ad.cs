@@ -1,5 +1,7 @@
 // Stand-in for the Fyber SDK's FyberPlugin.Ad: an ad that is ready to play. Playing it here shows
 // nothing: it starts, and on the next frame closes finished with status OK.
+using UnityEngine;
+
 namespace FyberPlugin
 {
     public class Ad
@@ -16,10 +18,10 @@ namespace FyberPlugin
         public virtual void Start()
         {
             FyberLogger.Log("Playing " + AdFormat + " for placement " + PlacementId);
-            FyberCallbackQueue.Post(delegate
+            Engine.RunNextFrame(delegate
             {
                 FyberCallback.RaiseAdStarted(this);
-                FyberCallbackQueue.Post(delegate
+                Engine.RunNextFrame(delegate
                 {
                     FyberCallback.RaiseAdFinished(new AdResult(AdFormat, AdStatus.OK, "CLOSE_FINISHED"));
                 });

@@ -1,5 +1,7 @@
 // Stand-in for the Fyber SDK's FyberPlugin.BannerAd: a banner that is ready to show. Nothing is
 // drawn here; its showing, hiding and removal are logged.
+using UnityEngine;
+
 namespace FyberPlugin
 {
     public class BannerAd : Ad
@@ -28,7 +30,7 @@ namespace FyberPlugin
         public override void Start()
         {
             FyberLogger.Log("Banner " + PlacementId + " shown at the " + (m_atTop ? "top" : "bottom"));
-            FyberCallbackQueue.Post(delegate
+            Engine.RunNextFrame(delegate
             {
                 FyberCallback.RaiseAdStarted(this);
             });

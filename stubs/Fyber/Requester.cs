@@ -1,6 +1,8 @@
 // Stand-in for the Fyber SDK's FyberPlugin.Requester<T>: the base of the ad requesters. A request is
 // answered on the next frame: AdAvailable with a ready ad, or AdNotAvailable when
 // Fyber.Stub_AdsAvailable is false, or RequestFail when the SDK was not started.
+using UnityEngine;
+
 namespace FyberPlugin
 {
     public abstract class Requester<T> where T : Requester<T>
@@ -25,7 +27,7 @@ namespace FyberPlugin
             bool temp_started = Fyber.s_startedAppId != null;
             bool temp_available = Fyber.Stub_AdsAvailable;
             Ad temp_ad = m_format == AdFormat.BANNER ? new BannerAd(m_placementId) : new Ad(m_format, m_placementId);
-            FyberCallbackQueue.Post(delegate
+            Engine.RunNextFrame(delegate
             {
                 if (!temp_started)
                 {

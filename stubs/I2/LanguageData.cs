@@ -7,13 +7,11 @@ namespace I2.Loc
         public string Name;
 
         /// <summary>
-        /// Bit 1 set: the language is disabled.
+        /// No language is disabled here.
         /// </summary>
-        public byte Flags;
-
         public bool IsEnabled()
         {
-            return (Flags & 1) == 0;
+            return true;
         }
     }
 }

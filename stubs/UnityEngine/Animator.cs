@@ -1,6 +1,7 @@
-// Stand-in for Unity's UnityEngine.Animator: keeps its parameters and the state it was told to
-// play. Its controller's graph is not rebuilt: a trigger or Play enters the state of that name,
-// whose animation ends at once, so the next frame leaves it and tells the state's behaviours.
+// Stand-in for Unity's UnityEngine.Animator: keeps the state it was told to play. Its controller's
+// graph is not rebuilt, so parameters lead nowhere and are not kept: a trigger or Play enters the
+// state of that name, whose animation ends at once, so the next frame leaves it and tells the
+// state's behaviours.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,10 +9,8 @@ namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        internal readonly Dictionary<int, object> m_parameters = new Dictionary<int, object>();
-
         /// <summary>The state machine behaviours of the controller, with the state each is on.</summary>
-        internal readonly List<KeyValuePair<int, StateMachineBehaviour>> m_behaviours = new List<KeyValuePair<int, StateMachineBehaviour>>();
+        readonly List<KeyValuePair<int, StateMachineBehaviour>> m_behaviours = new List<KeyValuePair<int, StateMachineBehaviour>>();
 
         int m_stateHash;
 
@@ -22,7 +21,6 @@ namespace UnityEngine
 
         public void SetTrigger(int id)
         {
-            m_parameters[id] = true;
             Enter(id);
         }
 
@@ -52,17 +50,14 @@ namespace UnityEngine
 
         public void ResetTrigger(int id)
         {
-            m_parameters[id] = false;
         }
 
         public void SetBool(int id, bool value)
         {
-            m_parameters[id] = value;
         }
 
         public void SetBool(string name, bool value)
         {
-            SetBool(StringToHash(name), value);
         }
 
         public void Play(int stateNameHash)
@@ -75,10 +70,9 @@ namespace UnityEngine
             Enter(stateNameHash);
         }
 
-        /// <summary>Back to the defaults: no parameters set, no state played.</summary>
+        /// <summary>Back to the default: no state played.</summary>
         public void Rebind()
         {
-            m_parameters.Clear();
             m_stateHash = 0;
         }
 

@@ -1,7 +1,8 @@
-// Stand-in for Unity's UnityEngine.Application. Paths, platform, version and reachability come
-// from settings (environment variables) with defaults: UNITY_PERSISTENT_DATA_PATH,
-// UNITY_STREAMING_ASSETS_PATH, UNITY_PLATFORM, UNITY_APP_VERSION, UNITY_INTERNET ("none" for
-// offline). OpenURL logs the address and keeps it in OpenedURLs.
+// Stand-in for Unity's UnityEngine.Application. Paths, platform, version, identifier and
+// reachability come from settings (environment variables) with defaults:
+// UNITY_PERSISTENT_DATA_PATH, UNITY_STREAMING_ASSETS_PATH, UNITY_PLATFORM, UNITY_APP_VERSION,
+// UNITY_APP_IDENTIFIER, UNITY_INTERNET ("none" for offline). OpenURL logs the address and keeps
+// it in OpenedURLs; Quit asks the host to stop.
 using System;
 using System.Collections.Generic;
 using System.IO;

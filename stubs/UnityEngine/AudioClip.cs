@@ -7,6 +7,6 @@ namespace UnityEngine
         public float length { get; internal set; }
 
         /// <summary>Samples per second.</summary>
-        public int frequency { get; internal set; } = 44100;
+        public int frequency { get; } = 44100;
     }
 }

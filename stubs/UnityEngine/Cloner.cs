@@ -13,7 +13,7 @@ namespace UnityEngine
     {
         const BindingFlags c_fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        public static Object Clone(Object a_original, Transform a_parent, bool a_placed, Vector3 a_position, Quaternion a_rotation, bool a_worldSpace)
+        public static Object Clone(Object a_original, Transform a_parent, bool a_placed, Vector3 a_position, Quaternion a_rotation)
         {
             var temp_map = new Dictionary<Object, Object>();
             var temp_rootOriginal = a_original as GameObject ?? (a_original as Component)?.gameObject;
@@ -34,7 +34,7 @@ namespace UnityEngine
                     if (temp_pair.Key is Transform || temp_pair.Key is GameObject) continue;
                     CopyFields(temp_pair.Key, temp_pair.Value, temp_map);
                 }
-                if (a_parent != null) temp_root.transform.SetParent(a_parent, a_worldSpace && !a_placed);
+                if (a_parent != null) temp_root.transform.SetParent(a_parent, false);
                 if (a_placed)
                 {
                     temp_root.transform.position = a_position;

@@ -1,8 +1,8 @@
-// Stand-in for Unity's UnityEngine.Collision: a 3D contact the host reports.
+// Stand-in for Unity's UnityEngine.Collision: a 3D contact. The host reports only 2D contacts, so none is made.
 namespace UnityEngine
 {
     public class Collision
     {
-        public Vector3 relativeVelocity { get; internal set; }
+        public Vector3 relativeVelocity { get; }
     }
 }

@@ -1,5 +1,7 @@
 // Stand-in for Unity's UnityEngine.Component: the part of a game object that scripts derive from.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -36,7 +38,7 @@ namespace UnityEngine
 
         public bool CompareTag(string a_tag)
         {
-            return m_gameObject.CompareTag(a_tag);
+            return m_gameObject.tag == a_tag;
         }
 
         public T GetComponent<T>()
@@ -61,12 +63,12 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>(bool includeInactive)
         {
-            return m_gameObject.GetComponentInChildren<T>(includeInactive);
+            return m_gameObject.GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         }
 
         public T[] GetComponentsInChildren<T>()
         {
-            return m_gameObject.GetComponentsInChildren<T>();
+            return m_gameObject.GetComponentsInChildren<T>(false);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -74,7 +76,7 @@ namespace UnityEngine
             return m_gameObject.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public void GetComponentsInChildren<T>(bool includeInactive, System.Collections.Generic.List<T> result)
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> result)
         {
             result.Clear();
             result.AddRange(m_gameObject.GetComponentsInChildren<T>(includeInactive));
@@ -82,7 +84,13 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>()
         {
-            return m_gameObject.GetComponentInParent<T>();
+            for (var temp_transform = transform; temp_transform != null; temp_transform = temp_transform.parent)
+            {
+                if (!temp_transform.gameObject.activeInHierarchy) continue;
+                var temp_found = temp_transform.GetComponent<T>();
+                if (temp_found != null) return temp_found;
+            }
+            return default(T);
         }
 
         internal override void DestroyNow()

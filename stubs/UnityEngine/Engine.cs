@@ -16,7 +16,6 @@ namespace UnityEngine
         {
             public MonoBehaviour m_owner;
             public readonly Stack<IEnumerator> m_stack = new Stack<IEnumerator>();
-            public IEnumerator m_root;
             public Coroutine m_handle;
             public object m_waitOn;
             public int m_resumeFrame;
@@ -35,11 +34,11 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> s_behaviours = new List<MonoBehaviour>();
         static readonly List<Routine> s_routines = new List<Routine>();
         static readonly List<InvokeEntry> s_invokes = new List<InvokeEntry>();
-        static readonly List<KeyValuePair<Object, float>> s_destroyQueue = new List<KeyValuePair<Object, float>>();
+        static readonly List<Object> s_destroyQueue = new List<Object>();
         static readonly Dictionary<string, Action> s_sceneBuilders = new Dictionary<string, Action>();
         static readonly List<KeyValuePair<string, AsyncOperation>> s_pendingLoads = new List<KeyValuePair<string, AsyncOperation>>();
         static readonly Dictionary<Type, Dictionary<string, MethodInfo>> s_messages = new Dictionary<Type, Dictionary<string, MethodInfo>>();
-        static readonly List<Component> s_deferred = new List<Component>();
+        static readonly List<MonoBehaviour> s_deferred = new List<MonoBehaviour>();
         static List<Action> s_nextFrame = new List<Action>();
         static int s_deferDepth;
         static float s_fixedAccumulator;
@@ -70,11 +69,6 @@ namespace UnityEngine
             s_sceneBuilders[a_name] = a_builder;
         }
 
-        public static bool HasScene(string a_name)
-        {
-            return s_sceneBuilders.ContainsKey(a_name);
-        }
-
         /// <summary>Destroys every object and clears time, for a fresh start (tests).</summary>
         public static void Reset()
         {
@@ -92,7 +86,7 @@ namespace UnityEngine
             LoggedErrors.Clear();
             QuitRequested = false;
             Time.ResetClock();
-            SceneManagement.SceneManager.ResetScenes();
+            SceneManagement.SceneManager.s_active = default(SceneManagement.Scene);
         }
         #endregion
 
@@ -116,11 +110,6 @@ namespace UnityEngine
                 temp_methods[a_name] = temp_method;
             }
             return temp_method;
-        }
-
-        public static bool HasMessage(MonoBehaviour a_behaviour, string a_name)
-        {
-            return FindMessage(a_behaviour.GetType(), a_name) != null;
         }
 
         /// <summary>Calls a message by name; an exception is logged, as Unity does, and not rethrown.</summary>
@@ -172,10 +161,9 @@ namespace UnityEngine
             if (--s_deferDepth > 0) return;
             var temp_list = s_deferred.ToList();
             s_deferred.Clear();
-            foreach (var temp_component in temp_list)
+            foreach (var temp_behaviour in temp_list)
             {
-                var temp_behaviour = temp_component as MonoBehaviour;
-                if (temp_behaviour != null && !temp_behaviour.m_destroyed && temp_behaviour.gameObject.activeInHierarchy) Awaken(temp_behaviour);
+                if (!temp_behaviour.m_destroyed && temp_behaviour.gameObject.activeInHierarchy) Awaken(temp_behaviour);
             }
         }
 
@@ -242,14 +230,14 @@ namespace UnityEngine
         {
             if (a_behaviour.isActiveAndEnabled) Call(a_behaviour, "OnDisable");
             StopAllCoroutines(a_behaviour);
-            CancelInvoke(a_behaviour, null);
+            CancelInvoke(a_behaviour);
             if (a_behaviour.m_awoken) Call(a_behaviour, "OnDestroy");
             s_behaviours.Remove(a_behaviour);
         }
 
-        public static void QueueDestroy(Object a_object, float a_delay)
+        public static void QueueDestroy(Object a_object)
         {
-            s_destroyQueue.Add(new KeyValuePair<Object, float>(a_object, Time.time + a_delay));
+            s_destroyQueue.Add(a_object);
         }
         #endregion
 
@@ -262,19 +250,11 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + a_owner.name + "' is inactive!");
                 return null;
             }
-            var temp_routine = new Routine { m_owner = a_owner, m_root = a_routine, m_handle = new Coroutine() };
+            var temp_routine = new Routine { m_owner = a_owner, m_handle = new Coroutine() };
             temp_routine.m_stack.Push(a_routine);
             s_routines.Add(temp_routine);
             Advance(temp_routine);
             return temp_routine.m_handle;
-        }
-
-        public static void StopCoroutine(MonoBehaviour a_owner, Coroutine a_handle, IEnumerator a_root)
-        {
-            foreach (var temp_routine in s_routines.Where(r => r.m_owner == a_owner && (r.m_handle == a_handle || r.m_root == a_root) && (a_handle != null || a_root != null)).ToList())
-            {
-                Finish(temp_routine);
-            }
         }
 
         public static void StopAllCoroutines(MonoBehaviour a_owner)
@@ -326,20 +306,16 @@ namespace UnityEngine
                 a_routine.m_resumeFrame = Time.frameCount + 1;
                 var temp_seconds = temp_current as WaitForSeconds;
                 if (temp_seconds != null) a_routine.m_resumeTime = Time.time + temp_seconds.m_seconds;
-                var temp_realtime = temp_current as WaitForSecondsRealtime;
-                if (temp_realtime != null) a_routine.m_resumeTime = Time.realtimeSinceStartup + temp_realtime.waitTime;
                 return;
             }
         }
 
-        static bool IsDue(Routine a_routine, string a_phase)
+        static bool IsDue(Routine a_routine, bool a_endOfFrame)
         {
             var temp_wait = a_routine.m_waitOn;
-            if (temp_wait is WaitForEndOfFrame) return a_phase == "end";
-            if (temp_wait is WaitForFixedUpdate) return a_phase == "fixed";
-            if (a_phase != "update") return false;
+            if (temp_wait is WaitForEndOfFrame) return a_endOfFrame;
+            if (a_endOfFrame) return false;
             if (temp_wait is WaitForSeconds) return Time.time >= a_routine.m_resumeTime;
-            if (temp_wait is WaitForSecondsRealtime) return Time.realtimeSinceStartup >= a_routine.m_resumeTime;
             var temp_coroutine = temp_wait as Coroutine;
             if (temp_coroutine != null) return temp_coroutine.m_done;
             var temp_operation = temp_wait as AsyncOperation;
@@ -347,11 +323,11 @@ namespace UnityEngine
             return Time.frameCount >= a_routine.m_resumeFrame;
         }
 
-        static void ResumeRoutines(string a_phase)
+        static void ResumeRoutines(bool a_endOfFrame)
         {
             foreach (var temp_routine in s_routines.ToList())
             {
-                if (s_routines.Contains(temp_routine) && IsDue(temp_routine, a_phase)) Advance(temp_routine);
+                if (s_routines.Contains(temp_routine) && IsDue(temp_routine, a_endOfFrame)) Advance(temp_routine);
             }
         }
 
@@ -373,9 +349,9 @@ namespace UnityEngine
             s_invokes.Add(new InvokeEntry { m_owner = a_owner, m_method = a_method, m_time = Time.time + a_time, m_repeat = a_repeat });
         }
 
-        public static void CancelInvoke(MonoBehaviour a_owner, string a_method)
+        public static void CancelInvoke(MonoBehaviour a_owner)
         {
-            s_invokes.RemoveAll(i => ReferenceEquals(i.m_owner, a_owner) && (a_method == null || i.m_method == a_method));
+            s_invokes.RemoveAll(i => ReferenceEquals(i.m_owner, a_owner));
         }
 
         public static bool IsInvoking(MonoBehaviour a_owner, string a_method)
@@ -403,19 +379,18 @@ namespace UnityEngine
             Time.Advance(a_deltaTime);
             StartPending();
             s_fixedAccumulator += Time.deltaTime;
-            while (s_fixedAccumulator >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f)
+            while (s_fixedAccumulator >= Time.fixedDeltaTime)
             {
                 s_fixedAccumulator -= Time.fixedDeltaTime;
                 ForEachActive("FixedUpdate");
-                ResumeRoutines("fixed");
             }
             StartPending();
             ForEachActive("Update");
             RunNextFrameActions();
             RunInvokes();
-            ResumeRoutines("update");
+            ResumeRoutines(false);
             ForEachActive("LateUpdate");
-            ResumeRoutines("end");
+            ResumeRoutines(true);
             ProcessDestroyQueue();
         }
 
@@ -439,11 +414,11 @@ namespace UnityEngine
 
         static void ProcessDestroyQueue()
         {
-            foreach (var temp_entry in s_destroyQueue.ToList())
+            var temp_queue = s_destroyQueue.ToList();
+            s_destroyQueue.Clear();
+            foreach (var temp_object in temp_queue)
             {
-                if (temp_entry.Value > Time.time) continue;
-                s_destroyQueue.Remove(temp_entry);
-                if (temp_entry.Key) temp_entry.Key.DestroyNow();
+                if (temp_object) temp_object.DestroyNow();
             }
         }
 
@@ -459,7 +434,7 @@ namespace UnityEngine
                 var temp_load = s_pendingLoads[0];
                 s_pendingLoads.RemoveAt(0);
                 BuildScene(temp_load.Key, temp_load.Value.m_additive);
-                temp_load.Value.Complete();
+                temp_load.Value.isDone = true;
             }
         }
 
@@ -476,12 +451,11 @@ namespace UnityEngine
             {
                 foreach (var temp_gameObject in s_gameObjects.ToList())
                 {
-                    if (temp_gameObject.transform.parent == null && temp_gameObject.scene != SceneManagement.Scene.DontDestroyOnLoad) temp_gameObject.DestroyNow();
+                    if (temp_gameObject.transform.parent == null && temp_gameObject.m_scene != SceneManagement.Scene.DontDestroyOnLoad) temp_gameObject.DestroyNow();
                 }
             }
-            var temp_previous = SceneManagement.SceneManager.GetActiveScene();
-            var temp_scene = SceneManagement.SceneManager.AddLoadedScene(a_name);
-            SceneManagement.SceneManager.SetActive(temp_scene);
+            var temp_previous = SceneManagement.SceneManager.s_active;
+            SceneManagement.SceneManager.ActivateNew(a_name);
             BeginDefer();
             try
             {
@@ -489,7 +463,7 @@ namespace UnityEngine
             }
             finally
             {
-                if (a_additive) SceneManagement.SceneManager.SetActive(temp_previous);
+                if (a_additive) SceneManagement.SceneManager.s_active = temp_previous;
                 EndDefer();
             }
         }

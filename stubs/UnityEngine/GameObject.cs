@@ -1,5 +1,5 @@
-// Stand-in for Unity's UnityEngine.GameObject: components, activity in the hierarchy, tag, layer,
-// and Find.
+// Stand-in for Unity's UnityEngine.GameObject: components, activity in the hierarchy, tag and
+// layer.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,11 +49,6 @@ namespace UnityEngine
 
         public int layer { get; set; }
 
-        public SceneManagement.Scene scene
-        {
-            get { return m_scene; }
-        }
-
         public bool activeSelf
         {
             get { return m_activeSelf; }
@@ -67,11 +62,6 @@ namespace UnityEngine
                 var temp_parent = m_transform.parent;
                 return temp_parent == null || temp_parent.gameObject.activeInHierarchy;
             }
-        }
-
-        public bool CompareTag(string a_tag)
-        {
-            return tag == a_tag;
         }
 
         public void SetActive(bool value)
@@ -140,17 +130,7 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>()
         {
-            return GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            return GetComponentsInChildren<T>(false);
+            return GetComponentsInChildren<T>(false).FirstOrDefault();
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -169,32 +149,7 @@ namespace UnityEngine
                 CollectInChildren(temp_child.gameObject, a_includeInactive, a_found);
             }
         }
-
-        public T GetComponentInParent<T>()
-        {
-            for (var temp_transform = m_transform; temp_transform != null; temp_transform = temp_transform.parent)
-            {
-                if (!temp_transform.gameObject.activeInHierarchy) continue;
-                var temp_found = temp_transform.gameObject.GetComponent<T>();
-                if (temp_found != null) return temp_found;
-            }
-            return default(T);
-        }
         #endregion
-
-        /// <summary>
-        /// Calls the named method on every component of this object that has one.
-        /// </summary>
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (var temp_component in AllComponents().ToList())
-            {
-                if (temp_component is MonoBehaviour temp_behaviour && !temp_behaviour.m_destroyed)
-                {
-                    Engine.CallMessage(temp_behaviour, methodName, value);
-                }
-            }
-        }
 
         /// <summary>A cube: a mesh filter, its renderer and a box collider.</summary>
         public static GameObject CreatePrimitive(PrimitiveType type)
@@ -202,45 +157,13 @@ namespace UnityEngine
             return new GameObject(type.ToString(), typeof(MeshFilter), typeof(MeshRenderer), typeof(BoxCollider));
         }
 
-        public static GameObject Find(string name)
-        {
-            foreach (var temp_gameObject in Engine.AllGameObjects())
-            {
-                if (temp_gameObject.transform.parent != null || !temp_gameObject.activeInHierarchy) continue;
-                if (name.Contains("/"))
-                {
-                    var temp_parts = name.Split(new[] { '/' }, 2);
-                    if (temp_gameObject.name != temp_parts[0]) continue;
-                    var temp_child = temp_gameObject.transform.Find(temp_parts[1]);
-                    if (temp_child != null && temp_child.gameObject.activeInHierarchy) return temp_child.gameObject;
-                }
-                else
-                {
-                    var temp_match = FindActiveByName(temp_gameObject.transform, name);
-                    if (temp_match != null) return temp_match;
-                }
-            }
-            return null;
-        }
-
-        static GameObject FindActiveByName(Transform a_transform, string a_name)
-        {
-            if (!a_transform.gameObject.activeInHierarchy) return null;
-            if (a_transform.name == a_name) return a_transform.gameObject;
-            foreach (var temp_child in a_transform.Children())
-            {
-                var temp_match = FindActiveByName(temp_child, a_name);
-                if (temp_match != null) return temp_match;
-            }
-            return null;
-        }
-
         internal override void DestroyNow()
         {
             if (m_destroyed) return;
             var temp_before = Engine.ActiveBehaviours(this);
-            foreach (var temp_child in m_transform.Children().ToList()) temp_child.gameObject.DestroyNow();
+            m_activeSelf = false;
             Engine.Deactivate(temp_before);
+            foreach (var temp_child in m_transform.Children().ToList()) temp_child.gameObject.DestroyNow();
             foreach (var temp_component in m_components.ToList()) temp_component.DestroyNow();
             m_transform.SetParent(null, false);
             m_transform.m_destroyed = true;

@@ -1,4 +1,5 @@
-// Stand-in for Unity's UnityEngine.Input: the keys, mouse buttons and pointer position that the host sets between frames.
+// Stand-in for Unity's UnityEngine.Input: the keys and mouse buttons that the host sets between
+// frames. The host moves no pointer, so it stays at (0, 0, 0).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,7 +9,7 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>();
         static readonly Dictionary<KeyCode, int> s_changedFrame = new Dictionary<KeyCode, int>();
 
-        public static Vector3 mousePosition { get; internal set; }
+        public static Vector3 mousePosition { get; }
 
         public static bool GetKey(KeyCode key)
         {

@@ -1,5 +1,5 @@
-// The stand-in's own controls (Engine, settings the player would set) are internal: the host plays
-// Unity's part with them, and the tests start the game through the host.
+// Not a stand-in: it opens the stand-ins' internal controls (Engine, Input.SetKey, JsonUtility's
+// AssetResolver, ...) to the host, which plays the Unity player's part, and to the tests.
 using System.Runtime.CompilerServices;
 
 [assembly: InternalsVisibleTo("Host")]

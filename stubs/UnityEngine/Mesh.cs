@@ -9,11 +9,9 @@ namespace UnityEngine
 
         public int[] triangles { get; set; } = new int[0];
 
-        public int subMeshCount { get; private set; } = 1;
-
         /// <summary>
-        /// Replaces this mesh with the given meshes, each moved by its matrix; unless merged, each
-        /// stays a submesh of its own.
+        /// Replaces this mesh with the given meshes, each moved by its matrix (submeshes are not
+        /// kept: nothing is drawn).
         /// </summary>
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes)
         {
@@ -31,7 +29,6 @@ namespace UnityEngine
             }
             vertices = temp_vertices.ToArray();
             triangles = temp_triangles.ToArray();
-            subMeshCount = mergeSubMeshes ? 1 : combine.Length;
         }
     }
 }

@@ -8,21 +8,9 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int s_nextInstanceId = 1;
-        readonly int m_instanceId = s_nextInstanceId++;
         internal bool m_destroyed;
-        string m_name = "";
 
-        public virtual string name
-        {
-            get { return m_name; }
-            set { m_name = value; }
-        }
-
-        public int GetInstanceID()
-        {
-            return m_instanceId;
-        }
+        public virtual string name { get; set; } = "";
 
         public override string ToString()
         {
@@ -31,7 +19,7 @@ namespace UnityEngine
 
         public override int GetHashCode()
         {
-            return m_instanceId;
+            return base.GetHashCode();
         }
 
         public override bool Equals(object other)
@@ -48,9 +36,7 @@ namespace UnityEngine
 
         public static bool operator ==(Object a, Object b)
         {
-            if (ReferenceEquals(a, b)) return true;
-            if (!IsAlive(a) && !IsAlive(b)) return true;
-            return false;
+            return ReferenceEquals(a, b) || !IsAlive(a) && !IsAlive(b);
         }
 
         public static bool operator !=(Object a, Object b)
@@ -64,78 +50,37 @@ namespace UnityEngine
         }
 
         #region instantiate
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity, true);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity, false);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity, instantiateInWorldSpace);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Clone(original, null, true, position, rotation, true);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Cloner.Clone(original, parent, true, position, rotation, true);
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Instantiate((Object)original);
+            return (T)Cloner.Clone(original, null, false, Vector3.zero, Quaternion.identity);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return (T)Instantiate((Object)original, parent);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Instantiate((Object)original, parent, worldPositionStays);
+            return (T)Cloner.Clone(original, parent, false, Vector3.zero, Quaternion.identity);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return (T)Instantiate((Object)original, position, rotation);
+            return (T)Cloner.Clone(original, null, true, position, rotation);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
         {
-            return (T)Instantiate((Object)original, position, rotation, parent);
+            return (T)Cloner.Clone(original, parent, true, position, rotation);
         }
         #endregion
 
         #region destroy
+        /// <summary>Destroys at the end of the frame.</summary>
         public static void Destroy(Object obj)
         {
-            Destroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
-            if (!IsAlive(obj)) return;
-            Engine.QueueDestroy(obj, t);
+            if (IsAlive(obj)) Engine.QueueDestroy(obj);
         }
 
         public static void DestroyImmediate(Object obj)
         {
-            DestroyImmediate(obj, false);
-        }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-        {
-            if (!IsAlive(obj)) return;
-            obj.DestroyNow();
+            if (IsAlive(obj)) obj.DestroyNow();
         }
 
         internal virtual void DestroyNow()

@@ -1,65 +1,29 @@
-// Stand-in for Unity's UnityEngine.ParticleSystem: holds whether it plays and its settings; no particles are made.
+// Stand-in for Unity's UnityEngine.ParticleSystem: no particles are made, so playing, stopping and
+// the module settings change nothing, and nothing reads them back.
 namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        int m_maxParticles = 1000;
-        bool m_emissionEnabled = true;
+        public MainModule main { get; }
 
-        public bool isPlaying { get; private set; }
-
-        public MainModule main
-        {
-            get { return new MainModule(this); }
-        }
-
-        public EmissionModule emission
-        {
-            get { return new EmissionModule(this); }
-        }
+        public EmissionModule emission { get; }
 
         public void Play()
         {
-            isPlaying = true;
         }
 
         public void Stop()
         {
-            isPlaying = false;
         }
 
-        /// <summary>A view of the system's main settings: setting through a copy changes the system.</summary>
         public struct MainModule
         {
-            readonly ParticleSystem m_system;
-
-            internal MainModule(ParticleSystem a_system)
-            {
-                m_system = a_system;
-            }
-
-            public int maxParticles
-            {
-                get { return m_system.m_maxParticles; }
-                set { m_system.m_maxParticles = value; }
-            }
+            public int maxParticles { get; set; }
         }
 
-        /// <summary>A view of the system's emission settings: setting through a copy changes the system.</summary>
         public struct EmissionModule
         {
-            readonly ParticleSystem m_system;
-
-            internal EmissionModule(ParticleSystem a_system)
-            {
-                m_system = a_system;
-            }
-
-            public bool enabled
-            {
-                get { return m_system.m_emissionEnabled; }
-                set { m_system.m_emissionEnabled = value; }
-            }
+            public bool enabled { get; set; }
         }
     }
 }

@@ -44,7 +44,6 @@ namespace UnityEngine
             return Values.ContainsKey(key);
         }
 
-
         public static void DeleteKey(string key)
         {
             Values.Remove(key);

@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine.Quaternion: a rotation with real math (Unity's Z, then X, then Y Euler order).
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -38,47 +37,6 @@ namespace UnityEngine
         }
 
         public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
-
-        /// <summary>The Euler angles (each in [0, 360)) that Euler turns back into this rotation.</summary>
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                // Entries of the rotation matrix R = Ry * Rx * Rz.
-                float temp_m12 = 2f * (y * z - w * x);
-                float temp_m02 = 2f * (x * z + w * y);
-                float temp_m22 = 1f - 2f * (x * x + y * y);
-                float temp_m10 = 2f * (x * y + w * z);
-                float temp_m11 = 1f - 2f * (x * x + z * z);
-                float temp_ax = (float)Math.Asin(Mathf.Clamp(-temp_m12, -1f, 1f));
-                float temp_ay;
-                float temp_az;
-                if (Math.Abs(temp_m12) < 0.9999f)
-                {
-                    temp_ay = (float)Math.Atan2(temp_m02, temp_m22);
-                    temp_az = (float)Math.Atan2(temp_m10, temp_m11);
-                }
-                else
-                {
-                    // Gimbal lock: z folds into y.
-                    float temp_m00 = 1f - 2f * (y * y + z * z);
-                    float temp_m20 = 2f * (x * z - w * y);
-                    temp_ay = (float)Math.Atan2(-temp_m20, temp_m00);
-                    temp_az = 0f;
-                }
-                return new Vector3(Wrap(temp_ax * Mathf.Rad2Deg), Wrap(temp_ay * Mathf.Rad2Deg), Wrap(temp_az * Mathf.Rad2Deg));
-            }
-            set
-            {
-                this = Euler(value);
-            }
-        }
-
-        private static float Wrap(float a_degrees)
-        {
-            a_degrees %= 360f;
-            return a_degrees < 0f ? a_degrees + 360f : a_degrees;
-        }
 
         public static Quaternion Inverse(Quaternion rotation)
         {
@@ -123,10 +81,5 @@ namespace UnityEngine
         }
 
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
-        }
     }
 }

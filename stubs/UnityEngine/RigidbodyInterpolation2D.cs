@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public enum RigidbodyInterpolation2D
     {
-        None,
-        Interpolate
+        Interpolate = 1
     }
 }

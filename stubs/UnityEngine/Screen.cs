@@ -1,11 +1,11 @@
-// Stand-in for Unity's UnityEngine.Screen: the display's size in pixels, which the host may set.
+// Stand-in for Unity's UnityEngine.Screen: the display's size in pixels.
 namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width { get; internal set; } = 1920;
+        public static int width { get; } = 1920;
 
-        public static int height { get; internal set; } = 1080;
+        public static int height { get; } = 1080;
 
         public static Resolution currentResolution
         {

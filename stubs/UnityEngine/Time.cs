@@ -1,4 +1,5 @@
 // Stand-in for Unity's UnityEngine.Time: advanced by the Engine's frames, which the host steps.
+// Time is never scaled, so the scaled and unscaled clocks are one.
 namespace UnityEngine
 {
     public static class Time
@@ -7,34 +8,35 @@ namespace UnityEngine
 
         public static float deltaTime { get; private set; }
 
-        public static float unscaledTime { get; private set; }
+        public static float unscaledTime
+        {
+            get { return time; }
+        }
 
-        public static float unscaledDeltaTime { get; private set; }
+        public static float unscaledDeltaTime
+        {
+            get { return deltaTime; }
+        }
 
-        public static float timeScale { get; set; } = 1f;
-
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get; } = 0.02f;
 
         public static int frameCount { get; private set; }
 
         public static float realtimeSinceStartup
         {
-            get { return unscaledTime; }
+            get { return time; }
         }
 
         internal static void Advance(float a_deltaTime)
         {
             frameCount++;
-            unscaledDeltaTime = a_deltaTime;
-            unscaledTime += a_deltaTime;
-            deltaTime = a_deltaTime * timeScale;
-            time += deltaTime;
+            deltaTime = a_deltaTime;
+            time += a_deltaTime;
         }
 
         internal static void ResetClock()
         {
-            time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
-            timeScale = 1f;
+            time = deltaTime = 0f;
             frameCount = 0;
         }
     }

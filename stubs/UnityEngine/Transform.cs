@@ -91,18 +91,12 @@ namespace UnityEngine
             return m_children[index];
         }
 
-        public int GetSiblingIndex()
-        {
-            return m_parent == null ? 0 : m_parent.m_children.IndexOf(this);
-        }
-
         public void SetSiblingIndex(int index)
         {
             if (m_parent == null) return;
             m_parent.m_children.Remove(this);
             m_parent.m_children.Insert(Mathf.Clamp(index, 0, m_parent.m_children.Count), this);
         }
-
 
         public void SetAsLastSibling()
         {
@@ -121,7 +115,6 @@ namespace UnityEngine
             }
             return null;
         }
-
 
         public IEnumerator GetEnumerator()
         {
@@ -148,12 +141,6 @@ namespace UnityEngine
             set { m_localScale = value; }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return m_localRotation.eulerAngles; }
-            set { m_localRotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 position
         {
             get { return m_parent == null ? m_localPosition : m_parent.TransformPoint(m_localPosition); }
@@ -166,20 +153,9 @@ namespace UnityEngine
             set { m_localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 lossyScale
         {
             get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); }
-        }
-
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
         }
 
         public Vector3 up
@@ -204,15 +180,10 @@ namespace UnityEngine
             return new Vector3(Divide(temp_local.x, temp_scale.x), Divide(temp_local.y, temp_scale.y), Divide(temp_local.z, temp_scale.z));
         }
 
-
-
-
-
         public void Rotate(Vector3 axis, float angle)
         {
             m_localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis);
         }
-
         #endregion
     }
 }

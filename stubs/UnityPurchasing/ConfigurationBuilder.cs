@@ -9,18 +9,17 @@ namespace UnityEngine.Purchasing
     {
         internal readonly List<ProductDefinition> m_products = new List<ProductDefinition>();
 
-        private ConfigurationBuilder()
-        {
-        }
-
-        public static ConfigurationBuilder Instance(IPurchasingModule a_first, params IPurchasingModule[] a_rest)
+        public static ConfigurationBuilder Instance(IPurchasingModule a_module)
         {
             return new ConfigurationBuilder();
         }
 
+        /// <summary>
+        /// The stand-in store sells every type alike, so only the id is kept.
+        /// </summary>
         public ConfigurationBuilder AddProduct(string a_id, ProductType a_type)
         {
-            m_products.Add(new ProductDefinition(a_id, a_type));
+            m_products.Add(new ProductDefinition(a_id));
             return this;
         }
     }

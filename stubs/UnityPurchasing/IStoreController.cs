@@ -6,6 +6,5 @@ namespace UnityEngine.Purchasing
     {
         ProductCollection products { get; }
         void InitiatePurchase(Product a_product);
-        void InitiatePurchase(string a_productId);
     }
 }

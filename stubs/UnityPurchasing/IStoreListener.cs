@@ -5,7 +5,6 @@ namespace UnityEngine.Purchasing
     public interface IStoreListener
     {
         void OnInitialized(IStoreController a_controller, IExtensionProvider a_extensions);
-        void OnInitializeFailed(InitializationFailureReason a_error);
         PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs a_args);
         void OnPurchaseFailed(Product a_product, PurchaseFailureReason a_reason);
     }

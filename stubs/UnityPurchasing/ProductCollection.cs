@@ -3,11 +3,11 @@ namespace UnityEngine.Purchasing
 {
     public class ProductCollection
     {
-        public Product[] all { get; private set; }
+        private readonly Product[] m_products;
 
         internal ProductCollection(Product[] a_products)
         {
-            all = a_products;
+            m_products = a_products;
         }
 
         /// <summary>
@@ -15,7 +15,7 @@ namespace UnityEngine.Purchasing
         /// </summary>
         public Product WithID(string a_id)
         {
-            foreach (Product temp_product in all)
+            foreach (Product temp_product in m_products)
             {
                 if (temp_product.definition.id == a_id)
                 {

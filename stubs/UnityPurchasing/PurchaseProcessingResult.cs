@@ -1,10 +1,9 @@
 // Stand-in for Unity IAP's UnityEngine.Purchasing.PurchaseProcessingResult: whether the game has
-// finished with a purchase or still works on it.
+// finished with a purchase.
 namespace UnityEngine.Purchasing
 {
     public enum PurchaseProcessingResult
     {
-        Complete,
-        Pending
+        Complete
     }
 }

@@ -6,15 +6,9 @@ namespace UnityEngine.Purchasing
 {
     public class StandardPurchasingModule : IPurchasingModule
     {
-        private static readonly StandardPurchasingModule s_instance = new StandardPurchasingModule();
-
-        private StandardPurchasingModule()
-        {
-        }
-
         public static StandardPurchasingModule Instance()
         {
-            return s_instance;
+            return new StandardPurchasingModule();
         }
     }
 }

@@ -1,9 +1,7 @@
 // Stand-in for the platform store behind Unity IAP (Google Play, App Store). It answers unpaid:
 // every purchase fails with PaymentDeclined, on the next frame. Only a test's own call to
 // Stub_PayNextPurchaseForTest makes the next purchase go through.
-using System;
 using System.Collections.Generic;
-using Newtonsoft.Json;
 
 namespace UnityEngine.Purchasing
 {
@@ -30,38 +28,19 @@ namespace UnityEngine.Purchasing
             s_payNextPurchase = true;
         }
 
-        public void InitiatePurchase(string a_productId)
-        {
-            InitiatePurchase(products.WithID(a_productId));
-        }
-
         public void InitiatePurchase(Product a_product)
         {
-            bool temp_paid = s_payNextPurchase && a_product != null;
-            if (temp_paid)
+            bool temp_paid = s_payNextPurchase;
+            s_payNextPurchase = false;
+            Engine.RunNextFrame(delegate
             {
-                s_payNextPurchase = false;
-            }
-            PurchasingCallbackQueue.Post(delegate
-            {
-                if (a_product == null)
-                {
-                    m_listener.OnPurchaseFailed(null, PurchaseFailureReason.ProductUnavailable);
-                }
-                else if (!temp_paid)
+                if (!temp_paid)
                 {
                     m_listener.OnPurchaseFailed(a_product, PurchaseFailureReason.PaymentDeclined);
                 }
                 else
                 {
-                    a_product.transactionID = Guid.NewGuid().ToString("N");
-                    // Unity IAP's receipt shape; "fake" is the store name Unity gives its test store.
-                    a_product.receipt = JsonConvert.SerializeObject(new Dictionary<string, string>
-                    {
-                        { "Store", "fake" },
-                        { "TransactionID", a_product.transactionID },
-                        { "Payload", string.Empty }
-                    });
+                    a_product.hasReceipt = true;
                     m_listener.ProcessPurchase(new PurchaseEventArgs(a_product));
                 }
             });

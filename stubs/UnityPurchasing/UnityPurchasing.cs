@@ -7,7 +7,7 @@ namespace UnityEngine.Purchasing
         public static void Initialize(IStoreListener a_listener, ConfigurationBuilder a_builder)
         {
             StoreStandIn temp_store = new StoreStandIn(a_listener, a_builder.m_products);
-            PurchasingCallbackQueue.Post(delegate
+            Engine.RunNextFrame(delegate
             {
                 a_listener.OnInitialized(temp_store, temp_store);
             });

@@ -11,7 +11,7 @@ namespace PriraRen.Skeleton
 
 		public abstract void Init();
 
-		public virtual float Progress
+		public float Progress
 		{
 			get { return IsBootFinished ? 1.0f : 0.0f; }
 		}

@@ -1,14 +1,8 @@
-// Stand-in for Unity's UnityEngine.Animations.Axis: the axes an animation constraint acts on (BonusCosmeticsAnimationHelper imports this namespace).
-using System;
-
+// Stand-in for Unity's UnityEngine.Animations.Axis: the axes an animation constraint acts on. The
+// game imports the namespace and uses none of its members.
 namespace UnityEngine.Animations
 {
-    [Flags]
     public enum Axis
     {
-        None = 0,
-        X = 1,
-        Y = 2,
-        Z = 4
     }
 }

@@ -5,6 +5,5 @@ namespace UnityEngine
 {
     public class SerializeField : Attribute
     {
-
     }
 }

@@ -14,11 +14,6 @@ namespace UnityEngine.Events
             m_calls.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            m_calls.RemoveAll(c => c == call);
-        }
-
         public void RemoveAllListeners()
         {
             m_calls.Clear();

@@ -23,7 +23,7 @@ namespace UnityEngine.Networking
 
         bool Poll()
         {
-            if (!base.isDone && m_task.IsCompleted) Complete();
+            if (m_task.IsCompleted) base.isDone = true;
             return base.isDone;
         }
 

@@ -1,6 +1,4 @@
-// Stand-in for Unity's UnityEngine.SceneManagement.Scene: a loaded scene's name and root objects.
-using System.Linq;
-
+// Stand-in for Unity's UnityEngine.SceneManagement.Scene: a loaded scene, by its name.
 namespace UnityEngine.SceneManagement
 {
     public struct Scene
@@ -13,17 +11,6 @@ namespace UnityEngine.SceneManagement
         public string name
         {
             get { return m_name; }
-        }
-
-        public bool isLoaded
-        {
-            get { return m_handle != 0 && SceneManager.IsLoaded(this); }
-        }
-
-        public GameObject[] GetRootGameObjects()
-        {
-            var temp_handle = m_handle;
-            return Engine.AllGameObjects().Where(g => g.transform.parent == null && g.scene.m_handle == temp_handle).ToArray();
         }
 
         public static bool operator ==(Scene a, Scene b)

@@ -1,5 +1,5 @@
 // Stand-in for Unity's UnityEngine.SocialPlatforms.Local: the platform with no server; signing in
-// signs in one local player, unless Social.Stub_CancelNextLogin was set.
+// signs in one local player.
 using System;
 
 namespace UnityEngine.SocialPlatforms
@@ -17,21 +17,10 @@ namespace UnityEngine.SocialPlatforms
         {
             public bool authenticated { get; private set; }
 
-            public string userName
-            {
-                get { return authenticated ? "Local Player" : string.Empty; }
-            }
-
-            public string id
-            {
-                get { return authenticated ? "local_player" : "0"; }
-            }
-
             public void Authenticate(Action<bool> a_callback)
             {
-                authenticated = !Social.Stub_CancelNextLogin;
-                Social.Stub_CancelNextLogin = false;
-                Debug.Log("[Social] Local player " + (authenticated ? "signed in" : "sign-in cancelled"));
+                authenticated = true;
+                Debug.Log("[Social] Local player signed in");
                 if (a_callback != null)
                 {
                     a_callback(authenticated);

@@ -6,11 +6,6 @@ namespace UnityEngine
 {
     public static class Social
     {
-        /// <summary>
-        /// Stand-in switch for tests: true makes the next sign-in fail as if cancelled (then resets).
-        /// </summary>
-        public static bool Stub_CancelNextLogin;
-
         public static ISocialPlatform Active { get; set; } = new Local();
 
         public static ILocalUser localUser

@@ -38,7 +38,6 @@ namespace IxvoVia.Adverts.AdvertRequests
         {
             switch (base.CurrentAdvertRequestState)
             {
-            case AdvertRequestState.INIT:
             case AdvertRequestState.REQUESTING:
                 base.ShowOnSuccess = true;
                 if (m_showLoadingPopup)

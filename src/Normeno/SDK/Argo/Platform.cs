@@ -53,7 +53,7 @@ namespace Normeno.SDK.Argo
         private void OnIdentitySynced(object a_sender, SyncSuccessEventArgs a_e)
         {
             this.m_authAdapter.OnSyncSuccess -= this.OnIdentitySynced;
-            this.Execute = new ExecuteFacade(this.m_host, new AWSAPIHandler(this.m_config.apiUrl, this.m_config.region, this.m_authAdapter.getCredentials()));
+            this.Execute = new ExecuteFacade(new AWSAPIHandler(this.m_config.apiUrl, this.m_config.region, this.m_authAdapter.getCredentials()));
             this.ArgoAuth = new ArgoAuthFacade(this, this.m_authAdapter);
             this.m_host.StartCoroutine(this.Execute.Request("login", "{}", this.OnIdentified, this.OnIdentifyFailed));
         }

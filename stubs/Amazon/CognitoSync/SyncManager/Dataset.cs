@@ -34,21 +34,6 @@ namespace Amazon.CognitoSync.SyncManager
             File.WriteAllText(m_path, JsonConvert.SerializeObject(m_records));
         }
 
-        /// <summary>
-        /// Null when the dataset has no record of that key.
-        /// </summary>
-        public string Get(string a_key)
-        {
-            string temp_value;
-            m_records.TryGetValue(a_key, out temp_value);
-            return temp_value;
-        }
-
-        public IDictionary<string, string> GetAll()
-        {
-            return new Dictionary<string, string>(m_records);
-        }
-
         public void SynchronizeAsync()
         {
             if (OnSyncSuccess != null)

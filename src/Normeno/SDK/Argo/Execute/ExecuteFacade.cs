@@ -13,29 +13,13 @@ namespace Normeno.SDK.Argo.Execute
     /// ("/getUserData"...), so calls with no argument send {}; the coroutines answer with the raw
     /// body of a 200 or the HTTPResponse of anything else.
     /// </summary>
-    public class ExecuteFacade : IExecuteAdapter
+    public class ExecuteFacade
     {
-        public event ResponseSuccess OnResponseSuccess;
-        public event ResponseFailure OnResponseFailure;
-
-        private readonly MonoBehaviour m_host;
         private readonly AWSAPIHandler m_apiHandler;
 
-        public ExecuteFacade(MonoBehaviour a_host, AWSAPIHandler a_apiHandler)
+        public ExecuteFacade(AWSAPIHandler a_apiHandler)
         {
-            this.m_host = a_host;
             this.m_apiHandler = a_apiHandler;
-        }
-
-        /// <summary>
-        /// Sends a call on the host and reports it through OnResponseSuccess / OnResponseFailure,
-        /// with the method name as sender.
-        /// </summary>
-        public void call(string method, string payloadJson = "{}")
-        {
-            this.m_host.StartCoroutine(this.Request(method, payloadJson,
-                (string a_response) => { if (this.OnResponseSuccess != null) this.OnResponseSuccess(method, a_response); },
-                (HTTPResponse a_response) => { if (this.OnResponseFailure != null) this.OnResponseFailure(method, new Exception(a_response.ToString())); }));
         }
 
         public IEnumerator Request(string a_method, string a_payloadJson, Action<string> a_onSuccess, Action<HTTPResponse> a_onFailure)

@@ -8,7 +8,5 @@ namespace Normeno.SDK.Argo.Models
     [Serializable]
     public class Config
     {
-        public string configId;
-        public string value;
     }
 }

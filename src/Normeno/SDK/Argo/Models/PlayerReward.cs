@@ -8,7 +8,5 @@ namespace Normeno.SDK.Argo.Models
     [Serializable]
     public class PlayerReward
     {
-        public string id;
-        public string rewardId;
     }
 }

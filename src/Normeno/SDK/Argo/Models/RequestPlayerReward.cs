@@ -8,6 +8,5 @@ namespace Normeno.SDK.Argo.Models
     [Serializable]
     public class RequestPlayerReward
     {
-        public string rewardId;
     }
 }

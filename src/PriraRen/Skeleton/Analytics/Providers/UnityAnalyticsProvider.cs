@@ -4,6 +4,7 @@ using PriraRen.Skeleton.Analytics.Abstract;
 
 namespace PriraRen.Skeleton.Analytics.Providers
 {
+	using Analytics = UnityEngine.Analytics.Analytics;
 	/// <summary>
 	/// Event names go through unchanged; predefined events use their enum name.
 	/// </summary>
@@ -16,12 +17,12 @@ namespace PriraRen.Skeleton.Analytics.Providers
 
 		public override void LogEvent(string a_eventName)
 		{
-			UnityEngine.Analytics.Analytics.CustomEvent(a_eventName);
+			Analytics.CustomEvent(a_eventName);
 		}
 
 		public override void LogEvent(string a_eventName, Dictionary<string, object> a_parameters)
 		{
-			UnityEngine.Analytics.Analytics.CustomEvent(a_eventName, a_parameters);
+			Analytics.CustomEvent(a_eventName, a_parameters);
 		}
 
 		/// <summary>
@@ -30,7 +31,7 @@ namespace PriraRen.Skeleton.Analytics.Providers
 		/// </summary>
 		public override void LogEvent(PredefinedEvent a_eventType, Dictionary<string, object> a_parameters)
 		{
-			UnityEngine.Analytics.Analytics.CustomEvent(a_eventType.ToString(), a_parameters);
+			Analytics.CustomEvent(a_eventType.ToString(), a_parameters);
 		}
 
 		public override void SetUserProperty(string a_userPropertyName, string a_userPropertyValue)

@@ -6,10 +6,6 @@ namespace PriraRen.Skeleton.Scores.Abstract
     /// </summary>
     public abstract class AbstractScoreProvider
     {
-        protected AbstractScoreProvider()
-        {
-        }
-
         public virtual void Init()
         {
         }

@@ -1,7 +1,0 @@
-// Stand-in for Unity's UnityEngine.WaitForFixedUpdate: resumes after the next FixedUpdate.
-namespace UnityEngine
-{
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-}
