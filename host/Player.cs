@@ -137,8 +137,8 @@ namespace Host
         static string Describe(GameObject a_object)
         {
             var temp_parts = new List<string>();
-            bool temp_pressable = a_object.GetComponents<IPointerDownHandler>().Any() || a_object.GetComponent<Button>() != null;
             var temp_button = a_object.GetComponent<Button>();
+            bool temp_pressable = temp_button != null || a_object.GetComponents<IPointerDownHandler>().Any();
             temp_parts.Add(temp_pressable ? "[" + a_object.name + "]" + (temp_button != null && !temp_button.interactable ? " (disabled)" : "") : a_object.name);
             var temp_label = a_object.GetComponent<Text>() != null ? a_object.GetComponent<Text>().text
                 : a_object.GetComponent<TextMeshProUGUI>() != null ? a_object.GetComponent<TextMeshProUGUI>().text : null;

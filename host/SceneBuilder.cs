@@ -29,8 +29,7 @@ namespace Host
 
         readonly List<Component> m_scene = new List<Component>();
         readonly List<Component> m_toWire = new List<Component>();
-        readonly Dictionary<string, int> m_counts = new Dictionary<string, int>();
-        readonly Dictionary<string, Type[]> m_countComponents = new Dictionary<string, Type[]>();
+        readonly Dictionary<string, Tuple<int, Type[]>> m_counts = new Dictionary<string, Tuple<int, Type[]>>();
         readonly Dictionary<Type, Type[]> m_together = new Dictionary<Type, Type[]>();
         readonly Dictionary<Type, string[]> m_clicks = new Dictionary<Type, string[]>();
         readonly List<KeyValuePair<Type, string[]>> m_typeRules = new List<KeyValuePair<Type, string[]>>();
@@ -111,7 +110,7 @@ namespace Host
                 var temp_value = temp_field.GetValue(a_owner) as Object;
                 if (!temp_value)
                 {
-                    temp_value = (Object)Make(temp_field.FieldType, temp_field.Name, a_owner);
+                    temp_value = Make(temp_field.FieldType, temp_field.Name, a_owner);
                     temp_field.SetValue(a_owner, temp_value);
                 }
                 temp_object = temp_value as GameObject ?? ((Component)temp_value).gameObject;
@@ -161,8 +160,7 @@ namespace Host
         /// <summary>The number of views a serialized list of that type's field holds (objects in it carrying a_components).</summary>
         public SceneBuilder Count(Type a_type, string a_field, int a_count, params Type[] a_components)
         {
-            m_counts[a_type.Name + "." + a_field] = a_count;
-            m_countComponents[a_type.Name + "." + a_field] = a_components;
+            m_counts[a_type.Name + "." + a_field] = Tuple.Create(a_count, a_components);
             return this;
         }
 
@@ -320,16 +318,16 @@ namespace Host
             if (temp_elementType != null)
             {
                 var temp_list = (IList)a_value;
-                int temp_count;
+                Tuple<int, Type[]> temp_count;
                 if ((temp_list == null || temp_list.Count == 0) && m_counts.TryGetValue(a_field.DeclaringType.Name + "." + a_field.Name, out temp_count))
                 {
-                    var temp_items = Enumerable.Range(0, temp_count).Select(i => Make(temp_elementType, a_field.Name + i, a_owner)).ToArray();
+                    var temp_items = Enumerable.Range(0, temp_count.Item1).Select(i => Make(temp_elementType, a_field.Name + i, a_owner)).ToArray();
                     foreach (var temp_object in temp_items.OfType<GameObject>())
                     {
-                        foreach (var temp_component in m_countComponents[a_field.DeclaringType.Name + "." + a_field.Name]) temp_object.AddComponent(temp_component);
+                        foreach (var temp_component in temp_count.Item2) temp_object.AddComponent(temp_component);
                     }
-                    temp_list = temp_type.IsArray ? (IList)Array.CreateInstance(temp_elementType, temp_count) : (IList)Activator.CreateInstance(temp_type);
-                    for (int i = 0; i < temp_count; i++)
+                    temp_list = temp_type.IsArray ? (IList)Array.CreateInstance(temp_elementType, temp_count.Item1) : (IList)Activator.CreateInstance(temp_type);
+                    for (int i = 0; i < temp_count.Item1; i++)
                     {
                         if (temp_type.IsArray) temp_list[i] = temp_items[i];
                         else temp_list.Add(temp_items[i]);
@@ -354,19 +352,12 @@ namespace Host
         }
 
         /// <summary>What a field of that type holds in the scene file, when nothing more is said.</summary>
-        object Make(Type a_type, string a_fieldName, Component a_owner)
+        Object Make(Type a_type, string a_fieldName, Component a_owner)
         {
             var temp_name = a_fieldName.StartsWith("m_") ? a_fieldName.Substring(2) : a_fieldName;
             if (typeof(ScriptableObject).IsAssignableFrom(a_type)) return DataAssets.Load(a_type, null);
             if (a_type == typeof(GameObject)) return NewChild(a_owner.transform, temp_name);
-            if (!typeof(Component).IsAssignableFrom(a_type))
-            {
-                if (a_type == typeof(Object)) return null;
-                if (typeof(Object).IsAssignableFrom(a_type)) return DataAssets.Placeholder(a_type, temp_name);
-                var temp_plain = Activator.CreateInstance(a_type, true);
-                WireFields(temp_plain, a_owner);
-                return temp_plain;
-            }
+            if (!typeof(Component).IsAssignableFrom(a_type)) return a_type == typeof(Object) ? null : DataAssets.Placeholder(a_type, temp_name);
             if (a_type.Assembly == GameAssembly)
             {
                 var temp_found = FindComponent(a_type, a_owner);

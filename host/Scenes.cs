@@ -4,7 +4,6 @@ using System.Linq;
 using AssetBundleManagement.ConfigData;
 using DalmeTor.StartUp;
 using DalmeTor.Utility;
-using DorviRo.AssetPacker;
 using IxvoVia.PopupManager;
 using GDPR_Manager;
 using Normeno.SDK.Argo.Unity;
@@ -89,6 +88,7 @@ namespace Host
         #region start up
         static void BuildStartUp(SceneBuilder a_scene)
         {
+            a_scene.Together(typeof(IntroAnimation), typeof(Animation));
             foreach (var temp_type in new[]
             {
                 typeof(NetworkManager), typeof(AppConfigManager), typeof(AssetService),
@@ -102,7 +102,7 @@ namespace Host
                 typeof(PopUpManager), typeof(GenericPopUpHandlerInstance), typeof(ArgoPopUpHandler), typeof(FacebookPopUpHandlerInstance),
             })
             {
-                a_scene.Add(temp_type == typeof(IntroAnimation) ? new[] { temp_type, typeof(Animation) } : new[] { temp_type });
+                a_scene.Add(temp_type);
             }
             a_scene.Add(typeof(GCStartUpManager));
             a_scene.Count(typeof(PopUpView), "m_dressings", Enum.GetValues(typeof(PopupDressingType)).Length);

@@ -28,10 +28,10 @@ namespace Game.Tests
         {
             using (var temp_game = ToMachine())
             {
-                var temp_items = temp_game.Get<GameConfigService>().GameItemConfig;
+                var temp_items = temp_game.Items;
                 var temp_short = 0;
                 ServiceLocator.GetService<MessageService>().Subscribe("PLAYER_HAS_INSUFFICIENT_GEMS", d => temp_short++);
-                Assert.Equal(GameState.MENU_BOOSTER_MACHINE, temp_game.Get<GameStateMachine>().CurrentState);
+                Assert.Equal(GameState.MENU_BOOSTER_MACHINE, temp_game.State);
 
                 temp_game.Tap("tokenButton");
                 Assert.Equal(1, Boosters(temp_items));
@@ -55,10 +55,10 @@ namespace Game.Tests
                 temp_game.Tap("goButton");
                 temp_game.Wait(10f);
 
-                Assert.Equal(GameState.GAME_PLAY, temp_game.Get<GameStateMachine>().CurrentState);
+                Assert.Equal(GameState.GAME_PLAY, temp_game.State);
                 Assert.Equal(3, Regex.Matches(temp_game.Screen(), "\\[boosterHUDButtons").Count);
                 Assert.Equal(3, temp_game.Get<HUDPanel>().BoosterHUDButtons.Select(b => b.BoosterType).Distinct().Count());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
@@ -82,9 +82,9 @@ namespace Game.Tests
                 temp_game.Send("UPDATE_TIMERS", DateTime.UtcNow);
                 temp_game.Send("UPDATE_TIMERS", DateTime.UtcNow);
 
-                Assert.Equal(3, temp_game.Get<GameConfigService>().GameItemConfig.GetNumConsumableOwned<BoosterTokenConsumable>());
+                Assert.Equal(3, temp_game.Items.GetNumConsumableOwned<BoosterTokenConsumable>());
                 Assert.Contains("boostersFullText \"Full\"", temp_game.Screen());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
     }

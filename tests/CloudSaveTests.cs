@@ -7,22 +7,6 @@ namespace Game.Tests
     /// <summary>JOBS.md 31: the player's data in the cloud, across two devices of one account.</summary>
     public class CloudSaveTests
     {
-        /// <summary>The first launch on a device, played through the tutorial to the order board.</summary>
-        static GameSession PastTutorial(GameSession a_game)
-        {
-            a_game.Tap("acceptButton");
-            for (int i = 0; i < 1800 && a_game.Get<GameStateMachine>() == null; i++) a_game.Wait(Host.Session.c_frameSeconds);
-            a_game.Wait(10f);
-            a_game.Tap("firstButton");
-            a_game.Press("gasButton");
-            a_game.Wait(3f);
-            a_game.Contact("VehicleManager", "finishLine");
-            a_game.Release("gasButton");
-            a_game.Wait(10f);
-            for (int i = 0; i < 5 && a_game.Screen().Contains("[firstButton]"); i++) a_game.Tap("firstButton");
-            return a_game;
-        }
-
         /// <summary>Connects Facebook from the settings, claims its reward and goes back to the board.</summary>
         static void ConnectFacebook(GameSession a_game)
         {
@@ -36,13 +20,13 @@ namespace Game.Tests
 
         static int Gold(GameSession a_game)
         {
-            return a_game.Get<GameConfigService>().GameItemConfig.GetNumConsumableOwned<GoldConsumable>();
+            return a_game.Items.GetNumConsumableOwned<GoldConsumable>();
         }
 
         [Fact]
         public void AConflictKeepsTheChosenSaveAndANewerCloudSaveIsTaken()
         {
-            using (var temp_game = PastTutorial(GameSession.Launch()))
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 var temp_device = Application.persistentDataPath;
                 // Device A earns gold, then links Facebook: the account's save is the older one.
@@ -54,7 +38,7 @@ namespace Game.Tests
 
                 // Device B, new, links the same account and takes the cloud's save; then buys coins.
                 Directory.Move(temp_device, temp_device + "A");
-                PastTutorial(temp_game.Relaunch());
+                temp_game.Relaunch().PastTutorial();
                 Assert.Equal(100, Gold(temp_game));
                 ConnectFacebook(temp_game);
                 temp_game.Tap("secondButton");
@@ -67,12 +51,10 @@ namespace Game.Tests
                 // Device A again, unchanged since its save: it takes B's newer save as it starts.
                 Directory.Move(temp_device, temp_device + "B");
                 Directory.Move(temp_device + "A", temp_device);
-                temp_game.Relaunch();
-                for (int i = 0; i < 1800 && temp_game.Get<GameStateMachine>() == null; i++) temp_game.Wait(Host.Session.c_frameSeconds);
-                temp_game.Wait(2f);
+                temp_game.Relaunch().ToGame().Wait(2f);
                 Assert.Equal(1600, Gold(temp_game));
                 Assert.DoesNotContain("DataConflictScreenLoader", temp_game.Screen());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
     }

@@ -25,11 +25,20 @@ namespace Game.Tests
         readonly string m_internet;
         Session m_session;
 
+        /// <summary>The states the game has entered this launch (since the board, after PastTutorial).</summary>
+        public readonly List<GameState> States = new List<GameState>();
+
         GameSession(string a_folder, string a_internet)
         {
             m_folder = a_folder;
             m_internet = a_internet;
+            Scenes.Built += OnBuilt;
             Start();
+        }
+
+        void OnBuilt(string a_scene)
+        {
+            if (a_scene == Scenes.c_game) Get<GameStateMachine>().StateChange += States.Add;
         }
 
         /// <summary>A first launch, to the consent screen; a_internet "none" starts it offline.</summary>
@@ -42,7 +51,41 @@ namespace Game.Tests
         public GameSession Relaunch()
         {
             m_session.Stop();
+            States.Clear();
             Start();
+            return this;
+        }
+
+        /// <summary>The game's server (and the studio's web site) go down.</summary>
+        public void StopServer()
+        {
+            m_session.Stop();
+        }
+
+        /// <summary>Frames until the game has entered its first state (a minute of game time at most).</summary>
+        public GameSession ToGame()
+        {
+            for (int i = 0; i < 1800 && States.Count == 0; i++)
+            {
+                Wait(Session.c_frameSeconds);
+            }
+            return this;
+        }
+
+        /// <summary>Consent given and the tutorial run played to the filled order board; States starts there.</summary>
+        public GameSession PastTutorial()
+        {
+            Tap("acceptButton");
+            ToGame();
+            Wait(10f);
+            Tap("firstButton");
+            Contact("VehicleManager", "finishLine");
+            Wait(10f);
+            for (int i = 0; i < 5 && Screen().Contains("[firstButton]"); i++)
+            {
+                Tap("firstButton");
+            }
+            States.Clear();
             return this;
         }
 
@@ -81,11 +124,6 @@ namespace Game.Tests
             Wait(Session.c_frameSeconds);
         }
 
-        public void Back()
-        {
-            m_session.Back();
-        }
-
         public void Wait(float a_seconds)
         {
             m_session.Run(a_seconds);
@@ -109,6 +147,16 @@ namespace Game.Tests
             return UnityEngine.Object.FindObjectOfType<T>();
         }
 
+        public GameState State
+        {
+            get { return Get<GameStateMachine>().CurrentState; }
+        }
+
+        public GameItemsConfig Items
+        {
+            get { return Get<GameConfigService>().GameItemConfig; }
+        }
+
         /// <summary>The exceptions logged (Unity logs them and plays on).</summary>
         public List<string> Exceptions
         {
@@ -117,6 +165,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            Scenes.Built -= OnBuilt;
             m_session.Stop();
             Engine.Reset();
             Environment.SetEnvironmentVariable("UNITY_INTERNET", null);

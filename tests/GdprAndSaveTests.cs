@@ -9,30 +9,6 @@ namespace Game.Tests
     /// <summary>JOBS.md 2 (GDPR consent) and 3 (save and load).</summary>
     public class GdprAndSaveTests
     {
-        /// <summary>Runs frames until the game scene is up.</summary>
-        static void ToGame(GameSession a_game)
-        {
-            for (int i = 0; i < 1800 && a_game.Get<AppMain>() == null; i++) a_game.Wait(Host.Session.c_frameSeconds);
-            a_game.Wait(1f);
-        }
-
-        /// <summary>A first launch played through the tutorial to the order board.</summary>
-        static GameSession Board()
-        {
-            var temp_game = GameSession.Launch();
-            temp_game.Tap("acceptButton");
-            ToGame(temp_game);
-            temp_game.Wait(10f);
-            temp_game.Tap("firstButton");
-            temp_game.Press("gasButton");
-            temp_game.Wait(3f);
-            temp_game.Contact("VehicleManager", "finishLine");
-            temp_game.Release("gasButton");
-            temp_game.Wait(10f);
-            for (int i = 0; i < 5 && temp_game.Screen().Contains("[firstButton]"); i++) temp_game.Tap("firstButton");
-            return temp_game;
-        }
-
         [Fact]
         public void AcceptedConsentIsKeptUntilANewerRequiredPolicyIsPublished()
         {
@@ -47,23 +23,23 @@ namespace Game.Tests
                     Assert.Contains("[acceptButton]", temp_game.Screen());
                     temp_game.Wait(1f);
                     temp_game.Tap("acceptButton");
-                    ToGame(temp_game);
+                    temp_game.ToGame();
                     temp_game.Relaunch();
                     Assert.DoesNotContain("[acceptButton]", temp_game.Screen());
-                    ToGame(temp_game);
+                    temp_game.ToGame();
 
                     // Policy 2.0 is published and required: the launch after it is learned asks again.
                     Environment.SetEnvironmentVariable("PRIVACY_POLICY_VERSION", "2.0");
                     File.WriteAllText(temp_remoteConfig, "{\"gdpr_min_version\": \"2.0\"}");
                     temp_game.Relaunch();
-                    ToGame(temp_game);
+                    temp_game.ToGame();
                     temp_game.Relaunch();
                     Assert.Contains("[acceptButton]", temp_game.Screen());
                     temp_game.Wait(1f);
                     temp_game.Tap("acceptButton");
                     temp_game.Relaunch();
                     Assert.DoesNotContain("[acceptButton]", temp_game.Screen());
-                    Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                    Assert.Empty(temp_game.Exceptions);
                 }
             }
             finally
@@ -77,7 +53,7 @@ namespace Game.Tests
         [Fact]
         public void WithdrawingConsentInTheSettingsRunsTheOptOutsAndTheNextLaunchAsksAgain()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 temp_game.Tap("settingsButton");
                 temp_game.Tap("facebookButton");
@@ -95,7 +71,7 @@ namespace Game.Tests
                 Assert.Contains("UserDidProvideConsent(False)", OneSignal.Stub_Calls);
                 temp_game.Relaunch();
                 Assert.Contains("[acceptButton]", temp_game.Screen());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
@@ -103,7 +79,7 @@ namespace Game.Tests
         static string Saved(GameSession a_game)
         {
             var temp_player = a_game.Get<GamePlayerService>().Data;
-            var temp_items = a_game.Get<GameConfigService>().GameItemConfig;
+            var temp_items = a_game.Items;
             return temp_player.PlayerLevel + JsonUtility.ToJson(temp_player.SlotData[0]) + JsonUtility.ToJson(temp_player.WorkOrderRecords[0])
                 + temp_items.GetNumConsumableOwned<GoldConsumable>() + "/" + temp_items.GetNumConsumableOwned<GemConsumable>() + string.Join(",", AnalyticsHelper.Instance.GetData().m_eventTriggerRecords);
         }
@@ -111,18 +87,18 @@ namespace Game.Tests
         [Fact]
         public void PlayerDataItemsAndAnalyticsRecordsAreReadBackOnTheNextLaunch()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 var temp_saved = Saved(temp_game);
                 var temp_sessions = AnalyticsHelper.Instance.GetData().m_sessionCount;
 
                 temp_game.Relaunch();
-                ToGame(temp_game);
+                temp_game.ToGame();
 
                 Assert.Equal(temp_saved, Saved(temp_game));
                 Assert.Equal(temp_sessions + 1, AnalyticsHelper.Instance.GetData().m_sessionCount);
                 Assert.DoesNotContain("PlayerLevel", File.ReadAllText(Path.Combine(Application.persistentDataPath, GameConstants.GAME_PLAYER_DATA_FILENAME)));
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
     }

@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Host;
-using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -21,19 +19,16 @@ namespace Game.Tests
         [Fact]
         public void ALostPackageFoundInAWonRunCountsAndTheFullChallengeIsClaimedThenUnlocksAfterItsTime()
         {
-            var temp_states = new List<GameState>();
-            using (var temp_game = RunTests.ToBoard(temp_states))
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
-                var temp_config = ServiceLocator.GetService<GameConfigService>();
-                var temp_items = temp_config.GameItemConfig;
+                var temp_items = temp_game.Items;
                 var temp_player = ServiceLocator.GetService<GamePlayerService>();
                 temp_items.PurchaseConsumableItem(temp_items.GameItemsDataList.OfType<LostPackageConsumable>().First(), null, 2, true);
                 RunTests.Play(temp_game);
                 Assert.Equal(Player.Find("LostPackageSpawnPoint(Clone)").transform.position, Player.Find("LostPackage(Clone)").transform.position);
 
                 temp_game.Contact("VehicleManager", "LostPackage(Clone)");
-                temp_game.Contact("roofRackTransform", RunTests.Road(temp_game));
-                temp_game.Wait(3f);
+                RunTests.Crash(temp_game);
                 temp_game.Tap("yesButton");
                 temp_game.Wait(3f);
                 Assert.Equal(2, temp_items.GetNumConsumableOwned<LostPackageConsumable>());
@@ -51,7 +46,7 @@ namespace Game.Tests
                 temp_game.Wait(1f);
                 Assert.Equal(LockState.UNLOCKED, (LockState)temp_player.Data.LostBoxChallengeState);
                 Assert.Contains("droppedPackageAmountText \"0/3\"", temp_game.Screen());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
@@ -66,46 +61,36 @@ namespace Game.Tests
         {
             using (var temp_game = GameSession.Launch())
             {
-                var temp_states = new List<GameState>();
                 Func<string> temp_steps = () =>
                 {
                     var temp_tutorial = Object.FindObjectOfType<TutorialManager>();
                     return string.Join(",", Enum.GetValues(typeof(TutorialStep)).Cast<TutorialStep>().Where(temp_tutorial.IsComplete));
                 };
-                Action<string> temp_hook = a_name => { if (a_name == Scenes.c_game) Object.FindObjectOfType<GameStateMachine>().StateChange += temp_states.Add; };
-                Scenes.Built += temp_hook;
                 temp_game.Tap("acceptButton");
-                for (int i = 0; i < 1800 && !temp_states.Contains(GameState.TUTORIAL_START); i++)
-                {
-                    temp_game.Wait(Session.c_frameSeconds);
-                }
-                Scenes.Built -= temp_hook;
-                temp_game.Wait(1f);
+                temp_game.ToGame().Wait(10f);
 
-                Assert.Equal(new[] { GameState.TUTORIAL_INTRO, GameState.TUTORIAL_LOAD, GameState.TUTORIAL_READY, GameState.TUTORIAL_START }, temp_states);
+                Assert.Equal(new[] { GameState.TUTORIAL_INTRO, GameState.TUTORIAL_LOAD, GameState.TUTORIAL_READY, GameState.TUTORIAL_START }, temp_game.States);
                 Assert.Contains("bodyText \"Irma needs her packages! Drive them to her house.\"", temp_game.Screen());
                 Assert.Equal("", temp_steps());
                 temp_game.Tap("firstButton");
-                Assert.Equal(GameState.TUTORIAL_PLAY, temp_states.Last());
+                Assert.Equal(GameState.TUTORIAL_PLAY, temp_game.States.Last());
                 Assert.Contains("[gasButton]", temp_game.Screen());
                 Assert.DoesNotContain("runTimer", temp_game.Screen());
 
                 temp_game.Contact("VehicleManager", "finishLine");
                 temp_game.Wait(10f);
-                Assert.Equal(new[] { GameState.TUTORIAL_COMPLETE, GameState.TUTORIAL_OUTRO, GameState.MENU_WORKORDER_SELECT }, temp_states.Skip(5));
+                Assert.Equal(new[] { GameState.TUTORIAL_COMPLETE, GameState.TUTORIAL_OUTRO, GameState.MENU_WORKORDER_SELECT }, temp_game.States.Skip(5));
                 Assert.Equal("STORY_RUN", temp_steps());
                 Assert.Contains("titleText \"Deliver every package to earn coins.\"", temp_game.Screen());
                 temp_game.Tap("firstButton");
                 Assert.Equal("STORY_RUN,ORDER_BOARD_TIP_POPUP,ORDER_DELIVERY_TIP", temp_steps());
                 Assert.True(Player.Find("tutorialOrderDeliver").activeInHierarchy);
 
-                RunTests.Play(temp_game);
-                temp_game.Contact("VehicleManager", "finishLine");
-                temp_game.Wait(5f);
+                RunTests.Deliver(temp_game);
                 Assert.Equal("STORY_RUN,ORDER_BOARD_TIP_POPUP,ORDER_DELIVERY_TIP,ORDER_SPECIAL_DELIVERY", temp_steps());
                 temp_game.Tap("specialPackageDeliveryButton");
                 Assert.Equal("STORY_RUN,ORDER_BOARD_TIP_POPUP,ORDER_DELIVERY_TIP,ORDER_SPECIAL_DELIVERY,ORDER_SPECIAL_CLEARED", temp_steps());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
     }

@@ -7,23 +7,6 @@ namespace Game.Tests
     /// <summary>JOBS.md 29, 36 and 38: the back button, the popup queue and the notification badges.</summary>
     public class NavigationAndPopupTests
     {
-        /// <summary>A first launch played through the tutorial to the order board.</summary>
-        static GameSession Board()
-        {
-            var temp_game = GameSession.Launch();
-            temp_game.Tap("acceptButton");
-            for (int i = 0; i < 1800 && temp_game.Get<GameStateMachine>() == null; i++) temp_game.Wait(Host.Session.c_frameSeconds);
-            temp_game.Wait(10f);
-            temp_game.Tap("firstButton");
-            temp_game.Press("gasButton");
-            temp_game.Wait(3f);
-            temp_game.Contact("VehicleManager", "finishLine");
-            temp_game.Release("gasButton");
-            temp_game.Wait(10f);
-            for (int i = 0; i < 5 && temp_game.Screen().Contains("[firstButton]"); i++) temp_game.Tap("firstButton");
-            return temp_game;
-        }
-
         static GameState State(GameSession a_game)
         {
             return a_game.Get<GameStateMachine>().CurrentState;
@@ -32,7 +15,7 @@ namespace Game.Tests
         [Fact]
         public void BackReturnsFromEachMenuToTheOneBefore()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 foreach (var temp_tab in new[] { "shopButton", "settingsButton", "leaderboardButton", "customiseButton" })
                 {
@@ -50,14 +33,14 @@ namespace Game.Tests
                 Assert.Contains("cosmeticsPage", temp_game.Screen());
                 temp_game.Tap("backButton");
                 Assert.Equal(GameState.MENU_WORKORDER_SELECT, State(temp_game));
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
         [Fact]
         public void APopupOpenedWhileAnotherShowsWaitsAndTheHigherPriorityShowsFirst()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 temp_game.Tap("settingsButton");
                 // The privacy popup (medium) shows; the love prompt (low), then the pass offer (high) wait.
@@ -80,7 +63,7 @@ namespace Game.Tests
         [Fact]
         public void ANewCosmeticShowsABadgeUntilItIsEquippedAndPushesHaveConsent()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 Assert.Contains("UserDidProvideConsent(True)", OneSignal.Stub_Calls);
                 // The debug console's award: every skin but the default one is newly owned.
@@ -91,7 +74,7 @@ namespace Game.Tests
 
                 temp_game.Tap(temp_badged[0] + "/selectButton");
                 Assert.Equal(temp_badged.Skip(1), Badged());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 

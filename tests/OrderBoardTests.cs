@@ -12,33 +12,11 @@ namespace Game.Tests
         /// <summary>A first launch played through the tutorial run to the board, then the board entered again at a_level.</summary>
         internal static GameSession ToBoard(int a_level)
         {
-            var temp_game = GameSession.Launch();
-            temp_game.Tap("acceptButton");
-            Until(temp_game, () => temp_game.Get<GameStateMachine>() != null);
-            temp_game.Wait(10f);
-            temp_game.Tap("firstButton");
-            temp_game.Press("gasButton");
-            temp_game.Wait(3f);
-            temp_game.Contact("VehicleManager", "finishLine");
-            temp_game.Release("gasButton");
-            temp_game.Wait(10f);
-            for (int i = 0; i < 5 && temp_game.Screen().Contains("[firstButton]"); i++)
-            {
-                temp_game.Tap("firstButton");
-            }
+            var temp_game = GameSession.Launch().PastTutorial();
             temp_game.Get<GamePlayerService>().SetPlayerLevel(a_level);
             temp_game.Send("WORKORDER_SELECT_STATE", true, false);
             temp_game.Wait(1f);
             return temp_game;
-        }
-
-        /// <summary>Game time passes until a_done holds, a minute at most.</summary>
-        static void Until(GameSession a_game, Func<bool> a_done)
-        {
-            for (int i = 0; i < 60 && !a_done(); i++)
-            {
-                a_game.Wait(1f);
-            }
         }
 
         /// <summary>The lines of the screen under a slot of the board.</summary>
@@ -70,27 +48,12 @@ namespace Game.Tests
                 Assert.Contains("goldAmountText \"" + temp_gold + "\"", temp_game.Screen());
                 var temp_board = Enumerable.Range(0, 9).Select(i => Slot(temp_game, i)).ToList();
 
-                temp_game.Relaunch();
-                Until(temp_game, () => temp_game.Screen().Contains("orderBoardPanel"));
-                temp_game.Wait(1f);
+                temp_game.Relaunch().ToGame().Wait(1f);
 
                 Assert.Equal(temp_orders, Orders(temp_game));
                 Assert.Equal(temp_board, Enumerable.Range(0, 9).Select(i => Slot(temp_game, i)));
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
-        }
-
-        /// <summary>The selected order played and delivered, back to the board: above level 1 its slot goes on its timer.</summary>
-        static void Deliver(GameSession a_game)
-        {
-            a_game.Tap("playButton");
-            a_game.Wait(10f);
-            a_game.Press("gasButton");
-            a_game.Wait(3f);
-            a_game.Contact("VehicleManager", "finishLine");
-            a_game.Release("gasButton");
-            a_game.Wait(10f);
-            a_game.Tap("skipButton");
         }
 
         [Fact]
@@ -113,7 +76,7 @@ namespace Game.Tests
                 Assert.NotEqual("", Orders(temp_game)[1]);
                 Assert.Contains("activeDisplay", Slot(temp_game, 1));
                 Assert.Contains("lockedLevelText \"3\"", Slot(temp_game, 3));
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
@@ -124,7 +87,8 @@ namespace Game.Tests
             {
                 var temp_slot = temp_game.Get<GamePlayerService>().Data.SlotData[0];
 
-                Deliver(temp_game);
+                RunTests.Deliver(temp_game);
+                temp_game.Tap("skipButton");
 
                 Assert.True(temp_slot.IsTimer());
                 Assert.Matches("timeToWaitText \"00:0[45]:", Slot(temp_game, 0));
@@ -137,7 +101,7 @@ namespace Game.Tests
 
                 Assert.True(temp_slot.IsWorkOrder());
                 Assert.Contains("activeDisplay", Slot(temp_game, 0));
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
@@ -146,9 +110,10 @@ namespace Game.Tests
         {
             using (var temp_game = ToBoard(2))
             {
-                var temp_items = temp_game.Get<GameConfigService>().GameItemConfig;
+                var temp_items = temp_game.Items;
                 var temp_slot = temp_game.Get<GamePlayerService>().Data.SlotData[0];
-                Deliver(temp_game);
+                RunTests.Deliver(temp_game);
+                temp_game.Tap("skipButton");
                 temp_items.SpendAmountOfItem<GemConsumable>(16);
 
                 var temp_short = 0;
@@ -167,14 +132,15 @@ namespace Game.Tests
                 Assert.Equal(5, temp_items.GetNumConsumableOwned<GemConsumable>());
                 Assert.Contains("activeDisplay", Slot(temp_game, 0));
 
-                Deliver(temp_game);
+                RunTests.Deliver(temp_game);
+                temp_game.Tap("skipButton");
                 Assert.True(temp_slot.IsTimer());
                 temp_game.Tap("skipTimerAdvertButton");
                 temp_game.Wait(5f);
 
                 Assert.True(temp_slot.IsWorkOrder());
                 Assert.Equal(5, temp_items.GetNumConsumableOwned<GemConsumable>());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
@@ -183,7 +149,7 @@ namespace Game.Tests
         {
             using (var temp_game = ToBoard(2))
             {
-                var temp_items = temp_game.Get<GameConfigService>().GameItemConfig;
+                var temp_items = temp_game.Items;
 
                 temp_game.Tap("orderBoardSlotDisplayList3/unavailiableDisplay");
 
@@ -197,7 +163,7 @@ namespace Game.Tests
                 Assert.Equal(10, temp_items.GetNumConsumableOwned<GemConsumable>());
                 Assert.Contains("activeDisplay", Slot(temp_game, 3));
                 Assert.Contains("lockedLevelText \"5\"", Slot(temp_game, 4));
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
     }

@@ -26,7 +26,7 @@ namespace Game.Tests
         [Fact]
         public void AJobsMapIsBuiltFromItsMapDataAndARetryRebuildsItInPlaceOfTheOld()
         {
-            using (var temp_game = RunTests.ToBoard(new List<GameState>()))
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 RunTests.Play(temp_game);
                 var temp_map = temp_game.Get<MapGenerator>();
@@ -53,15 +53,14 @@ namespace Game.Tests
                 Assert.Equal(new Vector3(0f, 2f, 5f), Player.Find("midgroundRepeatTexture").transform.localPosition);
                 var temp_first = Built(temp_map);
 
-                temp_game.Contact("roofRackTransform", RunTests.Road(temp_game));
-                temp_game.Wait(3f);
+                RunTests.Crash(temp_game);
                 temp_game.Tap("yesButton");
                 temp_game.Wait(3f);
 
                 Assert.Equal(temp_first, Built(temp_map));
                 Assert.True(temp_bridge == null && temp_chunks.All(c => c == null));
                 Assert.Single(Object.FindObjectsOfType<Bridge>());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
     }

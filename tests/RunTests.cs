@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Host;
 using UnityEngine;
@@ -15,40 +14,19 @@ namespace Game.Tests
     /// </summary>
     public class RunTests
     {
-        static GameItemsConfig Items
-        {
-            get { return ServiceLocator.GetService<GameConfigService>().GameItemConfig; }
-        }
-
-        /// <summary>
-        /// A first launch played through the tutorial run to the filled order board; from then on
-        /// a_states records every state the game enters.
-        /// </summary>
-        internal static GameSession ToBoard(List<GameState> a_states)
-        {
-            var temp_game = GameSession.Launch();
-            Action<string> temp_hook = a_name => { if (a_name == Scenes.c_game) Object.FindObjectOfType<GameStateMachine>().StateChange += a_states.Add; };
-            Scenes.Built += temp_hook;
-            temp_game.Tap("acceptButton");
-            for (int i = 0; i < 1800 && a_states.Count == 0; i++)
-            {
-                temp_game.Wait(Session.c_frameSeconds);
-            }
-            Scenes.Built -= temp_hook;
-            temp_game.Wait(10f);
-            temp_game.Tap("firstButton");
-            temp_game.Contact("VehicleManager", "finishLine");
-            temp_game.Wait(10f);
-            temp_game.Tap("firstButton");
-            a_states.Clear();
-            return temp_game;
-        }
-
         /// <summary>Plays the job in slot 0 to GAME_PLAY.</summary>
         internal static void Play(GameSession a_game)
         {
             a_game.Tap("playButton");
             a_game.Wait(4f);
+        }
+
+        /// <summary>Plays the job in slot 0 over the finish line, to its summary.</summary>
+        internal static void Deliver(GameSession a_game)
+        {
+            Play(a_game);
+            a_game.Contact("VehicleManager", "finishLine");
+            a_game.Wait(5f);
         }
 
         /// <summary>The road's first chunk (its collider is on the Road layer).</summary>
@@ -58,7 +36,7 @@ namespace Game.Tests
         }
 
         /// <summary>The roof rack hits the road; the game over follows.</summary>
-        static void Crash(GameSession a_game)
+        internal static void Crash(GameSession a_game)
         {
             a_game.Contact("roofRackTransform", Road(a_game));
             a_game.Wait(3f);
@@ -81,20 +59,19 @@ namespace Game.Tests
         [Fact]
         public void PlayingAJobLoadsItOnceCountsDownAndPlays()
         {
-            var temp_states = new List<GameState>();
-            using (var temp_game = ToBoard(temp_states))
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 Player.Tap("playButton");
                 temp_game.Tap("playButton");
 
-                Assert.Equal(GameState.GAME_COUNTDOWN, temp_states.Last());
+                Assert.Equal(GameState.GAME_COUNTDOWN, temp_game.States.Last());
                 Assert.Contains("runTimerText \"60\"", temp_game.Screen());
                 temp_game.Wait(3f);
-                Assert.Equal(s_toPlay, temp_states);
+                Assert.Equal(s_toPlay, temp_game.States);
                 Assert.Equal(3, temp_game.Get<StackManager>().ActiveStackPackages.Count);
                 Assert.True(temp_game.Get<VehicleManager>().IsActive);
                 Assert.Contains("distanceText \"118\"", temp_game.Screen());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
@@ -105,7 +82,7 @@ namespace Game.Tests
         [Fact]
         public void GasAndBrakeDriveTheWheelMotorsAndTheDistanceLeftIsShown()
         {
-            using (var temp_game = ToBoard(new List<GameState>()))
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 Play(temp_game);
                 var temp_vehicle = temp_game.Get<VehicleManager>();
@@ -140,14 +117,13 @@ namespace Game.Tests
         [InlineData(typeof(StackFreeze), typeof(StackFreezeConsumable))]
         public void EachBoosterLaunchesFromTheHudAndEndsOnItsTimer(Type a_booster, Type a_consumable)
         {
-            var temp_states = new List<GameState>();
-            using (var temp_game = ToBoard(temp_states))
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 ServiceLocator.GetService<GamePlayerService>().SetPlayerLevel(14);
-                Items.PurchaseConsumableItem((GCConsumableGameItem)Items.GameItemsDataList.First(a_consumable.IsInstanceOfType), null, 1, true);
-                Func<int> temp_owned = () => (int)typeof(GameItemsConfig).GetMethod("GetNumConsumableOwned").MakeGenericMethod(a_consumable).Invoke(Items, null);
+                var temp_item = (GCConsumableGameItem)temp_game.Items.GameItemsDataList.First(a_consumable.IsInstanceOfType);
+                temp_game.Items.PurchaseConsumableItem(temp_item, null, 1, true);
                 temp_game.Tap("playButton");
-                Assert.Equal(GameState.MENU_BOOSTER_MACHINE, temp_states.Single());
+                Assert.Equal(GameState.MENU_BOOSTER_MACHINE, temp_game.States.Single());
                 temp_game.Tap("firstButton");
                 temp_game.Tap("goButton");
                 temp_game.Wait(3f);
@@ -157,7 +133,7 @@ namespace Game.Tests
 
                 Player.Tap("boosterHUDButtons0");
                 temp_game.Wait(0.5f);
-                Assert.Equal(0, temp_owned());
+                Assert.False(temp_game.Items.IsItemOwned(temp_item));
                 Assert.True(temp_booster.IsActive());
                 Assert.True(temp_game.Get<StackManager>().IsStackEnhanced);
                 Assert.InRange(Player.Find("boosterHUDButtons0/circleFill").GetComponent<Image>().fillAmount, 0.01f, 0.99f);
@@ -166,8 +142,8 @@ namespace Game.Tests
                 Assert.False(temp_booster.IsActive());
                 Assert.False(temp_game.Get<StackManager>().IsStackEnhanced);
                 Assert.True(Player.Find("boosterHUDButtons0/finished").activeInHierarchy);
-                Assert.Equal(GameState.GAME_PLAY, temp_states.Last());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Equal(GameState.GAME_PLAY, temp_game.States.Last());
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
@@ -175,8 +151,7 @@ namespace Game.Tests
         [Fact]
         public void PauseStopsTheRunTimerAndResumePlaysOn()
         {
-            var temp_states = new List<GameState>();
-            using (var temp_game = ToBoard(temp_states))
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 Play(temp_game);
                 var temp_timer = temp_game.Get<RunTimer>();
@@ -184,10 +159,10 @@ namespace Game.Tests
                 temp_game.Tap("pauseButton");
                 float temp_left = temp_timer.CurrentTimeSeconds;
                 temp_game.Wait(5f);
-                Assert.Equal(GameState.GAME_PAUSE, temp_states.Last());
+                Assert.Equal(GameState.GAME_PAUSE, temp_game.States.Last());
                 Assert.Equal(temp_left, temp_timer.CurrentTimeSeconds);
                 temp_game.Tap("resumeButton");
-                Assert.Equal(GameState.GAME_PLAY, temp_states.Last());
+                Assert.Equal(GameState.GAME_PLAY, temp_game.States.Last());
                 Assert.InRange(temp_timer.CurrentTimeSeconds, temp_left - 1.1f, temp_left - 0.9f);
             }
         }
@@ -200,26 +175,25 @@ namespace Game.Tests
         [Fact]
         public void TheFinishLinePaysRewardAndTipsShowsTheSummaryAndPutsTheSlotOnItsTimer()
         {
-            var temp_states = new List<GameState>();
-            using (var temp_game = ToBoard(temp_states))
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 var temp_player = ServiceLocator.GetService<GamePlayerService>();
                 temp_player.SetPlayerLevel(2);
-                int temp_gold = Items.GetNumConsumableOwned<GoldConsumable>();
+                int temp_gold = temp_game.Items.GetNumConsumableOwned<GoldConsumable>();
                 Play(temp_game);
                 Drop(temp_game, temp_game.Get<StackManager>().ActiveStackPackages.Last());
 
                 temp_game.Contact("VehicleManager", "finishLine");
                 temp_game.Wait(5f);
 
-                Assert.Equal(s_toPlay.Concat(new[] { GameState.GAME_COMPLETE, GameState.MENU_SUMMARY }), temp_states);
-                Assert.Equal(temp_gold + 100 + 2 * 10, Items.GetNumConsumableOwned<GoldConsumable>());
+                Assert.Equal(s_toPlay.Concat(new[] { GameState.GAME_COMPLETE, GameState.MENU_SUMMARY }), temp_game.States);
+                Assert.Equal(temp_gold + 100 + 2 * 10, temp_game.Items.GetNumConsumableOwned<GoldConsumable>());
                 Assert.Equal(2, temp_player.Data.TotalPackagesDelivered);
                 Assert.True(temp_player.Data.SlotData[0].IsTimer());
                 Assert.False(temp_game.Get<VehicleManager>().IsActive);
                 Assert.Contains("deliverySuccessPanel", temp_game.Screen());
                 Assert.Contains("coinsEarnedText \"100\"", temp_game.Screen());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
@@ -230,8 +204,7 @@ namespace Game.Tests
         [Fact]
         public void ACrashTheLastPackageLostAndATimeOutEachFailTheRun()
         {
-            var temp_states = new List<GameState>();
-            using (var temp_game = ToBoard(temp_states))
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 Play(temp_game);
                 Crash(temp_game);
@@ -252,9 +225,9 @@ namespace Game.Tests
                 temp_game.Wait(66f);
                 Assert.Equal(RunResult.TIME_FAIL, AnalyticsHelper.LastFailResult);
                 Assert.Contains("gameOverRetryPanel", temp_game.Screen());
-                Assert.Equal(3, temp_states.Count(s => s == GameState.GAME_FAIL));
-                Assert.Equal(GameState.GAME_FAIL, temp_states.Last());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Equal(3, temp_game.States.Count(s => s == GameState.GAME_FAIL));
+                Assert.Equal(GameState.GAME_FAIL, temp_game.States.Last());
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
@@ -266,10 +239,9 @@ namespace Game.Tests
         [Fact]
         public void AFailedRunStaysFailedThoughTheCrashRepeatsAndTheFinishLineIsReached()
         {
-            var temp_states = new List<GameState>();
-            using (var temp_game = ToBoard(temp_states))
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
-                int temp_gold = Items.GetNumConsumableOwned<GoldConsumable>();
+                int temp_gold = temp_game.Items.GetNumConsumableOwned<GoldConsumable>();
                 Play(temp_game);
                 var temp_vehicle = temp_game.Get<VehicleManager>();
 
@@ -283,9 +255,9 @@ namespace Game.Tests
                 temp_game.Contact("VehicleManager", "finishLine");
                 temp_game.Wait(3f);
 
-                Assert.Equal(s_toPlay.Concat(new[] { GameState.GAME_FAIL }), temp_states);
+                Assert.Equal(s_toPlay.Concat(new[] { GameState.GAME_FAIL }), temp_game.States);
                 Assert.Equal(RunResult.CRASH_FAIL, AnalyticsHelper.LastFailResult);
-                Assert.Equal(temp_gold, Items.GetNumConsumableOwned<GoldConsumable>());
+                Assert.Equal(temp_gold, temp_game.Items.GetNumConsumableOwned<GoldConsumable>());
             }
         }
 
@@ -297,21 +269,20 @@ namespace Game.Tests
         [Fact]
         public void AfterAFailRetryGoHomeOrKeepTheBoostersForGemsOrAnAd()
         {
-            var temp_states = new List<GameState>();
-            using (var temp_game = ToBoard(temp_states))
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 Play(temp_game);
                 Crash(temp_game);
                 temp_game.Tap("yesButton");
                 temp_game.Wait(3f);
-                Assert.Equal(s_toPlay.Concat(new[] { GameState.GAME_FAIL }).Concat(s_toPlay.Skip(1)), temp_states);
+                Assert.Equal(s_toPlay.Concat(new[] { GameState.GAME_FAIL }).Concat(s_toPlay.Skip(1)), temp_game.States);
                 Crash(temp_game);
                 temp_game.Tap("noButton");
-                Assert.Equal(GameState.MENU_WORKORDER_SELECT, temp_states.Last());
+                Assert.Equal(GameState.MENU_WORKORDER_SELECT, temp_game.States.Last());
                 Assert.Contains("[playButton]", temp_game.Screen());
 
                 ServiceLocator.GetService<GamePlayerService>().SetPlayerLevel(14);
-                Items.PurchaseConsumableItem(Items.GameItemsDataList.OfType<StackFreezeConsumable>().First(), null, 1, true);
+                temp_game.Items.PurchaseConsumableItem(temp_game.Items.GameItemsDataList.OfType<StackFreezeConsumable>().First(), null, 1, true);
                 temp_game.Tap("playButton");
                 temp_game.Tap("firstButton");
                 Action temp_playAndFail = () =>
@@ -320,24 +291,24 @@ namespace Game.Tests
                     temp_game.Wait(3f);
                     temp_game.Tap("boosterHUDButtons0");
                     Crash(temp_game);
-                    Assert.Equal(0, Items.GetNumConsumableOwned<StackFreezeConsumable>());
+                    Assert.Equal(0, temp_game.Items.GetNumConsumableOwned<StackFreezeConsumable>());
                 };
                 temp_playAndFail();
                 temp_game.Tap("gemButton");
-                Assert.Equal(GameState.MENU_BOOSTER_MACHINE, temp_states.Last());
-                Assert.Equal(15, Items.GetNumConsumableOwned<GemConsumable>());
-                Assert.Equal(1, Items.GetNumConsumableOwned<StackFreezeConsumable>());
+                Assert.Equal(GameState.MENU_BOOSTER_MACHINE, temp_game.States.Last());
+                Assert.Equal(15, temp_game.Items.GetNumConsumableOwned<GemConsumable>());
+                Assert.Equal(1, temp_game.Items.GetNumConsumableOwned<StackFreezeConsumable>());
 
                 temp_playAndFail();
-                Items.SpendAmountOfItem<GemConsumable>(11);
+                temp_game.Items.SpendAmountOfItem<GemConsumable>(11);
                 temp_game.Tap("gemButton");
-                Assert.Equal(GameState.GAME_FAIL, temp_states.Last());
-                Assert.Equal(4, Items.GetNumConsumableOwned<GemConsumable>());
+                Assert.Equal(GameState.GAME_FAIL, temp_game.States.Last());
+                Assert.Equal(4, temp_game.Items.GetNumConsumableOwned<GemConsumable>());
                 Assert.True(temp_game.Get<NotEnoughGemsPanel>() != null);
                 temp_game.Tap("adButton");
-                Assert.Equal(GameState.MENU_BOOSTER_MACHINE, temp_states.Last());
-                Assert.Equal(1, Items.GetNumConsumableOwned<StackFreezeConsumable>());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Equal(GameState.MENU_BOOSTER_MACHINE, temp_game.States.Last());
+                Assert.Equal(1, temp_game.Items.GetNumConsumableOwned<StackFreezeConsumable>());
+                Assert.Empty(temp_game.Exceptions);
             }
         }
     }

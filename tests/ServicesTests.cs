@@ -22,8 +22,7 @@ namespace Game.Tests
         {
             a_game.Wait(2f);
             if (a_game.Screen().Contains("[acceptButton]")) a_game.Tap("acceptButton");
-            for (int i = 0; i < 1800 && a_game.Get<AppMain>() == null; i++) a_game.Wait(Host.Session.c_frameSeconds);
-            a_game.Wait(1f);
+            a_game.ToGame();
         }
 
         /// <summary>The hash of the bundle as it was loaded.</summary>
@@ -80,7 +79,7 @@ namespace Game.Tests
                     ToGame(temp_game);
                     Assert.StartsWith("aaaa", Hash("dynamic"));
                     Assert.Equal("file://" + temp_folder, File.ReadAllText(Path.Combine(Application.persistentDataPath, "AssetBundleConfigUrl.gc")));
-                    Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                    Assert.Empty(temp_game.Exceptions);
                 }
             }
             finally
@@ -93,17 +92,8 @@ namespace Game.Tests
         [Fact]
         public void ARunInAnotherEnvironmentSwapsItsBundleGroupAndTheGameTakesAssetsAndSpritesByName()
         {
-            using (var temp_game = GameSession.Launch())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
-                ToGame(temp_game);
-                temp_game.Wait(10f);
-                temp_game.Tap("firstButton");
-                temp_game.Press("gasButton");
-                temp_game.Wait(3f);
-                temp_game.Contact("VehicleManager", "finishLine");
-                temp_game.Release("gasButton");
-                temp_game.Wait(10f);
-                for (int i = 0; i < 5 && temp_game.Screen().Contains("[firstButton]"); i++) temp_game.Tap("firstButton");
                 var temp_bundles = ServiceLocator.GetService<AssetLoader>().GetCurrentLoadedAssetBundles();
                 Assert.Equal(new[] { "dynamic", "jungle", "large" }, temp_bundles.Keys.OrderBy(k => k));
 
@@ -173,7 +163,7 @@ namespace Game.Tests
                 Assert.Contains("newsletter_signup", FB.Stub_LoggedEvents);
                 Assert.Contains(UnityEngine.Analytics.Analytics.Stub_LoggedEvents, e => e.Key == "newsletter_signup");
                 Assert.Equal("1", FirebaseAnalytics.Stub_UserProperties["launch_count"]);
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
@@ -190,7 +180,7 @@ namespace Game.Tests
 
                 Assert.Contains("coinAmount \"1100\"", temp_game.Screen());
                 Assert.Contains("jewelAmount \"120\"", temp_game.Screen());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
     }

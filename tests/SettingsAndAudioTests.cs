@@ -11,23 +11,6 @@ namespace Game.Tests
     /// <summary>JOBS.md 25 (settings) and 37 (audio).</summary>
     public class SettingsAndAudioTests
     {
-        /// <summary>A first launch played through the tutorial to the order board.</summary>
-        static GameSession Board()
-        {
-            var temp_game = GameSession.Launch();
-            temp_game.Tap("acceptButton");
-            for (int i = 0; i < 1800 && temp_game.Get<GameStateMachine>() == null; i++) temp_game.Wait(Host.Session.c_frameSeconds);
-            temp_game.Wait(10f);
-            temp_game.Tap("firstButton");
-            temp_game.Press("gasButton");
-            temp_game.Wait(3f);
-            temp_game.Contact("VehicleManager", "finishLine");
-            temp_game.Release("gasButton");
-            temp_game.Wait(10f);
-            for (int i = 0; i < 5 && temp_game.Screen().Contains("[firstButton]"); i++) temp_game.Tap("firstButton");
-            return temp_game;
-        }
-
         /// <summary>The snapshot the master mixer last moved to.</summary>
         static string Snapshot(GameSession a_game)
         {
@@ -49,7 +32,7 @@ namespace Game.Tests
         [Fact]
         public void SettingsButtonsOpenTheirPagesSwitchLanguageLogInAndOutAndKeepTheSoundToggles()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 temp_game.Tap("settingsButton");
                 foreach (var temp_button in new[] { "faqButton", "moreGamesButton", "emailSupportButton", "privacyPolicyButton", "openPrivacyPolicyPage", "newsletterSignupButton", "dressings7/newsletter" })
@@ -86,14 +69,14 @@ namespace Game.Tests
                 temp_game.Relaunch();
                 temp_game.Wait(10f);
                 Assert.Equal("m_muteSfxSnapshot", Snapshot(temp_game));
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
         [Fact]
         public void MusicFollowsTheStatesSoundsFollowTheMessagesAndPauseAndMuteChangeTheMix()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 temp_game.Wait(2f);
                 var temp_menuTrack = MusicTrack(temp_game);
@@ -109,7 +92,7 @@ namespace Game.Tests
                 temp_game.Tap("musicToggle");
                 temp_game.Tap("resumeButton");
                 Assert.Equal("m_muteMusicSnapshot", Snapshot(temp_game));
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
     }

@@ -9,38 +9,10 @@ namespace Game.Tests
     /// <summary>JOBS.md 18-20: the shop, the gem offer when gems run short, and loot boxes.</summary>
     public class ShopAndLootTests
     {
-        /// <summary>A launch through the tutorial run to the order board (as StartTests' second test).</summary>
-        static GameSession Board()
-        {
-            var temp_game = GameSession.Launch();
-            temp_game.Tap("acceptButton");
-            Boot(temp_game);
-            temp_game.Wait(10f);
-            temp_game.Tap("firstButton");
-            temp_game.Press("gasButton");
-            temp_game.Wait(3f);
-            temp_game.Contact("VehicleManager", "finishLine");
-            temp_game.Release("gasButton");
-            temp_game.Wait(10f);
-            for (int i = 0; i < 5 && temp_game.Screen().Contains("[firstButton]"); i++)
-            {
-                temp_game.Tap("firstButton");
-            }
-            return temp_game;
-        }
-
-        static void Boot(GameSession a_game)
-        {
-            for (int i = 0; i < 1800 && (a_game.Get<GameStateMachine>() == null || a_game.Get<GameStateMachine>().CurrentState == GameState.LOAD); i++)
-            {
-                a_game.Wait(Host.Session.c_frameSeconds);
-            }
-        }
-
         /// <summary>Gold, gems, upgrade and booster tokens, cosmetics owned.</summary>
         static int[] Owned(GameSession a_game)
         {
-            var temp_items = a_game.Get<GameConfigService>().GameItemConfig;
+            var temp_items = a_game.Items;
             return new[]
             {
                 temp_items.GetNumConsumableOwned<GoldConsumable>(), temp_items.GetNumConsumableOwned<GemConsumable>(),
@@ -92,11 +64,11 @@ namespace Game.Tests
         [Fact]
         public void ShopOpensOnOffersSwitchesTabsAndSellsCoinsForGems()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 temp_game.Send("ON_SHOP_PRESSED");
 
-                Assert.Equal(GameState.MENU_SHOP, temp_game.Get<GameStateMachine>().CurrentState);
+                Assert.Equal(GameState.MENU_SHOP, temp_game.State);
                 Assert.Contains("titleText \"Starter bundle\"", temp_game.Screen());
                 temp_game.Tap("coinsTabButton");
                 Assert.Contains("[coinsTabButton] (disabled)", temp_game.Screen());
@@ -105,14 +77,14 @@ namespace Game.Tests
                 temp_game.Tap("ShopItem(Clone)/buyButton#1");
                 Assert.Equal(new[] { 600, 10 }, Owned(temp_game).Take(2));
                 Assert.Contains("coinAmount \"600\"", temp_game.Screen());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
         [Fact]
         public void FreeBoxOpensAfterAnAdItsAdsDoubleTheLootThenItsTimerRuns()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 temp_game.Send("ON_SHOP_PRESSED");
                 temp_game.Tap("lootBoxTabButton");
@@ -134,10 +106,10 @@ namespace Game.Tests
         [Fact]
         public void StoreItemsFailUnpaidAndAPaidVipPassOpensTheVipBox()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 var temp_requested = new List<string>();
-                temp_game.Get<GameConfigService>().GameItemConfig.OnIAPGameItemRequested += (a_item, a_amount, a_receipt, a_origin) => temp_requested.Add(a_item.ID);
+                temp_game.Items.OnIAPGameItemRequested += (a_item, a_amount, a_receipt, a_origin) => temp_requested.Add(a_item.ID);
                 temp_game.Send("ON_SHOP_PRESSED");
                 var temp_before = Owned(temp_game);
 
@@ -148,25 +120,25 @@ namespace Game.Tests
 
                 Assert.Equal(new[] { "starter_bundle", "remove_ads", "vip_pass", "gems_pack_1" }, temp_requested);
                 Assert.Equal(temp_before, Owned(temp_game));
-                Assert.False(temp_game.Get<GameConfigService>().GameItemConfig.IsItemOwned("vip_pass"));
+                Assert.False(temp_game.Items.IsItemOwned("vip_pass"));
                 StoreStandIn.Stub_PayNextPurchaseForTest();
                 temp_game.Tap("offersTabButton");
                 temp_game.Tap("ShopItem(Clone)/buyButton#2");
-                Assert.True(temp_game.Get<GameConfigService>().GameItemConfig.IsItemOwned("vip_pass"));
+                Assert.True(temp_game.Items.IsItemOwned("vip_pass"));
                 temp_game.Send("VIP_STATE", Origin.NONE);
                 temp_game.Tap("vipReward/claimButton");
                 var temp_groups = Reveal(temp_game, false);
                 Assert.Single(temp_groups);
                 Assert.Equal(Add(temp_before, temp_groups), Owned(temp_game));
-                Assert.Equal(GameState.VIP, temp_game.Get<GameStateMachine>().CurrentState);
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Equal(GameState.VIP, temp_game.State);
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
         [Fact]
         public void TooFewGemsShowTheGemOfferAndBuyNothing()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 temp_game.Send("ON_SHOP_PRESSED");
                 temp_game.Tap("lootBoxTabButton");
@@ -184,7 +156,7 @@ namespace Game.Tests
         [Fact]
         public void BoughtBoxIsRolledGrantedSavedAndShownFourAtATime()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 temp_game.Get<TransactionManager>().GiveGems(100);
                 temp_game.Send("ON_SHOP_PRESSED");
@@ -199,29 +171,24 @@ namespace Game.Tests
                 Assert.DoesNotContain("lootBoxPanel", temp_game.Screen());
                 var temp_after = Add(temp_before, temp_groups, 60);
                 Assert.Equal(temp_after, Owned(temp_game));
-                temp_game.Relaunch();
-                Boot(temp_game);
+                temp_game.Relaunch().ToGame();
                 Assert.Equal(temp_after, Owned(temp_game));
             }
         }
 
         [Fact]
-        public void LostBoxAndToolboxGrantWhatTheirRollShows()
+        public void ALostBoxGrantsWhatItsRollShowsButNotWhatIsBehindItsAds()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 var temp_before = Owned(temp_game);
 
                 temp_game.Send("ON_OPEN_LOOT_BOX_PRESSED", LootBoxType.LOST_BOX, Origin.DROPPED_CHALLENGE);
                 var temp_lost = Reveal(temp_game, false);
-                temp_game.Send("ON_VEHICLE_PRESSED", false);
-                temp_game.Tap("toolboxButtonImage");
-                var temp_toolbox = Reveal(temp_game, false);
 
                 Assert.Equal(2, temp_lost[0].Count(s => s == "ad"));
-                Assert.Equal(new[] { "x1", "x1", "x1", "x1" }, temp_toolbox[0]);
-                Assert.Equal(Add(temp_before, temp_lost.Concat(temp_toolbox), 20), Owned(temp_game));
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Equal(Add(temp_before, temp_lost), Owned(temp_game));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
     }

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -9,36 +8,15 @@ namespace Game.Tests
     /// <summary>JOBS.md 26, 27, 28 and 30: leaderboards, social rewards, sharing and the ratings prompt.</summary>
     public class SocialAndLeaderboardTests
     {
-        /// <summary>
-        /// A first launch played through the tutorial to the order board; a_serverDown stops the
-        /// game's server before the boot reaches it.
-        /// </summary>
-        static GameSession Board(bool a_serverDown = false)
-        {
-            var temp_game = GameSession.Launch();
-            if (a_serverDown) ((Host.Session)typeof(GameSession).GetField("m_session", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(temp_game)).Stop();
-            temp_game.Tap("acceptButton");
-            for (int i = 0; i < 1800 && temp_game.Get<GameStateMachine>() == null; i++) temp_game.Wait(Host.Session.c_frameSeconds);
-            temp_game.Wait(10f);
-            temp_game.Tap("firstButton");
-            temp_game.Press("gasButton");
-            temp_game.Wait(3f);
-            temp_game.Contact("VehicleManager", "finishLine");
-            temp_game.Release("gasButton");
-            temp_game.Wait(10f);
-            for (int i = 0; i < 5 && temp_game.Screen().Contains("[firstButton]"); i++) temp_game.Tap("firstButton");
-            return temp_game;
-        }
-
         static int Gems(GameSession a_game)
         {
-            return a_game.Get<GameConfigService>().GameItemConfig.GetNumConsumableOwned<GemConsumable>();
+            return a_game.Items.GetNumConsumableOwned<GemConsumable>();
         }
 
         [Fact]
         public void AFinishedRunsScoreShowsOnTheWeeklyAndFriendsBoards()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 temp_game.Tap("leaderboardButton");
                 temp_game.Tap("leaderboardPanel/facebookButton");
@@ -47,32 +25,26 @@ namespace Game.Tests
                 temp_game.Tap("firstButton");
                 temp_game.Tap("backButton");
                 temp_game.Tap("firstButton"); // The new identity's save: keep this device's.
-                temp_game.Tap("playButton");
-                temp_game.Wait(5f);
-                temp_game.Press("gasButton");
-                temp_game.Wait(3f);
-                temp_game.Contact("VehicleManager", "finishLine");
-                temp_game.Release("gasButton");
-                temp_game.Wait(10f);
+                RunTests.Deliver(temp_game);
                 var temp_score = temp_game.Get<GamePlayerService>().Data.TotalPackagesDelivered;
 
                 // Still signed in, the next launch loads the boards with the saved score.
-                temp_game.Relaunch();
-                for (int i = 0; i < 1800 && temp_game.Get<GameStateMachine>() == null; i++) temp_game.Wait(Host.Session.c_frameSeconds);
-                temp_game.Wait(5f);
+                temp_game.Relaunch().ToGame().Wait(5f);
                 temp_game.Tap("leaderboardButton");
                 Assert.Matches("placeText \"1\"\\s+nameText \"Player \\w+\"\\s+scoreText \"" + temp_score + "\"", temp_game.Screen());
                 temp_game.Tap("friendsTabButton");
                 Assert.Matches("placeText \"1\"\\s+nameText \"Player \\w+\"\\s+scoreText \"" + temp_score + "\"", temp_game.Screen());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
         [Fact]
         public void WithTheServerDownTheLeaderboardShowsItsFailure()
         {
-            using (var temp_game = Board(true))
+            using (var temp_game = GameSession.Launch())
             {
+                temp_game.StopServer();
+                temp_game.PastTutorial();
                 temp_game.Tap("leaderboardButton");
                 temp_game.Tap("leaderboardPanel/facebookButton");
                 temp_game.Tap("dressings7/facebookConnect");
@@ -81,14 +53,14 @@ namespace Game.Tests
                 Assert.Contains("bodyText \"The leaderboards could not be loaded.\"", temp_game.Screen());
                 Assert.DoesNotContain("placeText", temp_game.Screen());
                 temp_game.Tap("firstButton");
-                Assert.Equal(GameState.MENU_WORKORDER_SELECT, temp_game.Get<GameStateMachine>().CurrentState);
+                Assert.Equal(GameState.MENU_WORKORDER_SELECT, temp_game.State);
             }
         }
 
         [Fact]
         public void EachSocialEngagementPaysItsRewardOnce()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 var temp_gems = Gems(temp_game);
                 temp_game.Tap("settingsButton");
@@ -114,14 +86,14 @@ namespace Game.Tests
                 temp_game.Tap("closeButton");
                 temp_game.Tap("firstButton");
                 Assert.Equal(temp_gems + 15, Gems(temp_game));
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
         [Fact]
         public void TheShareButtonSharesAScreenshot()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 temp_game.Tap("vehicleButton");
                 temp_game.Tap("nativeShareButton");
@@ -135,7 +107,7 @@ namespace Game.Tests
         [Fact]
         public void TheRatingsPromptOpensOnceAtEachOfItsLevels()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 var temp_shown = new System.Collections.Generic.List<bool>();
                 foreach (var temp_level in new[] { 3, 3, 4, 7 })

@@ -14,29 +14,21 @@ namespace Game.Tests
     public class StartTests
     {
         /// <summary>
-        /// Taps consent, then runs frame by frame to the first state: the boot steps as they finish,
-        /// the loading bar, whether the intro played before the game scene came, and the states.
+        /// Taps consent, then runs frame by frame to the game's first state, noting the boot steps
+        /// as they finish, the loading bar, and whether the intro played before the game scene came.
         /// </summary>
-        static List<GameState> Start(GameSession a_game, List<string> a_finished, List<float> a_bar, List<bool> a_introFirst)
+        static void Start(GameSession a_game, List<string> a_finished, List<float> a_bar, List<bool> a_introFirst)
         {
-            var temp_states = new List<GameState>();
-            System.Action<string> temp_hook = a_name => { if (a_name == Scenes.c_game) Object.FindObjectOfType<GameStateMachine>().StateChange += temp_states.Add; };
-            Scenes.Built += temp_hook;
-            if (a_game.Screen().Contains("[acceptButton]")) a_game.Tap("acceptButton");
-            for (int i = 0; i < 1800 && temp_states.Count == 0; i++)
+            a_game.Tap("acceptButton");
+            for (int i = 0; i < 1800 && a_game.States.Count == 0; i++)
             {
-                foreach (var temp_step in Object.FindObjectsOfType<AbstractBootInstance>().Where(s => s.IsBootFinished && !a_finished.Contains(s.GetType().Name)))
-                {
-                    a_finished.Add(temp_step.GetType().Name);
-                }
+                a_finished.AddRange(Object.FindObjectsOfType<AbstractBootInstance>().Where(s => s.IsBootFinished && !a_finished.Contains(s.GetType().Name)).Select(s => s.GetType().Name));
                 var temp_loading = Object.FindObjectOfType<LoadingScreen>();
                 if (temp_loading != null) a_bar.Add(temp_loading.m_loadingBarFillImage.fillAmount);
                 var temp_intro = Object.FindObjectOfType<IntroAnimation>();
                 if (temp_intro != null && temp_intro.GetComponent<Animation>().isPlaying) a_introFirst.Add(Object.FindObjectOfType<AppMain>() == null);
                 a_game.Wait(Session.c_frameSeconds);
             }
-            Scenes.Built -= temp_hook;
-            return temp_states;
         }
 
         [Fact]
@@ -49,7 +41,7 @@ namespace Game.Tests
                 var temp_bar = new List<float>();
                 var temp_introFirst = new List<bool>();
 
-                var temp_states = Start(temp_game, temp_finished, temp_bar, temp_introFirst);
+                Start(temp_game, temp_finished, temp_bar, temp_introFirst);
 
                 Assert.Equal(9, temp_finished.Count);
                 Assert.True(temp_finished.IndexOf(nameof(FacebookManager)) < temp_finished.IndexOf(nameof(ArgoManager)));
@@ -57,40 +49,25 @@ namespace Game.Tests
                 Assert.True(temp_finished.IndexOf(nameof(ArgoManager)) < temp_finished.IndexOf(nameof(ScoreManager)));
                 Assert.Equal(1f, temp_bar.Last());
                 Assert.True(temp_introFirst.Count > 0 && temp_introFirst.All(b => b));
-                Assert.Equal(GameState.TUTORIAL_INTRO, temp_states[0]);
+                Assert.Equal(GameState.TUTORIAL_INTRO, temp_game.States[0]);
                 temp_game.Send("UPDATE_WALLET");
                 temp_game.Wait(2f);
                 Assert.Contains("coinAmount \"100\"", temp_game.Screen());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
         [Fact]
         public void SecondLaunchAfterTheTutorialOpensTheFilledOrderBoard()
         {
-            using (var temp_game = GameSession.Launch())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
-                Start(temp_game, new List<string>(), new List<float>(), new List<bool>());
-                temp_game.Wait(10f);
-                temp_game.Tap("firstButton");
-                temp_game.Press("gasButton");
-                temp_game.Wait(3f);
-                temp_game.Contact("VehicleManager", "finishLine");
-                temp_game.Release("gasButton");
-                temp_game.Wait(10f);
-                Assert.Equal(GameState.MENU_WORKORDER_SELECT, temp_game.Get<GameStateMachine>().CurrentState);
-                for (int i = 0; i < 5 && temp_game.Screen().Contains("[firstButton]"); i++)
-                {
-                    temp_game.Tap("firstButton");
-                }
+                temp_game.Relaunch().ToGame();
 
-                temp_game.Relaunch();
-                var temp_states = Start(temp_game, new List<string>(), new List<float>(), new List<bool>());
-
-                Assert.Equal(GameState.MENU_WORKORDER_SELECT, temp_states[0]);
+                Assert.Equal(GameState.MENU_WORKORDER_SELECT, temp_game.States[0]);
                 temp_game.Wait(1f);
                 Assert.Contains("goldAwardAmountText \"100\"", temp_game.Screen());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
@@ -101,11 +78,11 @@ namespace Game.Tests
             {
                 var temp_finished = new List<string>();
 
-                var temp_states = Start(temp_game, temp_finished, new List<float>(), new List<bool>());
+                Start(temp_game, temp_finished, new List<float>(), new List<bool>());
 
                 Assert.Equal(9, temp_finished.Count);
-                Assert.Equal(GameState.TUTORIAL_INTRO, temp_states[0]);
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Equal(GameState.TUTORIAL_INTRO, temp_game.States[0]);
+                Assert.Empty(temp_game.Exceptions);
             }
         }
     }

@@ -12,43 +12,10 @@ namespace Game.Tests
     /// </summary>
     public class VehicleScreensTests
     {
-        /// <summary>A launch through the tutorial run to the order board (as StartTests' second test).</summary>
-        static GameSession Board()
-        {
-            var temp_game = GameSession.Launch();
-            temp_game.Tap("acceptButton");
-            Boot(temp_game);
-            temp_game.Wait(10f);
-            temp_game.Tap("firstButton");
-            temp_game.Press("gasButton");
-            temp_game.Wait(3f);
-            temp_game.Contact("VehicleManager", "finishLine");
-            temp_game.Release("gasButton");
-            temp_game.Wait(10f);
-            for (int i = 0; i < 5 && temp_game.Screen().Contains("[firstButton]"); i++)
-            {
-                temp_game.Tap("firstButton");
-            }
-            return temp_game;
-        }
-
-        static void Boot(GameSession a_game)
-        {
-            for (int i = 0; i < 1800 && (a_game.Get<GameStateMachine>() == null || a_game.Get<GameStateMachine>().CurrentState == GameState.LOAD); i++)
-            {
-                a_game.Wait(Host.Session.c_frameSeconds);
-            }
-        }
-
-        static GameItemsConfig Items(GameSession a_game)
-        {
-            return a_game.Get<GameConfigService>().GameItemConfig;
-        }
-
         [Fact]
         public void UpgradeScreenShowsTheNextLevelsCostAndLevelsUpOnlyWhenGoldAndAllFourTokensCoverIt()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 var temp_transactions = temp_game.Get<TransactionManager>();
                 temp_transactions.GiveGold(100);
@@ -58,7 +25,7 @@ namespace Game.Tests
 
                 temp_game.Send("ON_VEHICLE_PRESSED", true);
 
-                Assert.Equal(GameState.MENU_VEHICLE_UPGRADE, temp_game.Get<GameStateMachine>().CurrentState);
+                Assert.Equal(GameState.MENU_VEHICLE_UPGRADE, temp_game.State);
                 var temp_screen = temp_game.Screen();
                 Assert.Contains("goldAmountText \"200/200\"", temp_screen);
                 Assert.Contains("bottomButtonText \"Level 2\"", temp_screen);
@@ -71,28 +38,27 @@ namespace Game.Tests
                 Assert.Equal(2, temp_game.Get<GamePlayerService>().GetPlayerLevel());
                 Assert.Contains("levelAmount \"2\"", temp_game.Screen());
                 Assert.Contains("goldAmountText \"0/300\"", temp_game.Screen());
-                temp_game.Relaunch();
-                Boot(temp_game);
+                temp_game.Relaunch().ToGame();
                 Assert.Equal(2, temp_game.Get<GamePlayerService>().GetPlayerLevel());
-                Assert.Equal(0, Items(temp_game).GetNumConsumableOwned<TokenSuspensionConsumable>() + Items(temp_game).GetNumConsumableOwned<GoldConsumable>());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Equal(0, temp_game.Items.GetNumConsumableOwned<TokenSuspensionConsumable>() + temp_game.Items.GetNumConsumableOwned<GoldConsumable>());
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
         [Fact]
         public void CosmeticsTabsListOwnedAndLockedItemsAndAnEquippedItemIsSavedAndShownOnTheVehicle()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 var temp_types = new[] { "skin", "wheel", "topper", "trail" };
                 foreach (var temp_type in temp_types)
                 {
-                    Items(temp_game).PurchaseNonConsumableItem(Items(temp_game).GetItem<GCNonConsumableGameItem>(temp_type + "_common_1"));
+                    temp_game.Items.PurchaseNonConsumableItem(temp_game.Items.GetItem<GCNonConsumableGameItem>(temp_type + "_common_1"));
                 }
 
                 temp_game.Send("ON_VEHICLE_PRESSED", false);
 
-                Assert.Equal(GameState.MENU_VEHICLE_COSMETICS, temp_game.Get<GameStateMachine>().CurrentState);
+                Assert.Equal(GameState.MENU_VEHICLE_COSMETICS, temp_game.State);
                 foreach (var temp_type in temp_types)
                 {
                     temp_game.Tap(temp_type + "sTabButton");
@@ -105,42 +71,41 @@ namespace Game.Tests
                 var temp_preview = temp_game.Get<UpgradesCosmeticsPanel>().GetComponentsInChildren<Image>(true);
                 Assert.Equal("wheel_common_1", temp_preview.Single(i => i.name == "frontWheelImage").sprite.name);
                 Assert.Equal("topper_common_1", temp_preview.Single(i => i.name == "topperImage").sprite.name);
-                temp_game.Relaunch();
-                Boot(temp_game);
+                temp_game.Relaunch().ToGame();
                 foreach (var temp_type in temp_types)
                 {
-                    Assert.True(Items(temp_game).IsItemEquiped(Items(temp_game).GetItem<GCNonConsumableGameItem>(temp_type + "_common_1")));
-                    Assert.False(Items(temp_game).IsItemEquiped(Items(temp_game).GetItem<GCNonConsumableGameItem>(temp_type + "_default")));
+                    Assert.True(temp_game.Items.IsItemEquiped(temp_game.Items.GetItem<GCNonConsumableGameItem>(temp_type + "_common_1")));
+                    Assert.False(temp_game.Items.IsItemEquiped(temp_game.Items.GetItem<GCNonConsumableGameItem>(temp_type + "_default")));
                 }
                 Assert.Contains(temp_game.Get<VehicleSkinDisplay>().GetComponentsInChildren<Transform>(true), t => t.name == "trail_common_1(Clone)");
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Empty(temp_game.Exceptions);
             }
         }
 
         [Fact]
         public void CompletingASetUnlocksItsBonusByTapAndAToolboxButtonOpensItsBox()
         {
-            using (var temp_game = Board())
+            using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 for (int i = 1; i <= 7; i++)
                 {
-                    Items(temp_game).PurchaseNonConsumableItem(Items(temp_game).GetItem<GCNonConsumableGameItem>("wheel_common_" + i));
+                    temp_game.Items.PurchaseNonConsumableItem(temp_game.Items.GetItem<GCNonConsumableGameItem>("wheel_common_" + i));
                 }
                 temp_game.Send("ON_VEHICLE_PRESSED", false);
                 temp_game.Tap("wheelsTabButton");
 
-                Assert.True(Items(temp_game).IsItemOwned("wheel_bonus"));
+                Assert.True(temp_game.Items.IsItemOwned("wheel_bonus"));
                 temp_game.Tap("bonusCosmeticItem/tapToUnlock");
                 temp_game.Send("ON_VEHICLE_PRESSED", true);
                 temp_game.Send("ON_VEHICLE_PRESSED", false);
                 temp_game.Tap("wheelsTabButton");
                 Assert.DoesNotContain("[tapToUnlock]", temp_game.Screen());
                 temp_game.Tap("bonusCosmeticItem/selectButton");
-                Assert.True(Items(temp_game).IsItemEquiped(Items(temp_game).GetItem<GCNonConsumableGameItem>("wheel_bonus")));
+                Assert.True(temp_game.Items.IsItemEquiped(temp_game.Items.GetItem<GCNonConsumableGameItem>("wheel_bonus")));
                 temp_game.Tap("paintboxButtonImage");
                 Assert.Contains("lootBoxPanel", temp_game.Screen());
-                Assert.Equal(0, Items(temp_game).GetNumConsumableOwned<GemConsumable>());
-                Assert.True(temp_game.Exceptions.Count == 0, string.Join("\n", temp_game.Exceptions));
+                Assert.Equal(0, temp_game.Items.GetNumConsumableOwned<GemConsumable>());
+                Assert.Empty(temp_game.Exceptions);
             }
         }
     }
