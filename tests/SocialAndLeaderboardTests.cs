@@ -81,6 +81,11 @@ namespace Game.Tests
 
                 temp_game.Tap("twitterFollowDalmeTorButton");
                 Assert.Equal(GameConstants.URL_TWITTER_DALMETOR, Application.OpenedURLs.Last());
+                // A cancelled Facebook login pays nothing; the connect after it pays once.
+                Facebook.Unity.FB.Stub_CancelNextLogin = true;
+                temp_game.Tap("facebookButton");
+                temp_game.Tap("dressings7/facebookConnect");
+                Assert.Equal(temp_gems + 10, Gems(temp_game));
                 temp_game.Tap("facebookButton");
                 temp_game.Tap("dressings7/facebookConnect");
                 temp_game.Tap("closeButton");

@@ -36,8 +36,18 @@ namespace Facebook.Unity
             }
         }
 
+        /// <summary>The player closes the next login dialog without logging in (a test sets it).</summary>
+        internal static bool Stub_CancelNextLogin;
+
         public static void LogInWithReadPermissions(IEnumerable<string> a_permissions, FacebookDelegate<ILoginResult> a_callback)
         {
+            if (Stub_CancelNextLogin)
+            {
+                Stub_CancelNextLogin = false;
+                Debug.Log("[Facebook] Login cancelled");
+                if (a_callback != null) a_callback(new LoginResult(null, "{\"cancelled\":true}"));
+                return;
+            }
             AccessToken.CurrentAccessToken = new AccessToken(Guid.NewGuid().ToString("N"));
             LoginResult temp_result = new LoginResult(AccessToken.CurrentAccessToken,
                 "{\"user_id\":\"100000000000001\",\"access_token\":\"" + AccessToken.CurrentAccessToken.TokenString + "\"}");

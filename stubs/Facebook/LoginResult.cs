@@ -1,5 +1,5 @@
 // Stand-in for the Facebook SDK for Unity's login result: what FB.LogInWithReadPermissions
-// passes to its callback. The stand-in's logins always succeed.
+// passes to its callback: a login with no access token was cancelled.
 namespace Facebook.Unity
 {
     internal class LoginResult : ILoginResult
@@ -14,7 +14,7 @@ namespace Facebook.Unity
 
         public string Error { get { return null; } }
 
-        public bool Cancelled { get { return false; } }
+        public bool Cancelled { get { return AccessToken == null; } }
 
         public string RawResult { get; private set; }
     }
