@@ -34,6 +34,7 @@ namespace Host
         readonly Dictionary<Type, string[]> m_clicks = new Dictionary<Type, string[]>();
         readonly List<KeyValuePair<Type, string[]>> m_typeRules = new List<KeyValuePair<Type, string[]>>();
         readonly List<Tuple<Type, string, string, Type>> m_stateBehaviours = new List<Tuple<Type, string, string, Type>>();
+        readonly List<Tuple<Type, string, string, string>> m_loops = new List<Tuple<Type, string, string, string>>();
         GameObject m_prefabHolder;
 
         #region building
@@ -202,6 +203,16 @@ namespace Host
             return this;
         }
 
+        /// <summary>
+        /// A looping state: a_state of the animator at a_animator plays again each time it ends (after
+        /// its events), while the bool a_while (true in the controller) holds.
+        /// </summary>
+        public SceneBuilder ClipLoops(Type a_type, string a_animator, string a_state, string a_while)
+        {
+            m_loops.Add(Tuple.Create(a_type, a_animator, a_state, a_while));
+            return this;
+        }
+
         /// <summary>The objects (paths as Child takes them; "-" before one hides it) a state's clip shows.</summary>
         public SceneBuilder ClipShows(Type a_type, string a_animator, string a_state, params string[] a_objects)
         {
@@ -248,6 +259,13 @@ namespace Host
                     temp_entry.m_animator = temp_animator;
                     temp_entry.m_state = temp_state;
                 }
+            }
+            foreach (var temp_loop in m_loops.Where(r => r.Item1 == a_component.GetType()))
+            {
+                var temp_call = ScriptableObject.CreateInstance<SceneClipEvent>();
+                temp_call.m_target = a_component;
+                temp_call.m_loopWhile = temp_loop.Item4;
+                Child(a_component, temp_loop.Item2).GetComponent<Animator>().AddBehaviour(temp_loop.Item3, temp_call);
             }
         }
 

@@ -7,7 +7,7 @@ namespace Host
     /// What a scene's animation clip does that the game relies on: when the animator leaves the
     /// state the clip plays in, the objects the clip shows or hides are shown or hidden, and its
     /// animation event (a public method of a component) is called. The animation itself is not
-    /// played; a disabled animator plays nothing.
+    /// played; a disabled animator plays nothing. A looping state plays again while its bool holds.
     /// </summary>
     internal class SceneClipEvent : StateMachineBehaviour
     {
@@ -15,6 +15,8 @@ namespace Host
         public string m_method;
         public List<GameObject> m_shown = new List<GameObject>();
         public List<GameObject> m_hidden = new List<GameObject>();
+        /// <summary>The bool (true in the controller) a looping state plays again while it holds.</summary>
+        public string m_loopWhile;
 
         public override void OnStateExit(Animator a_animator, AnimatorStateInfo a_stateInfo, int a_layerIndex)
         {
@@ -29,6 +31,11 @@ namespace Host
             catch (System.Reflection.TargetInvocationException e)
             {
                 Debug.LogException(e.InnerException);
+            }
+            bool temp_loop;
+            if (m_loopWhile != null && (!a_animator.m_bools.TryGetValue(Animator.StringToHash(m_loopWhile), out temp_loop) || temp_loop))
+            {
+                a_animator.Play(a_stateInfo.nameHash);
             }
         }
     }

@@ -152,8 +152,8 @@ namespace Host
                 typeof(NotEnoughGemsPanelButtonDisplay), typeof(NotEnoughGemsPanel), typeof(SkipTimePanel), typeof(SlotsFullPanel), typeof(UnlockSlotPanel),
                 // Last, the coordinators: MenuCoordinator's Start sets the first state once every
                 // screen has hidden itself, and it hears a state before the gameplay coordinator
-                // puts the vehicle away.
-                typeof(MenuCoordinator), typeof(GameplayCoordinator), typeof(TutorialCoordinator), typeof(AudioCoordinator),
+                // puts the vehicle away; the tutorial coordinator hides the last state's tip first.
+                typeof(TutorialCoordinator), typeof(MenuCoordinator), typeof(GameplayCoordinator), typeof(AudioCoordinator),
             })
             {
                 a_scene.Add(temp_type);
@@ -169,7 +169,7 @@ namespace Host
                 // The bridges are built under the map: they go with it (hidden in the menus, destroyed when it is rebuilt).
                 .Together(typeof(MapGenerator), typeof(BridgeGenerator))
                 .Together(typeof(CosmeticsManager), typeof(SpriteAssetPacker), typeof(SkinGenerator))
-                .Together(typeof(LevelUpPanel), typeof(Animator)).Together(typeof(LoadingPanel), typeof(Animator)).Together(typeof(LootBoxPanel), typeof(Animator))
+                .Together(typeof(LevelUpPanel), typeof(Animator)).Together(typeof(DeliverySuccessPanel), typeof(Animator)).Together(typeof(LoadingPanel), typeof(Animator)).Together(typeof(LootBoxPanel), typeof(Animator))
                 .Together(typeof(LootBoxItemDisplay), typeof(Animator)).Together(typeof(IntroAnimationPanel), typeof(Animator)).Together(typeof(OutroAnimationPanel), typeof(Animator))
                 .Together(typeof(ImageTintToggler), typeof(Image)).Together(typeof(ShopItemValueDisplay), typeof(Image))
                 .Together(typeof(CosmeticItemDisplay), typeof(UINotificationIconController), typeof(StoreCosmeticItemUINotificationHandler));
@@ -204,6 +204,16 @@ namespace Host
                 .ClipEvent(typeof(OrderBoardRightPanelDisplay), "m_rightPanelAnimator", "Work Order Selected", "MechAnimEvent_UpdateRightPanelWorkOrder")
                 .ClipShows(typeof(OrderBoardRightPanelDisplay), "m_rightPanelAnimator", "Timer Selected", "-m_rightPanelWorkOrderDisplay", "m_rightPanelTimerDisplay")
                 .ClipShows(typeof(LootBoxPanel), ".", "entry:Open", "m_nextButton", "-m_doneButton");
+            // The delivery success screen: its intro, the coins and tip shown, then the stack's loop
+            // spawning a package each time, then the outcome.
+            a_scene.ClipEvent(typeof(DeliverySuccessPanel), ".", "entry:Intro", "MechAnimEvent_OnIntroAnimationFinished")
+                .ClipEvent(typeof(CoinInformationAnimationHelper), "m_coinInformationAnimator", "Show Coin And Tip Amount", "MechAnimEvent_OnCoinAmountShowFinished")
+                .ClipEvent(typeof(StackAnimationHelper), "m_stackAnimator", "Display Package", "MechAnimEvent_OnSpawnPackage")
+                .ClipLoops(typeof(StackAnimationHelper), "m_stackAnimator", "Display Package", "Continue Showing Packages");
+            foreach (var temp_outcome in new[] { "Show Extra Coins", "Show Lost Box", "Show Extra Coins And Lost Box", "Show Nothing" })
+            {
+                a_scene.ClipEvent(typeof(CoinInformationAnimationHelper), "m_coinInformationAnimator", temp_outcome, "MechAnimEvent_OnShowExtraCoinsAndLostboxFinished");
+            }
             // The booster machine: a purchase button's press clip ends with the unlock; a booster's
             // delivery clip starts the delivery and ends back in idle.
             foreach (var temp_press in new[] { "token_btn_press", "advert_btn_press", "gem_btn_press" })
@@ -215,6 +225,10 @@ namespace Host
                 a_scene.ClipEvent(typeof(BoosterMachinePanel), "m_boosterMachineAnimator", "booster" + i + "_unlock", "MechAnimEvent_OnBoosterDeliveryStarted(" + (i - 1) + ")")
                     .ClipEvent(typeof(BoosterMachinePanel), "m_boosterMachineAnimator", "booster" + i + "_unlock", "MechAnimEvent_OnBoosterIdleStarted");
             }
+            for (int i = 0; i < 3; i++)
+            {
+                a_scene.Inside(typeof(HUDPanel), "boosterHUDButtons" + i, "m_boosterButtonContainer");
+            }
             a_scene.Inside(typeof(UnavailiableSlotDisplay), "m_lockedLevelText", "m_lockedDisplay").Inside(typeof(UnavailiableSlotDisplay), "m_gemCostText", "m_unlockableDisplay")
                 .Inside(typeof(ShopPanel), "m_offerItemContainer", "m_offersTab").Inside(typeof(ShopPanel), "m_gemsItemContainer", "m_gemsTab")
                 .Inside(typeof(SettingsPanel), "m_androidButtonText", "m_androidLogInOutButton").Inside(typeof(SettingsPanel), "m_languageContent", "m_languageContainerStateObject").Inside(typeof(ShopPanel), "m_coinsItemContainer", "m_coinsTab").Inside(typeof(ShopPanel), "m_lootItemContainer", "m_lootBoxTab");
@@ -224,7 +238,7 @@ namespace Host
                 .Clicks(typeof(OrderBoardPanel), "BoosterTokenPressed", "UnreadyLostBoxPressed")
                 .Clicks(typeof(WorkOrderSlotDisplay), ".:OnPressed").Clicks(typeof(TimerSlotDisplay), ".:OnPressed").Clicks(typeof(UnavailiableSlotDisplay), ".:OnPressed")
                 .Clicks(typeof(WorkOrderRightPanelDisplay), "OnPlayPressed").Clicks(typeof(TimerRightPanelDisplay), "OnSkipTimerGemsPressed", "OnSkipTimerAdvertPressed")
-                .Clicks(typeof(LostPackageDisplay), ".:OnClicked")
+                .Clicks(typeof(LostPackageDisplay), "m_readyState/claimButton:OnClicked")
                 .Clicks(typeof(SocialEngagementDisplay), "m_fbConnectButton:OnFacebookConnectPressed", "m_fbLikeButton:OnFacebookLikePressed", "m_newsletterButton:OnNewsletterPressed")
                 .Clicks(typeof(HUDPanel), "gasButton:down:Gas", "gasButton:up:ReleaseGas", "brakeButton:down:Brake", "brakeButton:up:ReleaseBrake", "m_pauseButton:OnPause",
                     "boosterHUDButtons0:OnBooster1", "boosterHUDButtons1:OnBooster2", "boosterHUDButtons2:OnBooster3")
@@ -358,7 +372,34 @@ namespace Host
             a_scene.Under(a_scene.Get<OrderBoardMediator>(), "m_orderBoardRightPanelDisplay", temp_board).Under(a_scene.Get<BoosterTokenMediator>(), "m_workOrderBoosterToken", temp_board)
                 .Under(a_scene.Get<LostPackageMediator>(), "m_lostBoxDisplay", temp_board).Under(a_scene.Get<SocialEngagementMediator>(), "m_socialEngagementDisplay", temp_board);
             var temp_rightPanel = (OrderBoardRightPanelDisplay)a_scene.View(a_scene.Get<OrderBoardMediator>(), "m_orderBoardRightPanelDisplay");
-            a_scene.Click(a_scene.Child(temp_rightPanel, "m_deleteButton"), a_scene.View(temp_rightPanel, "m_rightPanelWorkOrderDisplay"), "OnDestroyWorkOrderPressed");
+            var temp_workOrderDisplay = a_scene.View(temp_rightPanel, "m_rightPanelWorkOrderDisplay");
+            a_scene.Under(temp_rightPanel, "m_deleteButton", temp_workOrderDisplay.gameObject)
+                .Click(a_scene.Child(temp_rightPanel, "m_deleteButton"), temp_workOrderDisplay, "OnDestroyWorkOrderPressed");
+
+            // The top bar's vehicle and customise buttons (after those before them) carry the badges of
+            // a ready upgrade and of new cosmetics.
+            var temp_topContainer = a_scene.View(a_scene.Get<TopContainerMediator>(), "m_topContainer");
+            foreach (var temp_before in new[] { "m_settingsButton", "m_backButton", "m_tabButtons/leaderboardButton" })
+            {
+                a_scene.Child(temp_topContainer, temp_before);
+            }
+            foreach (var temp_badge in new[]
+            {
+                Tuple.Create("vehicleButton", new[] { UINotificationManager.UINotificationGroup.UPGRADES }),
+                Tuple.Create("customiseButton", new[] { UINotificationManager.UINotificationGroup.SKINS, UINotificationManager.UINotificationGroup.TOPPERS,
+                    UINotificationManager.UINotificationGroup.TRAILS, UINotificationManager.UINotificationGroup.WHEELS }),
+            })
+            {
+                var temp_controller = a_scene.Child(temp_topContainer, "m_tabButtons/" + temp_badge.Item1).AddComponent<UINotificationIconController>();
+                a_scene.Child(temp_controller, "m_uiNotificationIcon").AddComponent<Text>().text = "!";
+                var temp_handlers = new List<AbstractUINotificationHandler>();
+                foreach (var temp_group in temp_badge.Item2)
+                {
+                    temp_handlers.Add(temp_controller.gameObject.AddComponent<GroupUINotificationHandler>());
+                    a_scene.Set(temp_handlers.Last(), "m_aggregationGroup", temp_group);
+                }
+                a_scene.Set(temp_controller, "m_uiNotificationHandlers", temp_handlers.ToArray());
+            }
 
             var temp_upgrades = a_scene.Get<UpgradesCosmeticsMediator>();
             var temp_upgradesPanel = a_scene.View(temp_upgrades, "m_upgradesCosmeticsPanel");
@@ -368,8 +409,9 @@ namespace Host
 
             var temp_delivery = a_scene.Get<DeliverySuccessMediator>();
             var temp_deliveryPanel = a_scene.View(temp_delivery, "m_deliverySuccessPanel");
-            a_scene.Under(temp_delivery, "m_homeButton", temp_deliveryPanel.gameObject).Under(temp_delivery, "m_upgradeButton", temp_deliveryPanel.gameObject)
-                .Under(temp_delivery, "m_levelUpPanel", temp_deliveryPanel.gameObject);
+            a_scene.Under(temp_delivery, "m_homeButton", temp_deliveryPanel.gameObject).Under(temp_delivery, "m_upgradeButton", temp_deliveryPanel.gameObject);
+            // One level-up panel, over whichever of the two screens levels the vehicle up.
+            a_scene.Set(temp_upgrades, "m_levelUpPanel", a_scene.View(temp_delivery, "m_levelUpPanel"));
             a_scene.Set(temp_deliveryPanel, "m_homeButton", a_scene.Child(temp_delivery, "m_homeButton")).Set(temp_deliveryPanel, "m_upgradesButton", a_scene.Child(temp_delivery, "m_upgradeButton"));
             a_scene.Set(a_scene.Get<VIPMediator>(), "m_vehicleSkinDisplay", a_scene.View(a_scene.Get<VehicleSkinMediator>(), "m_vehicleSkinDisplay"));
             // Each loot slot's ad and equip buttons pass the slot's index to the loot panel.
@@ -398,7 +440,7 @@ namespace Host
                 new object[] { a_scene.Get<SocialEngagementPopupHandlerInstance>(), PopupDressingType.SOCIAL_ENGAGEMENT_POPUP, "FacebookConnectPressed", "FacebookLikePressed", "NewsletterPressed" },
                 new object[] { a_scene.Get<VIPPassPurchasePopupHandlerInstance>(), PopupDressingType.VIP_PASS_PURCHASE_POPUP, "OnBuyVIPPassButtonPressed" },
                 new object[] { a_scene.Get<PrivacyAndGDPRWithdrawalPopupHandlerInstance>(), PopupDressingType.PRIVACY_POLICY_POPUP, "OpenPrivacyPolicyPage", "OnGDPRWithdrawalOptionPressed" },
-                new object[] { a_scene.Get<PrivacyAndGDPRWithdrawalPopupHandlerInstance>(), PopupDressingType.WITHDRAW_GDPR_CONSENT_POPUP, "OnGDPRWithdrawalConfirmationPressed" },
+                new object[] { a_scene.Get<PrivacyAndGDPRWithdrawalPopupHandlerInstance>(), PopupDressingType.WITHDRAW_GDPR_CONSENT_POPUP, "OnGDPRWithdrawalConfirmationPressed", "CloseWithdrawalPopup" },
             })
             {
                 var temp_dressing = string.Format(temp_dressings, (int)(PopupDressingType)temp_entry[1]);

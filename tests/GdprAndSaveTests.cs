@@ -51,7 +51,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void WithdrawingConsentInTheSettingsRunsTheOptOutsAndTheNextLaunchAsksAgain()
+        public void WithdrawingConsentInTheSettingsCanBeDeclinedOnceConfirmedRunsTheOptOutsAndTheNextLaunchAsksAgain()
         {
             using (var temp_game = GameSession.Launch().PastTutorial())
             {
@@ -62,6 +62,11 @@ namespace Game.Tests
                 temp_game.Tap("closeButton");
                 temp_game.Tap("firstButton");
 
+                temp_game.Tap("privacyPolicyButton");
+                temp_game.Tap("onGDPRWithdrawalOption");
+                temp_game.Tap("closeWithdrawalPopup");
+                Assert.DoesNotContain("[onGDPRWithdrawalConfirmation]", temp_game.Screen());
+                Assert.True(FB.IsLoggedIn);
                 temp_game.Tap("privacyPolicyButton");
                 temp_game.Tap("onGDPRWithdrawalOption");
                 temp_game.Tap("onGDPRWithdrawalConfirmation");

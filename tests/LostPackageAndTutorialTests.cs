@@ -38,7 +38,7 @@ namespace Game.Tests
                 temp_game.Tap("skipButton");
                 Assert.Contains("droppedPackageAmountText \"3/3\"", temp_game.Screen());
 
-                temp_game.Tap("lostBoxDisplay");
+                temp_game.Tap("claimButton");
                 Assert.Equal(0, temp_items.GetNumConsumableOwned<LostPackageConsumable>());
                 Assert.Equal(LockState.LOCKED, (LockState)temp_player.Data.LostBoxChallengeState);
                 Assert.Contains("lootBoxPanel", temp_game.Screen());
@@ -76,6 +76,7 @@ namespace Game.Tests
                 Assert.Equal(GameState.TUTORIAL_PLAY, temp_game.States.Last());
                 Assert.Contains("[gasButton]", temp_game.Screen());
                 Assert.DoesNotContain("runTimer", temp_game.Screen());
+                Assert.DoesNotContain("boosterHUDButtons", temp_game.Screen());
 
                 temp_game.Contact("VehicleManager", "finishLine");
                 temp_game.Wait(10f);
@@ -85,6 +86,9 @@ namespace Game.Tests
                 temp_game.Tap("firstButton");
                 Assert.Equal("STORY_RUN,ORDER_BOARD_TIP_POPUP,ORDER_DELIVERY_TIP", temp_steps());
                 Assert.True(Player.Find("tutorialOrderDeliver").activeInHierarchy);
+                temp_game.Tap("shopButton");
+                temp_game.Tap("backButton");
+                Assert.True(Player.Find("tutorialOrderSpecial").activeInHierarchy);
 
                 RunTests.Deliver(temp_game);
                 Assert.Equal("STORY_RUN,ORDER_BOARD_TIP_POPUP,ORDER_DELIVERY_TIP,ORDER_SPECIAL_DELIVERY", temp_steps());

@@ -61,13 +61,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ANewCosmeticShowsABadgeUntilItIsEquippedAndPushesHaveConsent()
+        public void NewCosmeticsAndAReadyUpgradeBadgeTheTopBarACardsBadgeGoesOnceEquippedAndPushesHaveConsent()
         {
             using (var temp_game = GameSession.Launch().PastTutorial())
             {
                 Assert.Contains("UserDidProvideConsent(True)", OneSignal.Stub_Calls);
                 // The debug console's award: every skin but the default one is newly owned.
                 AppMain.CurrentTransactionManager.PurchaseAllCosmetics(CosmeticType.SKINS, Rarity.NONE);
+                Assert.Matches("\\[customiseButton\\]\\s+uiNotificationIcon", temp_game.Screen());
+                Assert.DoesNotMatch("\\[vehicleButton\\]\\s+uiNotificationIcon", temp_game.Screen());
+                var temp_transactions = temp_game.Get<TransactionManager>();
+                temp_transactions.GiveGold(100);
+                temp_transactions.GiveEngineUpgradeToken(1);
+                temp_transactions.GiveGripUpgradeToken(1);
+                temp_transactions.GiveHandlingUpgradeToken(1);
+                temp_transactions.GiveSuspensionUpgradeToken(1);
+                RunTests.Play(temp_game);
+                temp_game.Tap("pauseButton");
+                temp_game.Tap("homeButton");
+                Assert.Matches("\\[vehicleButton\\]\\s+uiNotificationIcon", temp_game.Screen());
                 temp_game.Tap("customiseButton");
                 var temp_badged = Badged();
                 Assert.NotEmpty(temp_badged);
@@ -81,7 +93,7 @@ namespace Game.Tests
         /// <summary>The cosmetic cards that show their badge.</summary>
         static string[] Badged()
         {
-            return Object.FindObjectsOfType<UINotificationIconController>().Where(d => d.transform.Find("uiNotificationIcon").gameObject.activeSelf).Select(d => d.name).ToArray();
+            return Object.FindObjectsOfType<UINotificationIconController>().Where(d => d.GetComponent<CosmeticItemDisplay>() && d.transform.Find("uiNotificationIcon").gameObject.activeSelf).Select(d => d.name).ToArray();
         }
     }
 }

@@ -92,6 +92,8 @@ namespace Game.Tests
 
                 Assert.True(temp_slot.IsTimer());
                 Assert.Matches("timeToWaitText \"00:0[45]:", Slot(temp_game, 0));
+                temp_game.Tap("orderBoardSlotDisplayList0/timerDisplay");
+                Assert.DoesNotContain("[deleteButton]", temp_game.Screen());
                 temp_slot.SetTimer(DateTime.UtcNow.AddSeconds(-100.5).ToFileTimeUtc());
                 temp_game.Send("UPDATE_TIMERS", DateTime.UtcNow);
                 Assert.Contains("timeToWaitText \"00:03:19\"", Slot(temp_game, 0));

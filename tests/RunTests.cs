@@ -193,6 +193,41 @@ namespace Game.Tests
                 Assert.False(temp_game.Get<VehicleManager>().IsActive);
                 Assert.Contains("deliverySuccessPanel", temp_game.Screen());
                 Assert.Contains("coinsEarnedText \"100\"", temp_game.Screen());
+                Assert.Contains("tipAmountText \"20\"", temp_game.Screen());
+                Assert.Contains("goldAmountText \"" + (temp_gold + 120) + "/", temp_game.Screen());
+                Assert.Empty(temp_game.Exceptions);
+            }
+        }
+
+        /// <summary>
+        /// JOBS.md 8 and 21: with gold and the four tokens covering the next level, the summary
+        /// offers the upgrade after the special package's box; the level-up panel's home button
+        /// leads on to the VIP track, and the level is paid once.
+        /// </summary>
+        [Fact]
+        public void TheSummarysUpgradeLevelsUpOnceAndTheLevelUpPanelLeadsOn()
+        {
+            using (var temp_game = GameSession.Launch().PastTutorial())
+            {
+                var temp_transactions = temp_game.Get<TransactionManager>();
+                temp_transactions.GiveEngineUpgradeToken(1);
+                temp_transactions.GiveGripUpgradeToken(1);
+                temp_transactions.GiveHandlingUpgradeToken(1);
+                temp_transactions.GiveSuspensionUpgradeToken(1);
+                Deliver(temp_game);
+                temp_game.Tap("specialPackageDeliveryButton");
+                temp_game.Tap("screenSizedButton");
+                while (temp_game.Screen().Contains("[nextButton]")) temp_game.Tap("nextButton");
+                temp_game.Tap("doneButton");
+                int temp_gold = temp_game.Items.GetNumConsumableOwned<GoldConsumable>();
+
+                temp_game.Tap("upgradeButton");
+                temp_game.Tap("goHomeButton");
+
+                Assert.Equal(GameState.VIP, temp_game.State);
+                Assert.DoesNotContain("deliverySuccessPanel", temp_game.Screen());
+                Assert.Equal(2, temp_game.Get<GamePlayerService>().GetPlayerLevel());
+                Assert.Equal(temp_gold - 200, temp_game.Items.GetNumConsumableOwned<GoldConsumable>());
                 Assert.Empty(temp_game.Exceptions);
             }
         }

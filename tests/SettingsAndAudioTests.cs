@@ -41,6 +41,7 @@ namespace Game.Tests
                 }
                 Assert.Equal(new[] { GameConstants.URL_FAQ, GameConstants.URL_MORE_GAMES, "mailto:" + GameConstants.SUPPORT_EMAIL, GameConstants.URL_PRIVACY_POLICY, "http://newsletters.studio.example/index.html" },
                     Application.OpenedURLs.Select(u => u.Split('?')[0]));
+                temp_game.Tap("firstButton"); // The newsletter's reward, offered on the return from its page.
 
                 temp_game.Tap("languageButton");
                 temp_game.Tap("Language(Clone)#2");

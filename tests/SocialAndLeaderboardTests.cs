@@ -73,7 +73,6 @@ namespace Game.Tests
                         Assert.Matches("dressings7\\s+\\[" + temp_engagement + "\\]\\s+titleText", temp_game.Screen());
                         temp_game.Tap("dressings7/" + temp_engagement);
                     }
-                    Engine.SendToAll("OnApplicationFocus", true); // The player comes back from the page.
                     temp_game.Wait(1f);
                     if (temp_game.Screen().Contains("claimTitleText")) temp_game.Tap("firstButton");
                 }

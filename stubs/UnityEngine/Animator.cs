@@ -1,7 +1,7 @@
 // Stand-in for Unity's UnityEngine.Animator: keeps the state it was told to play. Its controller's
-// graph is not rebuilt, so parameters lead nowhere and are not kept: a trigger or Play enters the
-// state of that name, whose animation ends at once, so the next frame leaves it and tells the
-// state's behaviours.
+// graph is not rebuilt, so parameters lead nowhere: a trigger or Play enters the state of that
+// name, whose animation ends at once, so the next frame leaves it and tells the state's behaviours.
+// Bools set are kept until Rebind, for the host's looping states.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -11,6 +11,9 @@ namespace UnityEngine
     {
         /// <summary>The state machine behaviours of the controller, with the state each is on.</summary>
         readonly List<KeyValuePair<int, StateMachineBehaviour>> m_behaviours = new List<KeyValuePair<int, StateMachineBehaviour>>();
+
+        /// <summary>The bool parameters set since the last Rebind (the controller's defaults hold for the others).</summary>
+        internal readonly Dictionary<int, bool> m_bools = new Dictionary<int, bool>();
 
         int m_stateHash;
 
@@ -54,10 +57,12 @@ namespace UnityEngine
 
         public void SetBool(int id, bool value)
         {
+            m_bools[id] = value;
         }
 
         public void SetBool(string name, bool value)
         {
+            SetBool(StringToHash(name), value);
         }
 
         public void Play(int stateNameHash)
@@ -74,6 +79,7 @@ namespace UnityEngine
         public void Rebind()
         {
             m_stateHash = 0;
+            m_bools.Clear();
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)

@@ -2,7 +2,8 @@
 // reachability come from settings (environment variables) with defaults:
 // UNITY_PERSISTENT_DATA_PATH, UNITY_STREAMING_ASSETS_PATH, UNITY_PLATFORM, UNITY_APP_VERSION,
 // UNITY_APP_IDENTIFIER, UNITY_INTERNET ("none" for offline). OpenURL logs the address and keeps
-// it in OpenedURLs; Quit asks the host to stop.
+// it in OpenedURLs, and the app loses its focus to the page and gets it back (the next frame's
+// OnApplicationFocus false, then true); Quit asks the host to stop.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -86,6 +87,11 @@ namespace UnityEngine
         {
             OpenedURLs.Add(url);
             Debug.Log("OpenURL: " + url);
+            Engine.RunNextFrame(() =>
+            {
+                Engine.SendToAll("OnApplicationFocus", false);
+                Engine.SendToAll("OnApplicationFocus", true);
+            });
         }
 
         public static void Quit()
