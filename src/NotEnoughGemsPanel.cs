@@ -15,9 +15,25 @@ public class NotEnoughGemsPanel : AbstractSpecialPackagePanel
 
 	private int m_currentSlotIndex;
 
+	private MessageService m_messageService;
+
 	public event Action<int> BuyGemsButtonPressed;
 
+	private void Awake()
+	{
+		m_messageService = ServiceLocator.GetService<MessageService>();
+		m_messageService.Subscribe("CLOSE_INSUFFICIENT_CURRENCY_POPUP", CloseHandler);
+	}
+
 	public void OnCloseButtonPressed()
+	{
+		Close(SpecialPackagePanel.NOT_ENOUGH_GEMS);
+	}
+
+	/// <summary>
+	/// The gem pack was tapped: the offer closes as its close button closes it.
+	/// </summary>
+	private void CloseHandler(params object[] a_data)
 	{
 		Close(SpecialPackagePanel.NOT_ENOUGH_GEMS);
 	}

@@ -150,6 +150,9 @@ namespace Game.Tests
                 Assert.Equal(new[] { 100, 20 }, Owned(temp_game).Take(2));
                 temp_game.Tap("closeButton");
                 Assert.DoesNotContain("NotEnoughGemsPanel", temp_game.Screen());
+                temp_game.Tap("ShopItem(Clone)/buyButton#4");
+                temp_game.Tap("NotEnoughGemsPanel/gemsButton");
+                Assert.DoesNotContain("NotEnoughGemsPanel", temp_game.Screen());
             }
         }
 
