@@ -124,8 +124,8 @@ public class BoosterMachineManager : MonoBehaviour
 
     /// <summary>
     /// Once paid: a random booster leaves the pool, shows on the machine and goes into the next icon
-    /// slot (shown on delivery), and is asked for with the pressed button's trigger, which
-    /// CraftBoosterCommand grants and animates.
+    /// slot (shown on delivery), is logged with the button paid with, and is asked for with the
+    /// pressed button's trigger, which CraftBoosterCommand grants and animates.
     /// </summary>
     private void CraftBooster(CraftableBoosterDataItem a_craftableBoosterDataItem)
     {
@@ -136,6 +136,7 @@ public class BoosterMachineManager : MonoBehaviour
         a_craftableBoosterDataItem.BoosterImages[m_currentBoosterIconIndex].sprite = temp_booster.Sprite;
         m_currentBoosterIconIndex++;
 
+        AnalyticsHelper.Instance.LogBoosterPurchased(temp_booster.Type, a_craftableBoosterDataItem.ButtonType);
         m_messageService.Send("CRAFT_POWER_UP_PURCHASE_REQUEST", temp_booster, a_craftableBoosterDataItem.PressTriggers[(int)a_craftableBoosterDataItem.ButtonType]);
     }
 

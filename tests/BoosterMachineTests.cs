@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Firebase.Analytics;
 using Xunit;
 
 namespace Game.Tests
@@ -30,6 +31,7 @@ namespace Game.Tests
             {
                 var temp_items = temp_game.Items;
                 var temp_short = 0;
+                var temp_logged = FirebaseAnalytics.Stub_LoggedEvents.Count;
                 ServiceLocator.GetService<MessageService>().Subscribe("PLAYER_HAS_INSUFFICIENT_GEMS", d => temp_short++);
                 Assert.Equal(GameState.MENU_BOOSTER_MACHINE, temp_game.State);
 
@@ -58,6 +60,9 @@ namespace Game.Tests
                 Assert.Equal(GameState.GAME_PLAY, temp_game.State);
                 Assert.Equal(3, Regex.Matches(temp_game.Screen(), "\\[boosterHUDButtons").Count);
                 Assert.Equal(3, temp_game.Get<HUDPanel>().BoosterHUDButtons.Select(b => b.BoosterType).Distinct().Count());
+                var temp_crafts = FirebaseAnalytics.Stub_LoggedEvents.Skip(temp_logged).Where(e => e.Key == "booster_purchased").Select(e => string.Join(" ", e.Value.Select(p => p.Value)));
+                Assert.Equal(temp_game.Get<HUDPanel>().BoosterHUDButtons.Select(b => b.BoosterType.ToString().ToLower()).OrderBy(n => n), temp_crafts.Select(c => c.Split(' ')[0]).OrderBy(n => n));
+                Assert.Equal(new[] { "token", "advert", "gem" }, temp_crafts.Select(c => c.Split(' ')[1]));
                 Assert.Empty(temp_game.Exceptions);
             }
         }
