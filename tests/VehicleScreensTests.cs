@@ -87,13 +87,23 @@ namespace Game.Tests
         {
             using (var temp_game = GameSession.Launch().PastTutorial())
             {
-                for (int i = 1; i <= 7; i++)
+                // A player who opened many boxes: every common cosmetic but the set's last wheel.
+                foreach (var temp_id in new[] { "skin", "wheel", "topper", "trail" }.SelectMany(t => Enumerable.Range(1, 7).Select(i => t + "_common_" + i)).Where(i => i != "wheel_common_7"))
                 {
-                    temp_game.Items.PurchaseNonConsumableItem(temp_game.Items.GetItem<GCNonConsumableGameItem>("wheel_common_" + i));
+                    temp_game.Items.PurchaseNonConsumableItem(temp_game.Items.GetItem<GCNonConsumableGameItem>(temp_id));
                 }
+                temp_game.Get<TransactionManager>().GiveGems(160);
                 temp_game.Send("ON_VEHICLE_PRESSED", false);
                 temp_game.Tap("wheelsTabButton");
+                var temp_boxes = 0;
+                for (; temp_boxes < 9 && !temp_game.Items.IsItemOwned("wheel_common_7"); temp_boxes++)
+                {
+                    temp_game.Tap("paintboxButtonImage");
+                    temp_game.Tap("nextButton");
+                    temp_game.Tap("doneButton");
+                }
 
+                Assert.Equal(180 - 20 * temp_boxes, temp_game.Items.GetNumConsumableOwned<GemConsumable>());
                 Assert.True(temp_game.Items.IsItemOwned("wheel_bonus"));
                 temp_game.Tap("bonusCosmeticItem/tapToUnlock");
                 temp_game.Send("ON_VEHICLE_PRESSED", true);
@@ -102,9 +112,6 @@ namespace Game.Tests
                 Assert.DoesNotContain("[tapToUnlock]", temp_game.Screen());
                 temp_game.Tap("bonusCosmeticItem/selectButton");
                 Assert.True(temp_game.Items.IsItemEquiped(temp_game.Items.GetItem<GCNonConsumableGameItem>("wheel_bonus")));
-                temp_game.Tap("paintboxButtonImage");
-                Assert.Contains("lootBoxPanel", temp_game.Screen());
-                Assert.Equal(0, temp_game.Items.GetNumConsumableOwned<GemConsumable>());
                 Assert.Empty(temp_game.Exceptions);
             }
         }
