@@ -347,8 +347,10 @@ namespace Host
             temp_finishLine.AddComponent<BoxCollider2D>();
             temp_finishLine.AddComponent<FinishLine>();
             a_scene.Set(temp_map, "m_endPointPrefab", temp_endPoint);
-            a_scene.Prefab("trail_default");
-            a_scene.Prefab("trail_common_1");
+            foreach (var temp_trail in new[] { "trail_default", "trail_bonus" }.Concat(Enumerable.Range(1, 7).Select(i => "trail_common_" + i)))
+            {
+                a_scene.Prefab(temp_trail);
+            }
 
             // The screens' item cards.
             var temp_shop = (ShopPanel)a_scene.View(a_scene.Get<ShopMediator>(), "m_shopPanel");

@@ -112,6 +112,9 @@ namespace Game.Tests
                 Assert.DoesNotContain("[tapToUnlock]", temp_game.Screen());
                 temp_game.Tap("bonusCosmeticItem/selectButton");
                 Assert.True(temp_game.Items.IsItemEquiped(temp_game.Items.GetItem<GCNonConsumableGameItem>("wheel_bonus")));
+                temp_game.Tap("trailsTabButton");
+                temp_game.Tap("cosmeticItemDisplays2/selectButton");
+                Assert.True(temp_game.Items.IsItemEquiped(temp_game.Items.GetItem<GCNonConsumableGameItem>("trail_common_2")));
                 Assert.Empty(temp_game.Exceptions);
             }
         }
