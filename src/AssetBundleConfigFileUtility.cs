@@ -171,9 +171,13 @@ public class AssetBundleConfigFileUtility : MonoBehaviour
 
         if (m_www.isDone)
         {
-            // A failed load also reports isDone, so this parses whatever text came back. The
-            // result can be null and is passed on without a fallback.
-            var assetBundleConfigFile = JsonUtility.FromJson<AssetBundleConfigFile>(m_www.text);
+            // A failed load also reports isDone, so only the text of a successful load is parsed.
+            // A failed load or a null result falls back to an empty config.
+            var assetBundleConfigFile = string.IsNullOrEmpty(m_www.error) ? JsonUtility.FromJson<AssetBundleConfigFile>(m_www.text) : null;
+            if (assetBundleConfigFile == null)
+            {
+                assetBundleConfigFile = new AssetBundleConfigFile();
+            }
             DownloadComplete(assetBundleConfigFile);
         }
 
