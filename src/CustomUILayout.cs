@@ -48,12 +48,12 @@ public class CustomUILayout : MonoBehaviour
     // Local corners are ordered bottom-left, top-left, top-right, bottom-right.
     m_parentRectTransform.GetLocalCorners(corners);
 
-    // The plus or minus 0.5 adds to the fraction used, e.g. left 0 is read as 0.5 and right 1 as
-    // 0.5.
-    float minX = Mathf.LerpUnclamped(corners[0].x, corners[2].x, m_leftAnchor + 0.5f);
-    float maxX = Mathf.LerpUnclamped(corners[0].x, corners[2].x, m_rightAnchor - 0.5f);
-    float maxY = Mathf.LerpUnclamped(corners[0].y, corners[1].y, m_topAnchor - 0.5f);
-    float minY = Mathf.LerpUnclamped(corners[0].y, corners[1].y, m_bottomAnchor + 0.5f);
+    // Horizontal fractions run from left to right and vertical fractions from top to bottom, e.g.
+    // left 0 is the left edge and bottom 1 the bottom edge.
+    float minX = Mathf.LerpUnclamped(corners[0].x, corners[2].x, m_leftAnchor);
+    float maxX = Mathf.LerpUnclamped(corners[0].x, corners[2].x, m_rightAnchor);
+    float maxY = Mathf.LerpUnclamped(corners[1].y, corners[0].y, m_topAnchor);
+    float minY = Mathf.LerpUnclamped(corners[1].y, corners[0].y, m_bottomAnchor);
 
     // Offsets are added to the anchors; the values here are parent local positions, so they match
     // only for a centred anchor.
