@@ -205,8 +205,9 @@ namespace Host
                 .ClipShows(typeof(OrderBoardRightPanelDisplay), "m_rightPanelAnimator", "Timer Selected", "-m_rightPanelWorkOrderDisplay", "m_rightPanelTimerDisplay")
                 .ClipShows(typeof(LootBoxPanel), ".", "entry:Open", "m_nextButton", "-m_doneButton");
             // The delivery success screen: its intro, the coins and tip shown, then the stack's loop
-            // spawning a package each time, then the outcome.
+            // spawning a package each time, then the outcome and the Delivery Complete banner.
             a_scene.ClipEvent(typeof(DeliverySuccessPanel), ".", "entry:Intro", "MechAnimEvent_OnIntroAnimationFinished")
+                .ClipEvent(typeof(DeliveryCompleteAnimationHelper), "m_deliveryCompleteAnimator", "Show Delivery Complete", "MechAnimEvent_OnDeliveryCompleteFinished")
                 .ClipEvent(typeof(CoinInformationAnimationHelper), "m_coinInformationAnimator", "Show Coin And Tip Amount", "MechAnimEvent_OnCoinAmountShowFinished")
                 .ClipEvent(typeof(StackAnimationHelper), "m_stackAnimator", "Display Package", "MechAnimEvent_OnSpawnPackage")
                 .ClipLoops(typeof(StackAnimationHelper), "m_stackAnimator", "Display Package", "Continue Showing Packages");

@@ -129,6 +129,7 @@ public class DeliverySuccessPanel : MonoBehaviour
     {
         m_coinInformationAnimationHelper.OnCoinAmountShowFinished += OnCoinAmountShowFinished;
         m_coinInformationAnimationHelper.OnShowExtraCoinsAndLostboxFinished += OnShowExtraCoinsAndLostboxFinished;
+        m_deliveryCompleteAnimationHelper.OnDeliveryCompleteFinished += OnDeliveryCompleteFinished;
         m_stackAnimationHelper.OnSpawnPackage += OnSpawnPackage;
     }
 
@@ -193,10 +194,11 @@ public class DeliverySuccessPanel : MonoBehaviour
 
         SetPackagesValue();
 
-        // Calls OnDeliveryCompleteFinished directly, so a result button is shown at once. The
-        // banner callback is never subscribed here, so it is not waited on.
+        // Without the opening animation a result button is shown at once; otherwise it waits for
+        // the banner callback.
         HideButtons();
-        OnDeliveryCompleteFinished();
+        if (!a_isPlayOpeningAnimation)
+            OnDeliveryCompleteFinished();
     }
 
     private void SetPackagesValue()

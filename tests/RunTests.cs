@@ -184,7 +184,10 @@ namespace Game.Tests
                 Drop(temp_game, temp_game.Get<StackManager>().ActiveStackPackages.Last());
 
                 temp_game.Contact("VehicleManager", "finishLine");
-                temp_game.Wait(5f);
+                while (!temp_game.Screen().Contains("deliverySuccessPanel")) temp_game.Wait(Session.c_frameSeconds);
+                // The summary's result button waits for the tips to count and the banner to end.
+                Assert.DoesNotMatch("\\[(homeButton|upgradesButton|freeBoxButton|specialPackageDeliveryButton)\\]", temp_game.Screen());
+                temp_game.Wait(4f);
 
                 Assert.Equal(s_toPlay.Concat(new[] { GameState.GAME_COMPLETE, GameState.MENU_SUMMARY }), temp_game.States);
                 Assert.Equal(temp_gold + 100 + 2 * 10, temp_game.Items.GetNumConsumableOwned<GoldConsumable>());
@@ -194,6 +197,7 @@ namespace Game.Tests
                 Assert.Contains("deliverySuccessPanel", temp_game.Screen());
                 Assert.Contains("coinsEarnedText \"100\"", temp_game.Screen());
                 Assert.Contains("tipAmountText \"20\"", temp_game.Screen());
+                Assert.Matches("\\[(homeButton|upgradesButton|freeBoxButton|specialPackageDeliveryButton)\\]", temp_game.Screen());
                 Assert.Contains("goldAmountText \"" + (temp_gold + 120) + "/", temp_game.Screen());
                 Assert.Empty(temp_game.Exceptions);
             }
