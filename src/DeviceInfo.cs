@@ -41,6 +41,7 @@ public class DeviceInfo
         if (Application.RequestAdvertisingIdentifierAsync(
                     delegate (string advertisingId, bool trackingEnabled, string errorMsg) {
                         adid = advertisingId;
+                        if (m_info != null) m_info["User Reference"] = advertisingId;
                     }))
         {
             return adid;
