@@ -105,6 +105,7 @@ public class FacebookLoginButton : MonoBehaviour
         m_button.interactable = true;
         m_button.onClick.RemoveAllListeners();
         m_button.onClick.AddListener(a_listener);
+        RemoveListeners();
         AddListeners();
     }
 
