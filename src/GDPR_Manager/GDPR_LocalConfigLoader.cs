@@ -39,7 +39,20 @@ namespace GDPR_Manager
 
             // If the file is missing or not valid JSON, this parse yields no data and the URL and
             // scene stay unset.
-            GDPRConfigData dd = JsonUtility.FromJson<GDPRConfigData>(www.downloadHandler.text);
+            GDPRConfigData dd = null;
+            try
+            {
+                dd = JsonUtility.FromJson<GDPRConfigData>(www.downloadHandler.text);
+            }
+            catch (System.ArgumentException)
+            {
+            }
+
+            if (dd == null)
+            {
+                return;
+            }
+
             URL = dd.m_url;
             SceneToLoad = dd.m_startupScene;
         }

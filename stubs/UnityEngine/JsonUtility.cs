@@ -98,9 +98,18 @@ namespace UnityEngine
             return (T)FromJson(json, typeof(T));
         }
 
+        /// <summary>Text that is not JSON throws ArgumentException, as Unity's parser does.</summary>
         public static object FromJson(string json, Type type)
         {
-            var temp_result = JsonConvert.DeserializeObject(json, type, s_settings);
+            object temp_result;
+            try
+            {
+                temp_result = JsonConvert.DeserializeObject(json, type, s_settings);
+            }
+            catch (JsonReaderException e)
+            {
+                throw new ArgumentException("JSON parse error: " + e.Message, e);
+            }
             FillEmpty(temp_result, 0);
             return temp_result;
         }
