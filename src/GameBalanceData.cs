@@ -120,12 +120,11 @@ public class GameBalanceData : ScriptableObject
                 }
                 else
                 {
-                    // This stops the search once level passes the entry count. It relies on levels
-                    // running from 1 to Count; with keys 1, 5 and 10, level 11 falls back to key
-                    // 3, which is not present and throws.
-                    if (level > this.m_cachedTimerUIDataDictionary.Count)
+                    // This stops the search once level passes the highest configured level,
+                    // and falls back to the wait time of that highest level.
+                    if (level > this.m_cachedTimerUIDataDictionary.Keys.Max())
                     {
-                        return this.m_cachedTimerUIDataDictionary[this.m_cachedTimerUIDataDictionary.Count];
+                        return this.m_cachedTimerUIDataDictionary[this.m_cachedTimerUIDataDictionary.Keys.Max()];
                     }
                 }
             }
