@@ -5,14 +5,14 @@ using UnityEngine;
 public class GameOverManager : MonoBehaviour
 {
 	/// <summary>
-	/// No active boosters offers to save power-ups, and any active booster offers the skip-by-ad
+	/// Any active booster offers to save power-ups, and no active boosters offers the skip-by-ad
 	/// screen.
 	/// </summary>
 	public GameOverScreenType GetScreenType(BoosterManager a_boosterManager)
 	{
 		List<BoosterType> activeBoosters = a_boosterManager.GetActiveBoosters();
 
-		if (activeBoosters.Count == 0)
+		if (activeBoosters.Count > 0)
 		{
 			return GameOverScreenType.SavePowerups;
 		}
