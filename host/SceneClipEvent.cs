@@ -35,7 +35,7 @@ namespace Host
             bool temp_loop;
             if (m_loopWhile != null && (!a_animator.m_bools.TryGetValue(Animator.StringToHash(m_loopWhile), out temp_loop) || temp_loop))
             {
-                a_animator.Play(a_stateInfo.nameHash);
+                a_animator.Play(a_stateInfo.shortNameHash);
             }
         }
     }

@@ -302,7 +302,7 @@ public class HUDPanel : MonoBehaviour
     {
         //Only allow the event to be fired if the Animator Current State is the Hide HUD State
         //Mainly used because Animation Events are also used when changing between states
-        if(m_hudAnimator.GetCurrentAnimatorStateInfo(0).nameHash != m_HUDPanelOutState)
+        if(m_hudAnimator.GetCurrentAnimatorStateInfo(0).shortNameHash != m_HUDPanelOutState)
         {
             return;
         }
