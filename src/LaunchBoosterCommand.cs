@@ -71,7 +71,7 @@ public class LaunchBoosterCommand : AbstractCommand
         {
             return false;
         }
-        m_transactionManager.SpendAmountOfItem<T>(numberOfBalloonStackBoosterAvaliable, Origin.LAUNCH_BOOSTER, true);
+        m_transactionManager.SpendAmountOfItem<T>(1, Origin.LAUNCH_BOOSTER, true);
         return true;
     }
 }

@@ -105,8 +105,8 @@ namespace Game.Tests
 
         /// <summary>
         /// JOBS.md 6 (and 4's booster machine): a player whose level has the booster machine goes
-        /// through it with the booster owned, and plays with it on the HUD; pressing it spends the
-        /// consumable, starts the booster and its button's fill, and the booster ends when its time
+        /// through it with two of the booster owned, and plays with it on the HUD; pressing it spends
+        /// one of them, starts the booster and its button's fill, and the booster ends when its time
         /// is up (on the road, for those that wait to land).
         /// </summary>
         [Theory]
@@ -121,7 +121,7 @@ namespace Game.Tests
             {
                 ServiceLocator.GetService<GamePlayerService>().SetPlayerLevel(14);
                 var temp_item = (GCConsumableGameItem)temp_game.Items.GameItemsDataList.First(a_consumable.IsInstanceOfType);
-                temp_game.Items.PurchaseConsumableItem(temp_item, null, 1, true);
+                temp_game.Items.PurchaseConsumableItem(temp_item, null, 2, true);
                 temp_game.Tap("playButton");
                 Assert.Equal(GameState.MENU_BOOSTER_MACHINE, temp_game.States.Single());
                 temp_game.Tap("firstButton");
@@ -133,7 +133,7 @@ namespace Game.Tests
 
                 Player.Tap("boosterHUDButtons0");
                 temp_game.Wait(0.5f);
-                Assert.False(temp_game.Items.IsItemOwned(temp_item));
+                Assert.Equal(1, typeof(GameItemsConfig).GetMethod("GetNumConsumableOwned").MakeGenericMethod(a_consumable).Invoke(temp_game.Items, null));
                 Assert.True(temp_booster.IsActive());
                 Assert.True(temp_game.Get<StackManager>().IsStackEnhanced);
                 Assert.InRange(Player.Find("boosterHUDButtons0/circleFill").GetComponent<Image>().fillAmount, 0.01f, 0.99f);
