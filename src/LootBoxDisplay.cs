@@ -34,6 +34,8 @@ public class LootBoxDisplay : MonoBehaviour
 
 	private LockState m_currentState;
 
+	private bool m_hasState;
+
 	public void Populate()
 	{
 	}
@@ -51,9 +53,8 @@ public class LootBoxDisplay : MonoBehaviour
 
 	public void SwitchState(LockState a_lockstate)
 	{
-		// Repeated calls with the same state do nothing. The field starts at the enum's default
-		// value, so the first call with that value also does nothing.
-		if (m_currentState == a_lockstate)
+		// Repeated calls with the same state do nothing. The first call always applies its state.
+		if (m_hasState && m_currentState == a_lockstate)
 		{
 			return;
 		}
@@ -92,6 +93,7 @@ public class LootBoxDisplay : MonoBehaviour
 		}
 
 		m_currentState = a_lockstate;
+		m_hasState = true;
 	}
 
 	public void SetHighlight(bool a_show)
