@@ -37,6 +37,12 @@ public class LootBoxMediator
     HidePanel();
   }
 
+  private void OnDestroy() {
+    m_messageService.Unsubscribe("SHOW_LOOT_BOX_PANEL", ShowPanelHandler);
+    m_messageService.Unsubscribe("ON_LOOT_BOX_REWARDED_AD_COMPLETE",
+                                 LootDoubleAdCompleteHandler);
+  }
+
   private void OnEnable() {
     m_lootBoxPanel.OpenLootPressed += OnOpenLootPressed;
     m_lootBoxPanel.ContinuePressed += OnContinuePressed;
