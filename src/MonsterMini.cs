@@ -68,8 +68,8 @@ public class MonsterMini : MonoBehaviour, IActiveBooster
         SetScaleFactorWheelSprite();
         SetBoosterValues();
 
-        // Recorded again on every activation so the restore uses the mass from just before the
-        // boost.
+        // Recorded again on each activation from the inactive state so the restore uses the mass
+        // from just before the boost.
         m_initialWheelMass = m_vehicleManager.BackWheelRigidBody.mass;
     }
 
@@ -90,8 +90,10 @@ public class MonsterMini : MonoBehaviour, IActiveBooster
 
     public void Activate(float a_boosterPowerPercentage)
     {
+        var l_wasActive = m_isActive;
         m_isActive = true;
         m_isLerping = true;
+        m_isRetracting = false;
         SetBoosterValues();
 
         m_vehicleManager.SetMonsterActive(true);
@@ -103,11 +105,14 @@ public class MonsterMini : MonoBehaviour, IActiveBooster
         m_targetScale = m_wheelsExtendedColliderScaleTarget;
         m_lerpTime = 0f;
 
-        SetMonsterSpeedActive(true);
-        SetMonsterGripActive(true);
-        SetMonsterSuspensionActive(true);
+        if (!l_wasActive)
+        {
+            SetMonsterSpeedActive(true);
+            SetMonsterGripActive(true);
+            SetMonsterSuspensionActive(true);
 
-        m_initialWheelMass = m_vehicleManager.BackWheelRigidBody.mass;
+            m_initialWheelMass = m_vehicleManager.BackWheelRigidBody.mass;
+        }
         m_vehicleManager.FrontWheelRigidBody.mass = m_vehicleManager.BackWheelRigidBody.mass = m_extendWheelMass;
 
         m_vehicleManager.SetWheelsInFront(true);
