@@ -149,7 +149,7 @@ namespace Normeno.SDK.Argo.Unity
 				}
 				else
 				{
-					Logger.Error("ArgoUnitySDK (Response code error)", string.Format("The response code {0} is not handled.", request.responseCode), Logger.LogLevel.ERRORS);
+					throwInitError(string.Format("The response code {0} is not handled.", request.responseCode));
 				}
 			}
 		}
@@ -553,11 +553,11 @@ namespace Normeno.SDK.Argo.Unity
 				stringUrl += string.Format("{{{0}}}", i);
 				// Every pair except the last ends in "&", e.g. "AppVersion=1.0&" …
 				// "Language=English".
-				formattedParams[i] = string.Format("{0}={1}{2}", kvp.Key, kvp.Value, (i != dicParams.Count - 1 ? "&" : string.Empty));
+				formattedParams[i] = string.Format("{0}={1}{2}", WWW.EscapeURL(kvp.Key), WWW.EscapeURL(kvp.Value), (i != dicParams.Count - 1 ? "&" : string.Empty));
 				i++;
 			}
 
-			return string.Format("{0}?{1}", m_config.newsletterUrl, WWW.EscapeURL(string.Format(stringUrl, formattedParams)));
+			return string.Format("{0}?{1}", m_config.newsletterUrl, string.Format(stringUrl, formattedParams));
 		}
 		#endregion
 
