@@ -36,12 +36,16 @@ public class OfferItemDisplay : MonoBehaviour
         m_titleText.text = a_shopUIDataItem.Title;
         m_priceText.text = a_shopUIDataItem.Cost;
         m_itemImage.sprite = a_shopUIDataItem.Icon;
-        // The banner is only ever switched on here, so a reused card keeps a banner from an
-        // earlier discounted offer.
+        // The banner is switched on or off here, so a reused card matches the current offer.
         if (!string.IsNullOrEmpty(a_shopUIDataItem.Discount))
         {
             m_discountText.text = a_shopUIDataItem.Discount;
             m_bannnerObject.SetActive(true);
+        }
+        else
+        {
+            m_discountText.text = string.Empty;
+            m_bannnerObject.SetActive(false);
         }
 
         m_offerValues.Populate(a_shopUIDataItem);
