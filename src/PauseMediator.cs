@@ -27,6 +27,13 @@ public class PauseMediator
     HidePanel();
   }
 
+  private void OnDestroy() {
+    m_messageService.Unsubscribe("SHOW_PAUSE_PANEL", ShowPanelHandler);
+    m_messageService.Unsubscribe("HIDE_PAUSE_PANEL", HidePanelHandler);
+    m_messageService.Unsubscribe("SFX_MUTE", SfxMuteHandler);
+    m_messageService.Unsubscribe("MUSIC_MUTE", MusicMuteHandler);
+  }
+
   private void OnEnable() {
     m_pausePanel.HomePressed += OnHomePressed;
     m_pausePanel.ResumePressed += OnResumePressed;
