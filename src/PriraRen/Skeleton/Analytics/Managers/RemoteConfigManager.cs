@@ -52,7 +52,7 @@ namespace PriraRen.Skeleton.Analytics.Managers
 		/// </summary>
 		public override void Init()
 		{
-			m_startDateTime = System.DateTime.Now;
+			m_startDateTime = System.DateTime.UtcNow;
 			FirebaseAnalytics.SetUserProperty(c_environmentUserPropertyName, "LIVE");
 			if (FirebaseRemoteConfig.Info.LastFetchStatus == LastFetchStatus.Success)
 			{
