@@ -423,7 +423,8 @@ namespace PriraRen.Skeleton.Argo
                 Debug.Log("Argo - initial Save Complete.");
                 if (this.CurrentConnectionState == ConnectionState.CONNECTED
                     || this.CurrentConnectionState == ConnectionState.USER_SYNCED
-                    || this.CurrentConnectionState == ConnectionState.GET_USER_DATA_FAILED)
+                    || this.CurrentConnectionState == ConnectionState.GET_USER_DATA_FAILED
+                    || this.CurrentConnectionState == ConnectionState.SAVE_USER_DATA_FAILED)
                 {
                     this.CurrentConnectionState = ConnectionState.FETCH_USER_DATA;
                 }
