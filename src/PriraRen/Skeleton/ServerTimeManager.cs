@@ -52,7 +52,7 @@ namespace PriraRen.Skeleton
 
             // Unscaled time, so pausing or slow-motion via timeScale does not slow the clock; e.g.
             // a 0.016 s frame adds 16 ms.
-            TimeSpan t = TimeSpan.FromSeconds(Time.unscaledDeltaTime);
+            TimeSpan t = TimeSpan.FromTicks((long)Math.Round((double)Time.unscaledDeltaTime * TimeSpan.TicksPerSecond));
             m_curentDateTime = m_curentDateTime.Value.Add(t);
         }
 
