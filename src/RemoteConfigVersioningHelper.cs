@@ -76,10 +76,10 @@ public class RemoteConfigVersioningHelper
         else
         {
             var lastUpdateTime = PlayerPrefs.GetString(c_lastUpdateDateTimeSaveKey);
-            // This parses with the current culture while the value was written with the invariant
-            // one. If parsing fails, s_lastUpdateDateTime keeps its earlier value,
+            // This parses with the invariant culture, the same one the value was written with.
+            // If parsing fails, s_lastUpdateDateTime keeps its earlier value,
             // default(DateTime) on a fresh start.
-            if (DateTime.TryParse(lastUpdateTime, out s_lastUpdateDateTime))
+            if (DateTime.TryParse(lastUpdateTime, CultureInfo.InvariantCulture, DateTimeStyles.None, out s_lastUpdateDateTime))
             {
                 Debug.Log("AssetBundleVersioningHelper - LoadLastAppUpdateTime - last update exist");
             }
@@ -126,9 +126,9 @@ public class RemoteConfigVersioningHelper
             {
                 // versions don't match, app released, reset canUse value to false and set date time to now
                 VersionUpdated(a_onNewAppVersion);
-                // Only the saved value is updated here. s_lastUpdateDateTime still holds the
-                // earlier update time for this session.
-                PlayerPrefs.SetString(c_lastUpdateDateTimeSaveKey, GetAppStartTime().ToString(CultureInfo.InvariantCulture));
+                // Both the in-memory and the saved update time are set to the app start time.
+                s_lastUpdateDateTime = GetAppStartTime();
+                PlayerPrefs.SetString(c_lastUpdateDateTimeSaveKey, s_lastUpdateDateTime.ToString(CultureInfo.InvariantCulture));
                 Debug.Log("AssetBundleVersioningHelper - CheckForAppUpdate - non matching version");
             }
         }
