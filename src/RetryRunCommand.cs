@@ -61,10 +61,22 @@ public class RetryRunCommand : AbstractCommand
 
     private void ShowPowerUpWarningPopup() 
     {
-        // No resumes play and yes goes on to the booster machine, even at levels without the
-        // machine.
+        // No resumes play and yes goes on to the booster machine, or restarts the run at levels
+        // without the machine.
         m_popupConfiguration.AlertPopup(m_localisationData.PopupAreYouSure, m_localisationData.PopupLooseConsumables,
-        m_localisationData.PopupButtonNo, m_localisationData.PopupButtonYes, ResumeButtonHandler, ChangeBoosterMachineState);
+        m_localisationData.PopupButtonNo, m_localisationData.PopupButtonYes, ResumeButtonHandler, ConfirmRetryHandler);
+    }
+
+    private void ConfirmRetryHandler()
+    {
+        if (m_levelupRewardData.IsBoosterMachineAvalable(m_gamePlayerService.GetPlayerLevel()))
+        {
+            ChangeBoosterMachineState();
+        }
+        else
+        {
+            RestartState();
+        }
     }
 
     private void ChangeBoosterMachineState()
