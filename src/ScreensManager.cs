@@ -34,8 +34,8 @@ public class ScreensManager
 
 	public Screen GetPreviousScreenFromStack()
 	{
-		// A count of 1 still throws: after the Pop the stack is empty and Peek fails.
-		if(m_stackOfVisitedScreens.Count > 0)
+		// Only pop when a screen remains beneath the top one, so the following Peek succeeds.
+		if(m_stackOfVisitedScreens.Count > 1)
 		{
 			m_stackOfVisitedScreens.Pop();
 			return m_stackOfVisitedScreens.Peek();
@@ -44,8 +44,8 @@ public class ScreensManager
 		{
 			
 			Debug.LogError("Screen stack is null, you shouldn't have been able to go 'back' in this game state");
-			// Peek on an empty stack throws, so this branch does not return normally after
-			// logging.
+			// Peek on an empty stack throws, so with no screen this branch does not return
+			// normally after logging.
 			return m_stackOfVisitedScreens.Peek();
 		}
 	}
