@@ -28,12 +28,12 @@ public class ScrollSnapper : MonoBehaviour
 
     private void Awake()
     {
-        // The target is 500 units below the container's current world position. It is read before
+        m_screensContainer = m_scrollrect.content;
+
+        // The target is 500 units below the container's current world position. It is read after
         // the field is replaced by the scroll rect's content, and the coroutine runs up to its
         // first yield inside StartCoroutine.
         m_snappingCoroutine = StartCoroutine(SnapToNearestChild(new Vector3(m_screensContainer.transform.position.x, m_screensContainer.transform.position.y - 500)));
-
-        m_screensContainer = m_scrollrect.content;
 
         m_childAnchorPoint = new Vector2(0.5f, 0.5f);
 
@@ -54,7 +54,7 @@ public class ScrollSnapper : MonoBehaviour
             Vector3 currentPos = m_screensContainer.transform.position;
             // Lerp clamps t to 0..1. For example, a target y of 100 and a current y of 400 give t
             // = 0.25, which moves a quarter of the way each frame.
-            float t = a_targetPos.y / currentPos.y;
+            float t = Mathf.Abs(a_targetPos.y / currentPos.y);
 
             m_screensContainer.transform.position = Vector3.Lerp(currentPos, a_targetPos, t);
 
@@ -76,7 +76,7 @@ public class ScrollSnapper : MonoBehaviour
         m_screens = m_screensContainer.childCount;
 
         m_scrollrect.verticalNormalizedPosition = 0;
-        var layoutOffset = m_verticleLayoutGroup.spacing;
+        var layoutOffset = m_verticleLayoutGroup != null ? m_verticleLayoutGroup.spacing : 0f;
         float totalHeight = 0f;
 
         var rect = GetComponent<RectTransform>().rect;
