@@ -69,7 +69,7 @@ public class SkipTimePanel : AbstractSpecialPackagePanel
 		// Skipping by ad is only offered once the slot's timer has started.
 		SetRewardedAdButtonActive(a_uiDataItem.SlotTimerStarted[CurrentSlotIndex]);
 
-		m_startTimerButton.SetActive(!slotTimerStarted);
+		m_startTimerButton.SetActive(!slotTimerStarted && hasAllSlotsWithTimerStarted);
 	}
 
 	public void OnSkipWithGemsButtonPressed()
