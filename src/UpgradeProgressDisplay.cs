@@ -81,7 +81,10 @@ public class UpgradeProgressDisplay : MonoBehaviour
 	{
 		m_goldFillBar.fillAmount = 0f;
 		m_targetFillAmount = 0f;
-		m_barAnimator.SetBool(m_goldFullName, false);
+		if (m_barAnimator != null)
+		{
+			m_barAnimator.SetBool(m_goldFullName, false);
+		}
 	}
 
 	public void ForceGoldBarFill(int a_goldOwned, int a_goldCost)
