@@ -26,6 +26,17 @@ public class VehicleSkinMediator : MonoBehaviour
         m_messageService.Subscribe(MessageKey.SET_COSMETICS, ReplaceSkinHandler);
     }
 
+    private void OnDestroy()
+    {
+        if (m_messageService == null)
+        {
+            return;
+        }
+
+        m_messageService.Unsubscribe(MessageKey.SET_PREVIEW_COSMETICS, ReplaceSkinHandler);
+        m_messageService.Unsubscribe(MessageKey.SET_COSMETICS, ReplaceSkinHandler);
+    }
+
     private void ReplaceSkinHandler(params object[] a_data)
     {
         var cosmeticConfig = (CosmeticConfig) a_data[0];
