@@ -60,9 +60,14 @@ namespace ZALVOTEC.Amazon
         {
             if (method != Method.POST)
             {
-                // GetRequest returns null for a PUT or DELETE without a body, and the following
-                // header call will then fail.
+                // GetRequest returns null for a PUT or DELETE without a body, which is reported
+                // as a failure.
                 UnityWebRequest www = GetRequest(path, method, body);
+                if (www == null)
+                {
+                    Resolve(onSuccess, onFailure, null, String.Format("Body cannot be null for {0} request.", method.ToString()));
+                    yield break;
+                }
                 if (authToken != null)
                 {
                     www.SetRequestHeader("authToken", authToken);
@@ -198,8 +203,12 @@ namespace ZALVOTEC.Amazon
                     headers.Remove("Host");
                     headers.Remove("Content-Length");
                     break;
-                // DELETE leaves the request null, so setting headers on it below will throw.
+                // DELETE is built like PUT so the signed body is sent, then the verb is switched.
                 case Method.DELETE:
+                    www = UnityWebRequest.Put(endpointUrl, body);
+                    www.method = UnityWebRequest.kHttpVerbDELETE;
+                    headers.Remove("Host");
+                    headers.Remove("Content-Length");
                     break;
 
                 case Method.POST:

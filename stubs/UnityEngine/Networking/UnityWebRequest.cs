@@ -20,7 +20,6 @@ namespace UnityEngine.Networking
     {
         static readonly HttpClient s_client = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = Timeout.InfiniteTimeSpan };
 
-        readonly string m_method;
         readonly byte[] m_body;
         readonly string m_contentType;
         readonly Dictionary<string, string> m_requestHeaders = new Dictionary<string, string>();
@@ -36,13 +35,17 @@ namespace UnityEngine.Networking
         internal UnityWebRequest(string a_url, string a_method, byte[] a_body, string a_contentType, DownloadHandler a_downloadHandler)
         {
             url = a_url;
-            m_method = a_method;
+            method = a_method;
             m_body = a_body;
             m_contentType = a_contentType;
             downloadHandler = a_downloadHandler;
         }
 
+        public const string kHttpVerbDELETE = "DELETE";
+
         public string url { get; private set; }
+
+        public string method { get; set; }
 
         public DownloadHandler downloadHandler { get; private set; }
 
@@ -150,7 +153,7 @@ namespace UnityEngine.Networking
                     Fail("Cannot resolve destination host");
                     return;
                 }
-                using (var temp_request = new HttpRequestMessage(new HttpMethod(m_method), temp_builder.Uri))
+                using (var temp_request = new HttpRequestMessage(new HttpMethod(method), temp_builder.Uri))
                 using (var temp_cancel = timeout > 0 ? new CancellationTokenSource(TimeSpan.FromSeconds(timeout)) : new CancellationTokenSource())
                 {
                     temp_request.Headers.Host = temp_uri.Authority;
