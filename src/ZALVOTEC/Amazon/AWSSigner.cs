@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -250,6 +251,7 @@ namespace ZALVOTEC.Amazon
             if (request.ContainsKey("signQuery"))
             {
                 var query = parsedPath["query"] != null && queryDict.Count > 0 ? queryDict : new Dictionary<string, string>();
+                parsedPath["query"] = query;
                 queryDict = query;
                 qs = query;
 
@@ -341,10 +343,14 @@ namespace ZALVOTEC.Amazon
                 {
                     now = Convert.ToDateTime(headers["date"]);
                 }
+                if (now.Kind == DateTimeKind.Local)
+                {
+                    now = now.ToUniversalTime();
+                }
                 // The pattern strips dashes, colons and milliseconds, so 2024-01-02T03:04:05Z
                 // becomes 20240102T030405Z.
                 Regex re = new Regex("[:\\-]|\\.\\d{3}");
-                datetime = re.Replace(DateTime.SpecifyKind(now, DateTimeKind.Utc).ToString("yyyy-MM-ddTHH:mm:ssZ"), "");
+                datetime = re.Replace(DateTime.SpecifyKind(now, DateTimeKind.Utc).ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture), "");
             }
             return datetime;
         }
