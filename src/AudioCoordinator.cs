@@ -67,6 +67,22 @@ public class AudioCoordinator : MonoBehaviour
         m_messageService.Subscribe("SFX_PLAY_EXPAND_TAB", PlayExpandTab);
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe("ON_COSMETIC_ITEM_PRESSED", CosmeticItemButtonHandler);
+        m_messageService.Unsubscribe("ON_HUD_PAUSE_PRESSED", PausedPressedHandler);
+        m_messageService.Unsubscribe("ON_CHANGE_WORKORDER_SELECT_STATE", UnPausedHandler);
+        m_messageService.Unsubscribe("ON_RESUME_PRESSED", UnPausedHandler);
+        m_messageService.Unsubscribe("ON_RETRY_PRESSED", UnPausedHandler);
+        m_messageService.Unsubscribe("ON_MUSIC_TOGGLE_PRESSED", MusicToggleHandler);
+        m_messageService.Unsubscribe("ON_SOUND_TOGGLE_PRESSED", SoundToggleHandler);
+        m_messageService.Unsubscribe("PLAY_NEW_ROUTE_UNLOCK", PlayRouteUnlocked);
+        m_messageService.Unsubscribe("PLAY_NEW_AREA_UNLOCK", PlayAreaUnlocked);
+        m_messageService.Unsubscribe("AD_AUDIO_ACTIVE", AdAudioActiveHandler);
+        m_messageService.Unsubscribe("SFX_PLAY_PURCHASE", PlayPurchase);
+        m_messageService.Unsubscribe("SFX_PLAY_EXPAND_TAB", PlayExpandTab);
+    }
+
     /// <summary>
     /// Runs after every Awake, so saved mute settings are applied once the player service and its
     /// data are reachable.

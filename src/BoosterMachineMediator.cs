@@ -15,7 +15,7 @@ public class BoosterMachineMediator : MonoBehaviour
 
   /// <summary>
   /// Services are fetched here, before OnEnable uses them; bus subscriptions last for the object's
-  /// life and are never removed here.
+  /// life and are removed at destroy.
   /// </summary>
   private void Awake()
   {
@@ -29,6 +29,16 @@ public class BoosterMachineMediator : MonoBehaviour
     m_messageService.Subscribe("ON_GET_BOOSTER_ICON_ANIMATION_TRIGGER", StartAnimatingBoosterIcons);
     m_messageService.Subscribe("ON_GET_BOOSTER_BUTTON_ANIMATION_TRIGGER", StartAnimatingBoosterIcons);
     m_messageService.Subscribe("TURN_BOOSTER_SCREEN_BUTTONS_ON", TurnOnBoosterButtons);
+  }
+
+  private void OnDestroy()
+  {
+    m_messageService.Unsubscribe("SHOW_BOOSTER_MACHINE_PANEL", ShowPanelHandler);
+    m_messageService.Unsubscribe("HIDE_BOOSTER_MACHINE_PANEL", HidePanelHandler);
+    m_messageService.Unsubscribe("BLOCK_UI_INTERACTION", BlockBoosterMachineUIInteraction);
+    m_messageService.Unsubscribe("ON_GET_BOOSTER_ICON_ANIMATION_TRIGGER", StartAnimatingBoosterIcons);
+    m_messageService.Unsubscribe("ON_GET_BOOSTER_BUTTON_ANIMATION_TRIGGER", StartAnimatingBoosterIcons);
+    m_messageService.Unsubscribe("TURN_BOOSTER_SCREEN_BUTTONS_ON", TurnOnBoosterButtons);
   }
 
   /// <summary>

@@ -26,6 +26,16 @@ public class BoosterTokenMediator : MonoBehaviour
         m_messageService.Subscribe("SHOW_BOOSTER_TOKEN_IN_BOOSTER_SCREEN", ShowTokenInBoosterScreen);
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe("SHOW_WORKORDERS", ShowPanelHandler);
+        m_messageService.Unsubscribe("HIDE_MAIN_MENU", HidePanelHandler);
+        m_messageService.Unsubscribe("SHOW_BOOSTER_MACHINE_PANEL", ShowPanelHandler);
+        m_messageService.Unsubscribe("HIDE_BOOSTER_MACHINE_PANEL", HidePanelHandler);
+        m_messageService.Unsubscribe("UPDATE_BOOSTER_TOKEN_TIMERS", UpdateBoosterTokenTimersHandler);
+        m_messageService.Unsubscribe("SHOW_BOOSTER_TOKEN_IN_BOOSTER_SCREEN", ShowTokenInBoosterScreen);
+    }
+
     private void Start()
     {
         HidePanel();

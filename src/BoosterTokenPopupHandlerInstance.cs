@@ -29,6 +29,16 @@ public class BoosterTokenPopupHandlerInstance : AbstractPopUpHandlerInstance
         m_messageService.Subscribe("OPEN_BOOSTER_TOKEN_PANEL", OpenBoosterTokenPopup);
     }
 
+    private void OnDestroy()
+    {
+        if (m_messageService == null)
+        {
+            return;
+        }
+
+        m_messageService.Unsubscribe("OPEN_BOOSTER_TOKEN_PANEL", OpenBoosterTokenPopup);
+    }
+
     /// <summary>
     /// The message payload is not read; every call shows the same fixed texts.
     /// </summary>

@@ -33,6 +33,14 @@ public class DeliverySuccessMediator : MonoBehaviour
         m_gameConfigService = ServiceLocator.GetService<GameConfigService>();
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe("SHOW_DELIVERY_SUCCESS_PANEL", ShowPanelHandler);
+        m_messageService.Unsubscribe("HIDE_DELIVERY_SUCCESS_PANEL", HidePanelHandler);
+        m_messageService.Unsubscribe("GAME_CONTINUE_ADD_BUTTON_LISTENER", AddGameContinueButtonListener);
+        m_messageService.Unsubscribe("SET_DELIVERY_SUCCESS_UPGRADES_PANEL", SetUpgradesPanelHandler);
+    }
+
     /// <summary>
     /// Expects an AbstractAdvertRequest at a_data[0]. Existing listeners are cleared first so
     /// repeated messages do not stack extra ads or home actions on the button.

@@ -41,6 +41,11 @@ public class DroppedPackageMover : MonoBehaviour
         m_messageService.Subscribe("SEND_HUD_PACKAGE_TARGET", SendHUDPackageTarget);
     }
 
+    void OnDestroy()
+    {
+        m_messageService.Unsubscribe("SEND_HUD_PACKAGE_TARGET", SendHUDPackageTarget);
+    }
+
 	void OnEnable () 
     {
         m_activeObjectsList = new List<List<GameObject>>();

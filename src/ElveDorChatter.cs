@@ -32,6 +32,11 @@ public class ElveDorChatter : MonoBehaviour
 		SetNextSoundTime();
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("ON_HERO_SOUND_PLAYED", OnHeroSoundPlayed);
+	}
+
 	private void Update()
 	{
 		CheckForNextSound();

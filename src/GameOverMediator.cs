@@ -21,6 +21,12 @@ public class GameOverMediator : MonoBehaviour
         m_messageService.Subscribe("HIDE_GAME_OVER_PANEL", HidePanelHandler);
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe("SHOW_GAME_OVER_PANEL", ShowPanelHandler);
+        m_messageService.Unsubscribe("HIDE_GAME_OVER_PANEL", HidePanelHandler);
+    }
+
     private void Start()
     {
         HidePanels();

@@ -45,6 +45,16 @@ public class GooglePlayPopUpHandlerInstance : AbstractPopUpHandlerInstance
         m_messageService.Subscribe("ON_SOCIAL_MANAGER_INITIALISED", AddListeners);
     }
 
+    private void OnDestroy()
+    {
+        if (m_messageService == null)
+        {
+            return;
+        }
+
+        m_messageService.Unsubscribe("ON_SOCIAL_MANAGER_INITIALISED", AddListeners);
+    }
+
     /// <summary>
     /// Public because it is called from the message subscription; each new initialised message adds
     /// the callbacks again.

@@ -53,6 +53,22 @@ public class HUDMediator : MonoBehaviour
         m_messageService.Subscribe("REQUEST_HUD_PACKAGE_TARGET", RequestHUDPackageTarget);
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe("SHOW_HUD_PEDALS", ShowPedalsHandler);
+        m_messageService.Unsubscribe("SHOW_HUD_BOOSTERS", ShowBoosterButtons);
+        m_messageService.Unsubscribe("SHOW_HUD_PANEL", ShowPanelHandler);
+        m_messageService.Unsubscribe("SHOW_PAUSE", ShowPauseHandler);
+        m_messageService.Unsubscribe("HIDE_HUD_PANEL", HidePanelHandler);
+        m_messageService.Unsubscribe("SHOW_HIDE_HUD_ANIMATION", OnShowHideHUDAnimation);
+        m_messageService.Unsubscribe("SHOW_DROPPED_PACKAGE", ShowDroppedPackageHandler);
+        m_messageService.Unsubscribe("UPDATE_DISTANCE", UpdateDistance);
+        m_messageService.Unsubscribe("START_BOOSTER_BUTTON_FILL", BoosterButtonFillHandler);
+        m_messageService.Unsubscribe("GAME_PAUSE_STATE", PauseHudButtons);
+        m_messageService.Unsubscribe("ON_RESUME_PRESSED", ResumeHudButtons);
+        m_messageService.Unsubscribe("REQUEST_HUD_PACKAGE_TARGET", RequestHUDPackageTarget);
+    }
+
     private void Start()
     {
         HidePanel();

@@ -23,6 +23,13 @@ public class LeaderboardMediator : MonoBehaviour
         m_messageService.Subscribe("SHOW_LEADERBOARD_DATA_STATUS", ShowLeaderboardDataStatus);
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe("SHOW_LEADERBOARD_DATA", ShowLeaderboardDataHandler);
+        m_messageService.Unsubscribe("HIDE_LEADERBOARD", HideLeaderboardHandler);
+        m_messageService.Unsubscribe("SHOW_LEADERBOARD_DATA_STATUS", ShowLeaderboardDataStatus);
+    }
+
     private void Start()
     {
         HidePanel();

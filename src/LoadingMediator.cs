@@ -23,6 +23,12 @@ public class LoadingMediator : MonoBehaviour
         m_messageService.Subscribe("LOADING_COMPLETE", OnLoadingComplete);
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe("SHOW_LOADING_PANEL", ShowPanelHandler);
+        m_messageService.Unsubscribe("LOADING_COMPLETE", OnLoadingComplete);
+    }
+
     private void Start()
     {
         HidePanel();

@@ -19,6 +19,12 @@ public class LostPackageMediator
     m_messageService.Subscribe("UPDATE_LOST_BOX_TIME", UpdateLostBoxTimeHandler);
   }
 
+  private void OnDestroy() {
+    m_messageService.Unsubscribe("UPDATE_DROPPED_PACKAGE_AMOUNT",
+        UpdateLostPackageAmountHandler);
+    m_messageService.Unsubscribe("UPDATE_LOST_BOX_TIME", UpdateLostBoxTimeHandler);
+  }
+
   private void OnEnable() {
     m_lostBoxDisplay.LostPackagePressed += OnLostPackagePressedHandler;
   }

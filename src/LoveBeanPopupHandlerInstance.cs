@@ -33,6 +33,16 @@ public class LoveBeanPopupHandlerInstance : AbstractPopUpHandlerInstance
         m_messageService.Subscribe(MessageKey.OPEN_BEAN_LOVE_POPUP.ToString(), OpenLoveBeanPopup);
     }
 
+    private void OnDestroy()
+    {
+        if (m_messageService == null)
+        {
+            return;
+        }
+
+        m_messageService.Unsubscribe(MessageKey.OPEN_BEAN_LOVE_POPUP.ToString(), OpenLoveBeanPopup);
+    }
+
     public void YesButtonPressed()
     {
         // The follow-up opens before the answer is logged, so the prompt is already closed when

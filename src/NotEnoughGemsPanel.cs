@@ -25,6 +25,11 @@ public class NotEnoughGemsPanel : AbstractSpecialPackagePanel
 		m_messageService.Subscribe("CLOSE_INSUFFICIENT_CURRENCY_POPUP", CloseHandler);
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("CLOSE_INSUFFICIENT_CURRENCY_POPUP", CloseHandler);
+	}
+
 	public void OnCloseButtonPressed()
 	{
 		Close(SpecialPackagePanel.NOT_ENOUGH_GEMS);

@@ -39,6 +39,11 @@ public class NotEnoughGemsPanelButtonDisplay : MonoBehaviour
 		m_messageService.Subscribe("POPULATE_SINGLE_GEM_PURCHASE_BUTTON", Populate);
 	}
 
+	private void OnDestroy()
+	{
+		m_messageService.Unsubscribe("POPULATE_SINGLE_GEM_PURCHASE_BUTTON", Populate);
+	}
+
 	/// <summary>
 	/// a_data[0] must be a List of ShopUIDataItem and a_data[1] a boxed int; other types throw on
 	/// the cast.

@@ -45,6 +45,23 @@ public class OrderBoardMediator
     m_messageService.Subscribe("PLAY_SLOT_COMPLETED_ANIMATION", PlayerFinishedALevel);
   }
 
+  private void OnDestroy() {
+    m_messageService.Unsubscribe("SHOW_WORKORDERS", ShowOrderBoardHandler);
+    m_messageService.Unsubscribe("HIDE_MAIN_MENU", HidePanelHandler);
+    m_messageService.Unsubscribe("UPDATE_WORK_ORDER_TIMERS",
+                                 UpdateWorkOrderTimersHandler);
+    m_messageService.Unsubscribe("UPDATE_ORDER_BOARD_RIGHT_PANEL",
+                                 UpdateRightPanel);
+    m_messageService.Unsubscribe("UPDATE_ORDER_BOARD_SELECTED_SLOT", SlotSelected);
+    m_messageService.Unsubscribe("FINISHED_ORDER_BOARD_TIMER_ANIMATION",
+                                 OnTimerRanOut);
+    m_messageService.Unsubscribe("UPDATE_ORDER_BOARD_SLOT_BOUGHT",
+                                 SetSlotGemsSpent);
+    m_messageService.Unsubscribe("DESTROY_WORK_ORDER", DestroyWorkOrder);
+    m_messageService.Unsubscribe("TOGGLE_DELETE_BUTTON", DeleteButtonEnableHandler);
+    m_messageService.Unsubscribe("PLAY_SLOT_COMPLETED_ANIMATION", PlayerFinishedALevel);
+  }
+
   private void Start() {
     HidePanel();
   }

@@ -20,6 +20,16 @@ public class PrivacyAndGDPRWithdrawalPopupHandlerInstance : AbstractPopUpHandler
         m_messageService.Subscribe(MessageKey.OPEN_PRIVACY_POLICY_POPUP.ToString(), OnPrivacyPolicyPressed);
     }
 
+    private void OnDestroy()
+    {
+        if (m_messageService == null)
+        {
+            return;
+        }
+
+        m_messageService.Unsubscribe(MessageKey.OPEN_PRIVACY_POLICY_POPUP.ToString(), OnPrivacyPolicyPressed);
+    }
+
 
     // Privacy Policy 
     private void OpenPrivacyPolicyPopup()

@@ -19,6 +19,13 @@ public class SettingsMediator
     m_messageService.Subscribe("MUSIC_MUTE", MusicMuteHandler);
   }
 
+  private void OnDestroy() {
+    m_messageService.Unsubscribe("SHOW_SETTINGS_PANEL", ShowPanelHandler);
+    m_messageService.Unsubscribe("HIDE_SETTINGS_PANEL", HidePanelHandler);
+    m_messageService.Unsubscribe("SFX_MUTE", SfxMuteHandler);
+    m_messageService.Unsubscribe("MUSIC_MUTE", MusicMuteHandler);
+  }
+
   private void Start() {
     HidePanel();
   }

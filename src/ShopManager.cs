@@ -81,9 +81,14 @@ public class ShopManager : MonoBehaviour
         m_shopState = ShopState.OFFERS;
         m_origin = Origin.NONE;
 
-        // Subscribed in Awake with no matching unsubscribe shown, so the flag is set even while
+        // Subscribed in Awake and removed only at destroy, so the flag is set even while
         // this object is disabled.
         m_messageService.Subscribe("PRESSED_FREE_BOX_BUTTON", FreeBoxPressedFromDeliverySuccess);
+    }
+
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe("PRESSED_FREE_BOX_BUTTON", FreeBoxPressedFromDeliverySuccess);
     }
 
     private void OnEnable()

@@ -28,6 +28,14 @@ public class ShopMediator
     m_messageService.Subscribe("CLEAR_SHOP_NON_CONSUMABLE_ITEMS", ClearNonConsumables);
   }
 
+  private void OnDestroy() {
+    m_messageService.Unsubscribe("SHOW_SHOP_PANEL", ShowPanelHandler);
+    m_messageService.Unsubscribe("HIDE_SHOP_PANEL", HidePanelHandler);
+    m_messageService.Unsubscribe("ON_SHOP_ENABLE_PURCHASE", OnShopEnablePurchase);
+    m_messageService.Unsubscribe("PRESSED_FREE_BOX_BUTTON", OpenLootBoxPanels);
+    m_messageService.Unsubscribe("CLEAR_SHOP_NON_CONSUMABLE_ITEMS", ClearNonConsumables);
+  }
+
   private void Start() {
     HidePanel();
   }

@@ -31,6 +31,13 @@ public class SocialEngagementManager : MonoBehaviour
         InitialiseItems();
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe("DETERMINE_SOCIAL_ENGAGEMENT_BUTTON", DetermineWhatButtonToShow);
+        m_messageService.Unsubscribe("CHECK_FB_CONNECT_REWARD", CheckIfFBConnectRewardHasBeenClaimed);
+        m_messageService.Unsubscribe("GIVE_SOCIAL_REWARD", GiveSocialReward);
+    }
+
     private void DetermineWhatButtonToShow(params object[] a_data)
     {
         if(m_allSocialEngagementsCompleted)

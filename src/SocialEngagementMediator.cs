@@ -19,6 +19,11 @@ public class SocialEngagementMediator : MonoBehaviour
         m_messageService.Subscribe(MessageKey.UPDATE_SOCIAL_ENGAGEMENT_BUTTON, DisplayChosenSocialEngagementButton);
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe(MessageKey.UPDATE_SOCIAL_ENGAGEMENT_BUTTON, DisplayChosenSocialEngagementButton);
+    }
+
     private void OnEnable()
     {
         m_socialEngagementDisplay.FacebookConnectPressed += FacebookConnectPressed;

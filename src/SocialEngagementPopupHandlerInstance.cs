@@ -68,6 +68,17 @@ public class SocialEngagementPopupHandlerInstance : AbstractPopUpHandlerInstance
 
     }
 
+    private void OnDestroy()
+    {
+        if (m_messageService == null)
+        {
+            return;
+        }
+
+        m_messageService.Unsubscribe("OPEN_SOCIAL_PROMPT_POPUP", OpenSocialPromptPopup);
+        m_messageService.Unsubscribe("OPEN_SOCIAL_REWARD_POPUP", OpenRewardPopup);
+    }
+
     private void OnEnable()
     {
         ClaimFBConnectReward += GiveFBConnectReward;

@@ -23,6 +23,16 @@ public class TopContainerMediator : MonoBehaviour
         m_messageService.Subscribe(MessageKey.UPDATE_GEMS, OnUpdateGems);
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe(MessageKey.SET_TOP_CONTAINER, SetPanelHandler);
+        m_messageService.Unsubscribe(MessageKey.HIDE_TOP_CONTAINER, HidePanelHandler);
+        m_messageService.Unsubscribe(MessageKey.SHOW_TOP_CONTAINER, ShowPanelHandler);
+        m_messageService.Unsubscribe(MessageKey.UPDATE_XP, OnUpdateLevel);
+        m_messageService.Unsubscribe(MessageKey.UPDATE_GOLD, OnUpdateCoins);
+        m_messageService.Unsubscribe(MessageKey.UPDATE_GEMS, OnUpdateGems);
+    }
+
     private void Start()
     {
     }

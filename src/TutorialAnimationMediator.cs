@@ -25,6 +25,14 @@ public class TutorialAnimationMediator : MonoBehaviour
         m_messageService.Subscribe(MessageKey.RESUME_TUTORIAL_ANIMATION, PauseResumeTutorialAnimation);
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe(MessageKey.SHOW_TUTORIAL_INTRO, ShowPanelHandler);
+        m_messageService.Unsubscribe(MessageKey.SHOW_TUTORIAL_OUTRO, ShowPanelHandler);
+        m_messageService.Unsubscribe(MessageKey.PAUSE_TUTORIAL_ANIMATION, PauseResumeTutorialAnimation);
+        m_messageService.Unsubscribe(MessageKey.RESUME_TUTORIAL_ANIMATION, PauseResumeTutorialAnimation);
+    }
+
     private void Start()
     {
         // Both panels start hidden; they only appear through SHOW_TUTORIAL_INTRO or

@@ -19,6 +19,12 @@ public class TutorialTipsMediator : MonoBehaviour
         m_messageService.Subscribe(MessageKey.HIDE_TUTORIAL_TIP, HidePanelHandler);
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe(MessageKey.SHOW_TUTORIAL_TIP, ShowPanelHandler);
+        m_messageService.Unsubscribe(MessageKey.HIDE_TUTORIAL_TIP, HidePanelHandler);
+    }
+
     private void Start()
     {
         HidePanel();

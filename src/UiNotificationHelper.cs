@@ -58,6 +58,11 @@ public class UiNotificationHelper : MonoBehaviour
         this.m_gameItemConfig.RegisterOnNewItemOwnedCallback<EpicWheelNonConsumable>(this.OnWheelItemUnlocked);
     }
 
+    private void OnDestroy()
+    {
+        this.m_messageService.Unsubscribe("CHECK_UPGRADE_NOTIFICATION", this.CheckForAvailableUpgrades);
+    }
+
     /// <summary>
     /// The default item is owned from the start, so no badge is raised for it. The same holds for
     /// the other slot handlers.

@@ -26,6 +26,16 @@ public class UnreadyLostBoxesPopupHandlerInstance : AbstractPopUpHandlerInstance
         m_messageService.Subscribe("OPEN_UNREADY_LOST_BOXES_PANEL", OpenUnreadyLostBoxesPopup);
     }
 
+    private void OnDestroy()
+    {
+        if (m_messageService == null)
+        {
+            return;
+        }
+
+        m_messageService.Unsubscribe("OPEN_UNREADY_LOST_BOXES_PANEL", OpenUnreadyLostBoxesPopup);
+    }
+
     private void OpenUnreadyLostBoxesPopup(params object[] a_data)
     {
         PopUpConfig config = new PopUpConfig();

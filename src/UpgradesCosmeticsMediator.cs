@@ -34,6 +34,18 @@ public class UpgradesCosmeticsMediator : MonoBehaviour
         m_messageService.Subscribe(MessageKey.HIDE_LOOT_BOX_PANEL, ShowParticleSystems);
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe(MessageKey.SHOW_VEHICLE_PANEL, ShowPanelHandler);
+        m_messageService.Unsubscribe(MessageKey.HIDE_VEHICLE_PANEL, HidePanelHandler);
+        m_messageService.Unsubscribe(MessageKey.UPDATE_COSMETIC_PANEL, UpdateCosmeticsPanelHandler);
+        m_messageService.Unsubscribe(MessageKey.SET_UPGRADE_SCREEN_UPGRADES_PANEL, SetUpgradesPanelHandler);
+        m_messageService.Unsubscribe(MessageKey.SET_COSMETICS, SetCosmeticsHandler);
+        m_messageService.Unsubscribe(MessageKey.SET_PREVIEW_COSMETICS, SetCosmeticsHandler);
+        m_messageService.Unsubscribe(MessageKey.SHOW_LOOT_BOX_PANEL, HideParticleSystems);
+        m_messageService.Unsubscribe(MessageKey.HIDE_LOOT_BOX_PANEL, ShowParticleSystems);
+    }
+
     private void Start()
     {
         HidePanel();

@@ -23,6 +23,15 @@ public class VIPMediator : MonoBehaviour
         m_messageService.Subscribe(MessageKey.SET_COSMETICS, ReplaceSkinHandler);
     }
 
+    private void OnDestroy()
+    {
+        m_messageService.Unsubscribe(MessageKey.SET_VIP_REWARD_PANEL_DATA, SetVipRewardPanelData);
+        m_messageService.Unsubscribe(MessageKey.SHOW_VIP_PANEL, ShowVipPanel);
+        m_messageService.Unsubscribe(MessageKey.HIDE_VIP_PANEL, HideVipPanel);
+        m_messageService.Unsubscribe(MessageKey.SET_PREVIEW_COSMETICS, ReplaceSkinHandler);
+        m_messageService.Unsubscribe(MessageKey.SET_COSMETICS, ReplaceSkinHandler);
+    }
+
     private void OnEnable()
     {
         m_vipPanelDisplay.ClaimPressed += ClaimPressed;

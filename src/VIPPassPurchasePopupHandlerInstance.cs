@@ -34,6 +34,16 @@ public class VIPPassPurchasePopupHandlerInstance : AbstractPopUpHandlerInstance
         m_messageService.Subscribe("OPEN_VIP_PASS_PURCHASE_PROMPT_POPUP", OpenVIPPassPopup);
     }
 
+    private void OnDestroy()
+    {
+        if (m_messageService == null)
+        {
+            return;
+        }
+
+        m_messageService.Unsubscribe("OPEN_VIP_PASS_PURCHASE_PROMPT_POPUP", OpenVIPPassPopup);
+    }
+
     /// <summary>
     /// Re-sends the button message with false only while the popup is open, so late product data
     /// can refresh the popup already shown.

@@ -220,6 +220,15 @@ public class VehicleManager : MonoBehaviour
 
     }
 
+    private void OnDestroy()
+    {
+        MessageService msgService = ServiceLocator.GetService<MessageService>();
+        msgService.Unsubscribe("ON_GAS_DOWN", GasHandler);
+        msgService.Unsubscribe("ON_GAS_UP", ReleaseGasHandler);
+        msgService.Unsubscribe("ON_BRAKE_DOWN", BrakeHandler);
+        msgService.Unsubscribe("ON_BRAKE_UP", ReleaseBrakeHandler);
+    }
+
     private void OnEnable()
     {
         m_roofRackTransform.GetComponent<RoofRack>().OnRoofRackCollision += OnRoofRackCollision;
