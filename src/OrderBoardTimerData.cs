@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -16,8 +17,7 @@ public class OrderBoardTimerData : ScriptableObject
 
     /// <summary>
     /// Levels without an entry take the next listed level above them. Once the probe passes the
-    /// entry count, the entry keyed by that count is used, so levels are expected to run 1..N
-    /// without gaps.
+    /// highest listed level, that level's entry is used.
     /// </summary>
     public int GetTimeToWaitByLevel(int a_level)
     {
@@ -43,11 +43,11 @@ public class OrderBoardTimerData : ScriptableObject
                 return m_cachedTimerUIDataDictionary[temp_LevelUp];
             }
 
-            // Entries 1,2,3,5 give Count 4; a level of 4 finds 5 first, while a level of 6 returns
-            // the entry for level 4.
-            if(temp_LevelUp > m_cachedTimerUIDataDictionary.Count)
+            // Entries 1,2,3,5: a level of 4 finds 5 first, and a level of 6 returns the entry for
+            // level 5.
+            if(temp_LevelUp > m_cachedTimerUIDataDictionary.Keys.Max())
             {
-                return m_cachedTimerUIDataDictionary[m_cachedTimerUIDataDictionary.Count];
+                return m_cachedTimerUIDataDictionary[m_cachedTimerUIDataDictionary.Keys.Max()];
             }
         }
 
