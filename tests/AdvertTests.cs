@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>JOBS.md 35: rewarded adverts and the interstitial after a run.</summary>
+    /// <summary>Rewarded adverts and the interstitial after a run.</summary>
     public class AdvertTests
     {
         [Fact]

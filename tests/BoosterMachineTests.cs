@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>JOBS.md 17: the booster machine before a run, and the booster tokens it spends.</summary>
+    /// <summary>The booster machine before a run, and the booster tokens it spends.</summary>
     public class BoosterMachineTests
     {
         /// <summary>Past the tutorial at the level the machine unlocks, the first order played: the machine opens.</summary>

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>JOBS.md 31: the player's data in the cloud, across two devices of one account.</summary>
+    /// <summary>The player's data in the cloud, across two devices of one account.</summary>
     public class CloudSaveTests
     {
         /// <summary>Connects Facebook from the settings, claims its reward and goes back to the board.</summary>

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>JOBS.md 2 (GDPR consent) and 3 (save and load).</summary>
+    /// <summary>GDPR consent, and the save and its load.</summary>
     public class GdprAndSaveTests
     {
         [Fact]

@@ -6,11 +6,11 @@ using Object = UnityEngine.Object;
 
 namespace Game.Tests
 {
-    /// <summary>JOBS.md 11 and 12: the lost-package challenge, and the tutorial a first launch plays.</summary>
+    /// <summary>The lost-package challenge, and the tutorial a first launch plays.</summary>
     public class LostPackageAndTutorialTests
     {
         /// <summary>
-        /// JOBS.md 11: with the lost-package slot the tutorial grants (the board tip's Okay is its
+        /// With the lost-package slot the tutorial grants (the board tip's Okay is its
         /// request press) and 2 of the 3 packages found, the lost package lies at the city map's
         /// spawn point; one picked up in a failed run is not
         /// credited, one picked up in a won run is; the full challenge's box is claimed from the
@@ -51,7 +51,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// JOBS.md 12: a first launch plays the tutorial run (its story popup starts it; the HUD has
+        /// A first launch plays the tutorial run (its story popup starts it; the HUD has
         /// only the pedals), its outro leads to the board with its tip popup; each step is recorded
         /// as it is done: the story run, the board tip and the delivery tip (shown), then the first
         /// special delivery and, once its box is opened, its clearing.

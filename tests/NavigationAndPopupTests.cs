@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>JOBS.md 29, 36 and 38: the back button, the popup queue and the notification badges.</summary>
+    /// <summary>The back button, the popup queue and the notification badges.</summary>
     public class NavigationAndPopupTests
     {
         static GameState State(GameSession a_game)

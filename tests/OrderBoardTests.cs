@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>JOBS.md 13-16: the order board, its slots, their timers and their states.</summary>
+    /// <summary>The order board, its slots, their timers and their states.</summary>
     public class OrderBoardTests
     {
         /// <summary>A first launch played through the tutorial run to the board, then the board entered again at a_level.</summary>

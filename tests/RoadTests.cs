@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Issue 8: the road a run drives on, built by MapGenerator from src/Data's MapData.</summary>
+    /// <summary>The road a run drives on, built by MapGenerator from src/Data's MapData.</summary>
     public class RoadTests
     {
         /// <summary>The map's objects: each child of the map generator, by name and position.</summary>

@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 namespace Game.Tests
 {
     /// <summary>
-    /// JOBS.md 4-10: a run, from the order board's play button (city_order_1 in slot 0: city_map,
+    /// A run, from the order board's play button (city_order_1 in slot 0: city_map,
     /// small_stack of 3 packages, 60 seconds, reward 100 and tip 10) to its summary or game over.
     /// </summary>
     public class RunTests
@@ -52,7 +52,7 @@ namespace Game.Tests
         static readonly GameState[] s_toPlay = { GameState.LOAD, GameState.GAME_READY, GameState.GAME_COUNTDOWN, GameState.GAME_PLAY };
 
         /// <summary>
-        /// JOBS.md 4: the board's play button, tapped twice as an impatient player does, loads the
+        /// The board's play button, tapped twice as an impatient player does, loads the
         /// job once (a change to the current state is ignored): the map, the vehicle and the
         /// order's stack are built, the countdown shows the time limit, then play starts.
         /// </summary>
@@ -76,7 +76,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// JOBS.md 5: gas turns the wheel motors forward, letting go lets the wheels coast, the brake
+        /// Gas turns the wheel motors forward, letting go lets the wheels coast, the brake
         /// at a standstill reverses; the distance left to the end is shown as the vehicle moves.
         /// </summary>
         [Fact]
@@ -104,7 +104,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// JOBS.md 6 (and 4's booster machine): a player whose level has the booster machine goes
+        /// A player whose level has the booster machine goes
         /// through it with two of the booster owned, and plays with it on the HUD; pressing it spends
         /// one of them, starts the booster and its button's fill, and the booster ends when its time
         /// is up (on the road, for those that wait to land).
@@ -147,7 +147,7 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>JOBS.md 7: pause stops the run timer; resume plays on and the timer runs again.</summary>
+        /// <summary>Pause stops the run timer; resume plays on and the timer runs again.</summary>
         [Fact]
         public void PauseStopsTheRunTimerAndResumePlaysOn()
         {
@@ -168,7 +168,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// JOBS.md 8: the finish line completes the run: the reward plus the tip for each package
+        /// The finish line completes the run: the reward plus the tip for each package
         /// still on the vehicle (one fell off) is paid and counted, the order's slot goes on its
         /// timer (past level 1), and once the vehicle stops the delivery-success panel shows.
         /// </summary>
@@ -204,7 +204,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// JOBS.md 8 and 21: with gold and the four tokens covering the next level, the summary
+        /// With gold and the four tokens covering the next level, the summary
         /// offers the upgrade after the special package's box; the level-up panel's home button
         /// leads on to the VIP track, and the level is paid once.
         /// </summary>
@@ -237,7 +237,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// JOBS.md 9: a crash (the roof rack on the road), the last package lost and the time
+        /// A crash (the roof rack on the road), the last package lost and the time
         /// running out each fail the run, with its reason, and open the game-over panel.
         /// </summary>
         [Fact]
@@ -301,7 +301,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// JOBS.md 10: from the game-over panel retry replays the job and no goes home to the board;
+        /// From the game-over panel retry replays the job and no goes home to the board;
         /// with the booster machine, the boosters used are kept for gems, refused with too few
         /// gems (the gem offer shows), or kept for an ad; each goes back to the booster machine.
         /// </summary>

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>JOBS.md 32 (remote config), 33 (asset bundles), 34 (analytics) and 41 (debug console options).</summary>
+    /// <summary>Remote config, asset bundles, analytics and the debug console's options.</summary>
     public class ServicesTests
     {
         /// <summary>

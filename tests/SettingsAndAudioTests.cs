@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>JOBS.md 25 (settings) and 37 (audio).</summary>
+    /// <summary>The settings, and the audio.</summary>
     public class SettingsAndAudioTests
     {
         /// <summary>The snapshot the master mixer last moved to.</summary>

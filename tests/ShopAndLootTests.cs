@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>JOBS.md 18-20: the shop, the gem offer when gems run short, and loot boxes.</summary>
+    /// <summary>The shop, the gem offer when gems run short, and loot boxes.</summary>
     public class ShopAndLootTests
     {
         /// <summary>Gold, gems, upgrade and booster tokens, cosmetics owned.</summary>

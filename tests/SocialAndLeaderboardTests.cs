@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>JOBS.md 26, 27, 28 and 30: leaderboards, social rewards, sharing and the ratings prompt.</summary>
+    /// <summary>Leaderboards, social rewards, sharing and the ratings prompt.</summary>
     public class SocialAndLeaderboardTests
     {
         static int Gems(GameSession a_game)

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>JOBS.md 1: the launch, from the consent screen to the first state of the game.</summary>
+    /// <summary>The launch, from the consent screen to the first state of the game.</summary>
     public class StartTests
     {
         /// <summary>

@@ -7,8 +7,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// JOBS.md 21-22: the vehicle's upgrade and cosmetics screens, reached with ON_VEHICLE_PRESSED
-    /// true and false (issue 3's two vehicle menu states).
+    /// The vehicle's upgrade and cosmetics screens, reached with ON_VEHICLE_PRESSED true and
+    /// false (the two vehicle menu states).
     /// </summary>
     public class VehicleScreensTests
     {

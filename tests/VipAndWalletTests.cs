@@ -6,8 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// JOBS.md 23-24 and issue 9's wallet rules: the VIP reward track, the wallet and what levelling
-    /// up unlocks.
+    /// The VIP reward track, the wallet's rules and what levelling up unlocks.
     /// </summary>
     public class VipAndWalletTests
     {
@@ -77,7 +76,7 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>Issue 9's wallet rules.</summary>
+        /// <summary>The wallet's rules.</summary>
         [Fact]
         public void GoldAndGemsFollowTransactionsRefuseAShortSpendAndAPaidBundleGrantsEachItem()
         {
