@@ -773,7 +773,7 @@ public class AnalyticsHelper : MonoBehaviour
         LogEvent(EventName.FACEBOOK_LIKE, eventProperties);
     }
 
-    public void LogNewspaperSignup(Origin a_Origin)
+    public void LogNewsletterSignup(Origin a_Origin)
     {
         Dictionary<string, object> eventProperties = new Dictionary<string, object>();
         eventProperties.Add("location", a_Origin.ToString().ToLower());

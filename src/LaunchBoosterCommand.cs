@@ -66,8 +66,8 @@ public class LaunchBoosterCommand : AbstractCommand
     /// </summary>
     private bool ConsumeBooster<T>() where T: GCConsumableGameItem
     {
-        int numberOfBalloonStackBoosterAvaliable = m_gameConfigService.GameItemConfig.GetNumConsumableOwned<T>();
-        if (numberOfBalloonStackBoosterAvaliable <= 0) 
+        int numberOfBoostersAvailable = m_gameConfigService.GameItemConfig.GetNumConsumableOwned<T>();
+        if (numberOfBoostersAvailable <= 0) 
         {
             return false;
         }

@@ -25,7 +25,7 @@ public class OpenNewsletterSignupCommand : AbstractCommand
         }
 
         Origin origin = (Origin)a_data[0];
-        AnalyticsHelper.Instance.LogNewspaperSignup(origin);
+        AnalyticsHelper.Instance.LogNewsletterSignup(origin);
 
         m_settingsManager.NewsletterSignup();
     }

@@ -34,9 +34,9 @@ public class OrderBoardTimerData : ScriptableObject
         }
 
         int temp_LevelUp = a_level;
-        bool temp_UserAbove50 = false;
+        bool temp_isFound = false;
 
-        while(!temp_UserAbove50)
+        while(!temp_isFound)
         {
             if (m_cachedTimerUIDataDictionary.ContainsKey(++temp_LevelUp))
             {

@@ -84,8 +84,8 @@ public class PauseMediator
   private void ShowPanelHandler(params object[] a_data) {
     // When the flag is true, ToggleButtons receives false, so the locked state reaches the panel
     // inverted.
-    bool wordOrderLock = (bool)a_data[0];
-    m_pausePanel.ToggleButtons(!wordOrderLock);
+    bool isRetryFromTutorial = (bool)a_data[0];
+    m_pausePanel.ToggleButtons(!isRetryFromTutorial);
     m_pausePanel.gameObject.SetActive(true);
   }
 

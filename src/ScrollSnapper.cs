@@ -84,7 +84,7 @@ public class ScrollSnapper : MonoBehaviour
         // The cast truncates any fractional height.
         int height = (int)rect.height;
 
-        int lenght = (int)m_screensContainer.transform.childCount;
+        int lenght = m_screensContainer.transform.childCount;
 
         // For example, a height of 800, 3 children and spacing of 20 give 800*3 + 20*2 = 2440.
         totalHeight = (height * lenght) + layoutOffset * (lenght - 1);

@@ -58,7 +58,7 @@ public class SkipTimePanel : AbstractSpecialPackagePanel
 
 	public void UpdateUi(SpecialPackageUIDataItem a_uiDataItem, int a_minutesSkippedByAd)
 	{
-		var hasAllSlotsWithTimerStarted = GetStartTimerButtonActive(a_uiDataItem);
+		var isNoSlotTimerRunning = GetStartTimerButtonActive(a_uiDataItem);
 		var slotTimerStarted = a_uiDataItem.SlotTimerStarted[CurrentSlotIndex];
 
 		m_timerText.text = a_uiDataItem.SlotTimeStrings[CurrentSlotIndex];
@@ -69,7 +69,7 @@ public class SkipTimePanel : AbstractSpecialPackagePanel
 		// Skipping by ad is only offered once the slot's timer has started.
 		SetRewardedAdButtonActive(a_uiDataItem.SlotTimerStarted[CurrentSlotIndex]);
 
-		m_startTimerButton.SetActive(!slotTimerStarted && hasAllSlotsWithTimerStarted);
+		m_startTimerButton.SetActive(!slotTimerStarted && isNoSlotTimerRunning);
 	}
 
 	public void OnSkipWithGemsButtonPressed()
