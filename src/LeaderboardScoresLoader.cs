@@ -84,9 +84,13 @@ public class LeaderboardScoresLoader : MonoBehaviour
 		{
 			m_leaderboardData = GetLeaderboardData();
 
-			// Tabs other than weekly and friends yield no data and are reported as a config
-			// failure.
-			if(m_leaderboardData== null || m_appScoreProvider.CurrentStatus == LeaderboardStatusEnum.CONFIG_FAILED)
+			// No data while the configs still load is reported as loading. Otherwise tabs other
+			// than weekly and friends yield no data and are reported as a config failure.
+			if(m_leaderboardData == null && m_appScoreProvider.CurrentStatus == LeaderboardStatusEnum.LOADING)
+			{
+				m_callback(null, LeaderboardStatusEnum.LOADING);
+			}
+			else if(m_leaderboardData== null || m_appScoreProvider.CurrentStatus == LeaderboardStatusEnum.CONFIG_FAILED)
 			{
 				m_callback(null, LeaderboardStatusEnum.CONFIG_FAILED);
 			}

@@ -69,6 +69,10 @@ public class LeaderboardStateCommand : AbstractCommand
                 m_messageService.Send("SHOW_LEADERBOARD_DATA_STATUS", LeaderboardStatusEnum.COMPLETE, m_leaderboardTab);
                 m_messageService.Send("SHOW_LEADERBOARD_DATA", leaderboardData);
                 break;
+            default:
+                m_messageService.Send("SHOW_LEADERBOARD_DATA_STATUS", LeaderboardStatusEnum.UNAVAILABLE, m_leaderboardTab);
+                ShowErrorPopup();
+                break;
         }
     }
 
