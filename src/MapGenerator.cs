@@ -657,10 +657,10 @@ public class MapGenerator : MonoBehaviour
         spline.InsertCurve(chunkIndex, controlPoints);
 
         List<Vector3> curvePoints = SplineSegmenter.GetCurvePoints(spline, chunkIndex, m_terrainData.segmentsLength);
-        // Fixed shift applied to clones after the insertion point. It assumes the new curve adds 3
-        // units of x.
+        // Clones after the insertion point move right by the new curve's width, as the spline's
+        // later points do.
         float distancePrefabClonesToNewChunk =
-            3f; // Offset based on the difference of x-coordinates of the first point in a chunk and the last point of a previous chunk.
+            spline.controlPoints[chunkIndex * 3 + 3].x - spline.controlPoints[chunkIndex * 3].x; // Offset based on the difference of x-coordinates of the first point in a chunk and the last point of a previous chunk.
         chunkPool.InsertChunk(curvePoints, chunkIndex, GetCurveCount());
         // Every chunk from chunkIndex on is rebuilt, because insertion changes indices and the
         // total count that chunks receive.
@@ -744,7 +744,7 @@ public class MapGenerator : MonoBehaviour
         prefabPool.DeleteAllPrefabClonesInChunk(chunkIndex);
 
         // Update x-coordinate for prefab clones behind deleted chunk.
-        float distance = 3f;
+        float distance = spline.controlPoints[chunkIndex * 3 + 3].x - spline.controlPoints[chunkIndex * 3].x;
         List<Clone> clonesToReposition =
             prefabPool.GetAllPrefabClonesBetween(chunkPool.chunks[chunkIndex].points[0].x, chunkPool.GetEndPoint().x);
         foreach (Clone clone in clonesToReposition)

@@ -119,7 +119,7 @@ namespace Game.Tests
 
         /// <summary>
         /// Deleting a curve deletes the clones on it and moves the later curves and their clones
-        /// back by its width.
+        /// back by its width; a copied curve of another width moves them by that width.
         /// </summary>
         [Fact]
         public void LevelEditorDeletingACurveDropsItsClonesAndMovesTheRestBack()
@@ -139,6 +139,11 @@ namespace Game.Tests
             CloneData temp_clone = Assert.Single(temp_map.PrefabPoolData.prefabsData[0].clonesData);
             AssertNear(new Vector3(1.5f, 0f, 0f), temp_clone.position);
             Assert.Equal(1, temp_generator.GetChunksCount());
+
+            temp_generator.InsertCopiedChunk(0, new[] { new Vector3(0, 0, 0), new Vector3(0.5f, 0, 0), new Vector3(1, 0, 0), new Vector3(1.5f, 0, 0) });
+            Assert.Equal(3f, temp_generator.GetPrefabCloneLocalPosition(0, 0).x, 3);
+            temp_generator.DeleteChunk(0);
+            Assert.Equal(1.5f, temp_generator.GetPrefabCloneLocalPosition(0, 0).x, 3);
         }
 
         /// <summary>
