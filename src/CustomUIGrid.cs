@@ -39,12 +39,8 @@ public class CustomUIGrid : MonoBehaviour
 
   private void UpdateLayout()
   {
-    // The cached child list is refreshed only when the count changes, so a swap at the same count
-    // keeps the old array.
-    if (m_childRects.Length != GetComponentsInChildren<RectTransform>().Length)
-    {
-      m_childRects = GetComponentsInChildren<RectTransform>();
-    }
+    // The child list is read again on each layout, so a child swapped at the same count is seen.
+    m_childRects = GetComponentsInChildren<RectTransform>();
 
     if (m_rectTransform == null)
     {
