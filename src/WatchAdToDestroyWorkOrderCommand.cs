@@ -63,11 +63,10 @@ public class WatchAdToDestroyWorkOrderCommand : AbstractCommand
 
     private void OnWatchedAdSuccessfully()
 	{
-		// Only timer slots are finished. For other slot types audio is not unmuted here after the
-		// ad.
+		// Audio is unmuted after any ad; only timer slots are finished.
+		m_messageService.Send("AD_AUDIO_ACTIVE", true);
 		if ( m_slot is TimerSlotUIDataItem )
 		{
-			m_messageService.Send("AD_AUDIO_ACTIVE", true);
 			// The false flag and the slot index are passed to the timer-finish handler.
 			m_messageService.Send("FINISH_ORDER_BOARD_SLOT_TIMER", false, m_slotIndex);
 		}
