@@ -85,8 +85,8 @@ public class FacebookLoginButton : MonoBehaviour
     }
 
     /// <summary>
-    /// Deactivating the object triggers OnDisable, which also removes the manager listeners; the
-    /// explicit removal keeps this correct even when the object is already inactive.
+    /// Deactivating the object triggers OnDisable, which removes the manager listeners; they are
+    /// added again so a logout while hidden shows the login button. OnDestroy releases them.
     /// </summary>
     void DisableButton()
     {
@@ -94,6 +94,7 @@ public class FacebookLoginButton : MonoBehaviour
         m_button.interactable = false;
         m_button.onClick.RemoveAllListeners();
         RemoveListeners();
+        AddListeners();
     }
     /// <summary>
     /// Listeners are cleared before adding so repeated Setup calls never stack duplicate click
