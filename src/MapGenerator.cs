@@ -660,7 +660,7 @@ public class MapGenerator : MonoBehaviour
         // Clones after the insertion point move right by the new curve's width, as the spline's
         // later points do.
         float distancePrefabClonesToNewChunk =
-            spline.controlPoints[chunkIndex * 3 + 3].x - spline.controlPoints[chunkIndex * 3].x; // Offset based on the difference of x-coordinates of the first point in a chunk and the last point of a previous chunk.
+            spline.controlPoints[chunkIndex * 3 + 3].x - spline.controlPoints[chunkIndex * 3].x;
         chunkPool.InsertChunk(curvePoints, chunkIndex, GetCurveCount());
         // Every chunk from chunkIndex on is rebuilt, because insertion changes indices and the
         // total count that chunks receive.
